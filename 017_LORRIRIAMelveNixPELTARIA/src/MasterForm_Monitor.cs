@@ -1,0 +1,388 @@
+namespace LORRIRIA.MelveNix.PELTARIA
+{
+  using System;
+  using System.ComponentModel;
+  using System.Windows.Forms;
+  using LORRIRIA;
+  using static LORRIRIA.MathTool;
+  using LORRIRIA.Modbus;
+
+  internal class MasterForm_Monitor : MelveNixFormUserControl
+  {
+    private DateTime m_lastUpdateTime = DateTime.MinValue;
+    private Units m_tempUnits = DesignUnits.Temperature;
+
+    public MasterForm_Monitor()
+    {
+      this.InitializeComponent();
+      // Applies the range and units before any data arrives, so the thermometers never show their
+      // designer defaults.
+      this.UpdateDisplayUnits();
+    }
+
+    /// <summary>
+    /// Converts from the point's own units, so controller points need not share the display units.
+    /// </summary>
+    private double GetDisplayTemp(ModbusDataPoint pt)
+    {
+      return UnitsTool.Convert(pt.AsDouble, pt.Units, m_tempUnits);
+    }
+
+    private void InitializeDisplayUnits()
+    {
+      m_tempUnits = DesignUnits.Temperature;
+    }
+
+    private void UpdateDisplayUnits()
+    {
+      // Resets to the design units first, so a null units list falls back to Fahrenheit rather
+      // than keeping the previous choice.
+      this.InitializeDisplayUnits();
+      MelveNixUnitsList units = this.DisplayUnitsList;
+      if (units != null) {
+        m_tempUnits = units[UnitsCategory.Temperature];
+      }
+
+      // The scale always spans -50 to 300 F whatever the display units, so switching units changes
+      // only the numbers, not the range shown.
+      double tempMin = UnitsTool.Convert(-50.0, Units.F, m_tempUnits);
+      double tempMax = UnitsTool.Convert(300.0, Units.F, m_tempUnits);
+      // Rounding outward to a multiple of 10 keeps both ends of the scale at or beyond the
+      // converted limits.
+      tempMin = RoundDownToInterval(tempMin, 10.0);
+      tempMax = RoundUpToInterval(tempMax, 10.0);
+      // Strips any floating-point residue left by the interval rounding so the limits are whole
+      // numbers.
+      tempMin = Math.Round(tempMin, 0);
+      tempMax = Math.Round(tempMax, 0);
+      string unitsNameAbbrev = UnitsTool.GetAbbreviation(this.m_tempUnits);
+
+      m_setpointIndicator.Units = m_tempUnits;
+      m_headerThermometer.Minimum = tempMin;
+      m_headerThermometer.Maximum = tempMax;
+      m_headerThermometer.Units = m_tempUnits;
+      m_supplyThermometer.Minimum = tempMin;
+      m_supplyThermometer.Maximum = tempMax;
+      m_supplyThermometer.Units = m_tempUnits;
+      m_returnThermometer.Minimum = tempMin;
+      m_returnThermometer.Maximum = tempMax;
+      m_returnThermometer.Units = m_tempUnits;
+      m_outsideThermometer.Minimum = tempMin;
+      m_outsideThermometer.Maximum = tempMax;
+      m_outsideThermometer.Units = m_tempUnits;
+    }
+
+    protected override void OnDisplayUnitsChanged(UnitsCategory category, Units units)
+    {
+      base.OnDisplayUnitsChanged(category, units);
+      this.UpdateDisplayUnits();
+    }
+
+    protected override void OnDisplayUnitsListChanged()
+    {
+      base.OnDisplayUnitsListChanged();
+      this.UpdateDisplayUnits();
+    }
+
+    public void UpdateDisplay()
+    {
+      MelveNixDataChannel ch = this.DataChannel;
+      if (ch == null) { return; }
+      // Skips the refresh unless the channel changed after the last refresh. The stamp is the
+      // local clock, not LastModified, so a LastModified later than the local clock keeps passing
+      // this test.
+      if (ch.LastModified <= m_lastUpdateTime) { return; }
+      m_lastUpdateTime = DateTime.Now;
+
+      m_setpointIndicator.Value = GetDisplayTemp(ch["Setpoint"]);
+      m_modulationIndicator.Value = ch["Modulation"].AsDouble;
+      m_headerThermometer.Temperature = GetDisplayTemp(ch["HeaderTemp"]);
+      m_supplyThermometer.Temperature = GetDisplayTemp(ch["SupplyTemp"]);
+      m_returnThermometer.Temperature = GetDisplayTemp(ch["ReturnTemp"]);
+      m_outsideThermometer.Temperature = GetDisplayTemp(ch["OutsideTemp"]);
+
+      // Both status words are read from the master boiler's points; the LEDs below take their
+      // state from single bits of these words.
+      Bits bit1 = new Bits(ch[MelveNixDataPointInfoList.BoilerNStatus1(Boilers.Master)].AsUInt16);
+      Bits bit2 = new Bits(ch[MelveNixDataPointInfoList.BoilerNStatus2(Boilers.Master)].AsUInt16);
+
+      // running
+      m_runningLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.FlameProven);
+      // local pump
+      m_localPumpLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.LocalPumpRun);
+      // fault lockout
+      m_alarmLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.FaultLockout);
+      // fault shutdown
+      m_failureLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.FaultShutdown);
+      m_damperLed.Value = bit1.GetInteger((byte)BoilerStatus1Bit.DamperState);
+
+      // A sensor flagged not available greys out its thermometer instead of hiding it; its reading
+      // is still written above.
+      m_headerThermometer.Enabled = !bit1[BoilerStatus1Bit.HeaderSensorNA];
+      m_supplyThermometer.Enabled = !bit1[BoilerStatus1Bit.SupplySensorNA];
+      m_returnThermometer.Enabled = !bit1[BoilerStatus1Bit.ReturnSensorNA];
+      m_outsideThermometer.Enabled = !bit1[BoilerStatus1Bit.OutsideAirSensorNA];
+    }
+
+    // .NET methods
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing) {
+        if (components != null) {
+          components.Dispose();
+        }
+      }
+      base.Dispose(disposing);
+    }
+
+    // .NET designer generated code
+    private IContainer components;
+    private LORRIRIA.Controls.GroupBox m_controlGroupBox;
+    private Label m_failureLabel;
+    private LORRIRIA.Controls.Led m_failureLed;
+    private Label m_alarmLabel;
+    private LORRIRIA.Controls.Led m_alarmLed;
+    private Label m_damperLabel;
+    private LORRIRIA.Controls.Led m_damperLed;
+    private Label m_localPumpLabel;
+    private LORRIRIA.Controls.Led m_localPumpLed;
+    private Label m_runningLabel;
+    private LORRIRIA.Controls.Led m_runningLed;
+    private NumericLedIndicator m_modulationIndicator;
+    private NumericLedIndicator m_setpointIndicator;
+    private LORRIRIA.Controls.GroupBox m_tempsGroupBox;
+    private Thermometer m_outsideThermometer;
+    private Thermometer m_returnThermometer;
+    private Thermometer m_supplyThermometer;
+    private Thermometer m_headerThermometer;
+
+    private void InitializeComponent()
+    {
+      this.m_controlGroupBox = new LORRIRIA.Controls.GroupBox();
+      this.m_failureLabel = new System.Windows.Forms.Label();
+      this.m_failureLed = new LORRIRIA.Controls.Led();
+      this.m_alarmLabel = new System.Windows.Forms.Label();
+      this.m_alarmLed = new LORRIRIA.Controls.Led();
+      this.m_damperLabel = new System.Windows.Forms.Label();
+      this.m_damperLed = new LORRIRIA.Controls.Led();
+      this.m_localPumpLabel = new System.Windows.Forms.Label();
+      this.m_localPumpLed = new LORRIRIA.Controls.Led();
+      this.m_runningLabel = new System.Windows.Forms.Label();
+      this.m_runningLed = new LORRIRIA.Controls.Led();
+      this.m_modulationIndicator = new LORRIRIA.MelveNix.PELTARIA.NumericLedIndicator();
+      this.m_setpointIndicator = new LORRIRIA.MelveNix.PELTARIA.NumericLedIndicator();
+      this.m_tempsGroupBox = new LORRIRIA.Controls.GroupBox();
+      this.m_outsideThermometer = new LORRIRIA.MelveNix.PELTARIA.Thermometer();
+      this.m_returnThermometer = new LORRIRIA.MelveNix.PELTARIA.Thermometer();
+      this.m_supplyThermometer = new LORRIRIA.MelveNix.PELTARIA.Thermometer();
+      this.m_headerThermometer = new LORRIRIA.MelveNix.PELTARIA.Thermometer();
+      this.m_controlGroupBox.SuspendLayout();
+      this.m_tempsGroupBox.SuspendLayout();
+      this.SuspendLayout();
+      // m_controlGroupBox
+      this.m_controlGroupBox.BackColor = System.Drawing.Color.Transparent;
+      this.m_controlGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
+      this.m_controlGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
+      this.m_controlGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.ForwardDiagonal;
+      this.m_controlGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
+      this.m_controlGroupBox.Controls.Add(this.m_failureLabel);
+      this.m_controlGroupBox.Controls.Add(this.m_failureLed);
+      this.m_controlGroupBox.Controls.Add(this.m_alarmLabel);
+      this.m_controlGroupBox.Controls.Add(this.m_alarmLed);
+      this.m_controlGroupBox.Controls.Add(this.m_damperLabel);
+      this.m_controlGroupBox.Controls.Add(this.m_damperLed);
+      this.m_controlGroupBox.Controls.Add(this.m_localPumpLabel);
+      this.m_controlGroupBox.Controls.Add(this.m_localPumpLed);
+      this.m_controlGroupBox.Controls.Add(this.m_runningLabel);
+      this.m_controlGroupBox.Controls.Add(this.m_runningLed);
+      this.m_controlGroupBox.Controls.Add(this.m_modulationIndicator);
+      this.m_controlGroupBox.Controls.Add(this.m_setpointIndicator);
+      this.m_controlGroupBox.CornerRadius = 10F;
+      this.m_controlGroupBox.Location = new System.Drawing.Point(13, 11);
+      this.m_controlGroupBox.Name = "m_controlGroupBox";
+      this.m_controlGroupBox.ShadowColor = System.Drawing.SystemColors.ControlDark;
+      this.m_controlGroupBox.Size = new System.Drawing.Size(219, 413);
+      this.m_controlGroupBox.TabIndex = 2;
+      this.m_controlGroupBox.Text = "Master Control";
+      this.m_controlGroupBox.TextBackColor = System.Drawing.Color.Transparent;
+      // m_failureLabel
+      this.m_failureLabel.AutoSize = true;
+      this.m_failureLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_failureLabel.Location = new System.Drawing.Point(157, 216);
+      this.m_failureLabel.Name = "m_failureLabel";
+      this.m_failureLabel.Size = new System.Drawing.Size(38, 13);
+      this.m_failureLabel.TabIndex = 13;
+      this.m_failureLabel.Text = "Failure";
+      this.m_failureLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      // m_failureLed
+      this.m_failureLed.Color0 = System.Drawing.Color.Silver;
+      this.m_failureLed.Location = new System.Drawing.Point(165, 184);
+      this.m_failureLed.MinimumSize = new System.Drawing.Size(16, 16);
+      this.m_failureLed.Name = "m_failureLed";
+      this.m_failureLed.On = true;
+      this.m_failureLed.Size = new System.Drawing.Size(22, 22);
+      this.m_failureLed.TabIndex = 12;
+      this.m_failureLed.Text = "lorririaLed3";
+      // m_alarmLabel
+      this.m_alarmLabel.AutoSize = true;
+      this.m_alarmLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_alarmLabel.Location = new System.Drawing.Point(23, 216);
+      this.m_alarmLabel.Name = "m_alarmLabel";
+      this.m_alarmLabel.Size = new System.Drawing.Size(33, 13);
+      this.m_alarmLabel.TabIndex = 11;
+      this.m_alarmLabel.Text = "Alarm";
+      this.m_alarmLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      // m_alarmLed
+      this.m_alarmLed.Color0 = System.Drawing.Color.Silver;
+      this.m_alarmLed.Location = new System.Drawing.Point(28, 184);
+      this.m_alarmLed.MinimumSize = new System.Drawing.Size(16, 16);
+      this.m_alarmLed.Name = "m_alarmLed";
+      this.m_alarmLed.On = true;
+      this.m_alarmLed.Size = new System.Drawing.Size(22, 22);
+      this.m_alarmLed.TabIndex = 10;
+      this.m_alarmLed.Text = "lorririaLed3";
+      // m_damperLabel
+      this.m_damperLabel.AutoSize = true;
+      this.m_damperLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_damperLabel.Location = new System.Drawing.Point(154, 139);
+      this.m_damperLabel.Name = "m_damperLabel";
+      this.m_damperLabel.Size = new System.Drawing.Size(44, 26);
+      this.m_damperLabel.TabIndex = 9;
+      this.m_damperLabel.Text = "Damper\r\nOpen";
+      this.m_damperLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      // m_damperLed
+      this.m_damperLed.Color0 = System.Drawing.Color.Silver;
+      this.m_damperLed.Color1 = System.Drawing.Color.Lime;
+      this.m_damperLed.Location = new System.Drawing.Point(165, 107);
+      this.m_damperLed.MinimumSize = new System.Drawing.Size(16, 16);
+      this.m_damperLed.Name = "m_damperLed";
+      this.m_damperLed.On = true;
+      this.m_damperLed.Size = new System.Drawing.Size(22, 22);
+      this.m_damperLed.TabIndex = 8;
+      this.m_damperLed.Text = "lorririaLed3";
+      // m_localPumpLabel
+      this.m_localPumpLabel.AutoSize = true;
+      this.m_localPumpLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_localPumpLabel.Location = new System.Drawing.Point(90, 139);
+      this.m_localPumpLabel.Name = "m_localPumpLabel";
+      this.m_localPumpLabel.Size = new System.Drawing.Size(34, 26);
+      this.m_localPumpLabel.TabIndex = 5;
+      this.m_localPumpLabel.Text = "Local\r\nPump";
+      this.m_localPumpLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      // m_localPumpLed
+      this.m_localPumpLed.Color0 = System.Drawing.Color.Silver;
+      this.m_localPumpLed.Color1 = System.Drawing.Color.Lime;
+      this.m_localPumpLed.Location = new System.Drawing.Point(96, 107);
+      this.m_localPumpLed.MinimumSize = new System.Drawing.Size(16, 16);
+      this.m_localPumpLed.Name = "m_localPumpLed";
+      this.m_localPumpLed.On = true;
+      this.m_localPumpLed.Size = new System.Drawing.Size(22, 22);
+      this.m_localPumpLed.TabIndex = 4;
+      this.m_localPumpLed.Text = "lorririaLed1";
+      // m_runningLabel
+      this.m_runningLabel.AutoSize = true;
+      this.m_runningLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.m_runningLabel.Location = new System.Drawing.Point(16, 139);
+      this.m_runningLabel.Name = "m_runningLabel";
+      this.m_runningLabel.Size = new System.Drawing.Size(47, 13);
+      this.m_runningLabel.TabIndex = 3;
+      this.m_runningLabel.Text = "Running";
+      this.m_runningLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      // m_runningLed
+      this.m_runningLed.Color0 = System.Drawing.Color.Silver;
+      this.m_runningLed.Color1 = System.Drawing.Color.Lime;
+      this.m_runningLed.Location = new System.Drawing.Point(28, 107);
+      this.m_runningLed.MinimumSize = new System.Drawing.Size(16, 16);
+      this.m_runningLed.Name = "m_runningLed";
+      this.m_runningLed.On = true;
+      this.m_runningLed.Size = new System.Drawing.Size(22, 22);
+      this.m_runningLed.TabIndex = 2;
+      this.m_runningLed.Text = "lorririaLed1";
+      // m_modulationIndicator
+      this.m_modulationIndicator.Digits = 3;
+      this.m_modulationIndicator.GuageIndent = new System.Windows.Forms.Padding(0);
+      this.m_modulationIndicator.Location = new System.Drawing.Point(116, 33);
+      this.m_modulationIndicator.Name = "m_modulationIndicator";
+      this.m_modulationIndicator.OffString = "";
+      this.m_modulationIndicator.Size = new System.Drawing.Size(82, 60);
+      this.m_modulationIndicator.TabIndex = 1;
+      this.m_modulationIndicator.Title = "Modulation (%)";
+      this.m_modulationIndicator.Units = LORRIRIA.Units.Percent;
+      // m_setpointIndicator
+      this.m_setpointIndicator.Digits = 3;
+      this.m_setpointIndicator.GuageIndent = new System.Windows.Forms.Padding(0);
+      this.m_setpointIndicator.Location = new System.Drawing.Point(16, 33);
+      this.m_setpointIndicator.Name = "m_setpointIndicator";
+      this.m_setpointIndicator.OffString = "";
+      this.m_setpointIndicator.Size = new System.Drawing.Size(82, 60);
+      this.m_setpointIndicator.TabIndex = 0;
+      this.m_setpointIndicator.Title = "Setpoint";
+      this.m_setpointIndicator.Units = LORRIRIA.Units.F;
+      // m_tempsGroupBox
+      this.m_tempsGroupBox.BackColor = System.Drawing.Color.Transparent;
+      this.m_tempsGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
+      this.m_tempsGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
+      this.m_tempsGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.ForwardDiagonal;
+      this.m_tempsGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
+      this.m_tempsGroupBox.Controls.Add(this.m_outsideThermometer);
+      this.m_tempsGroupBox.Controls.Add(this.m_returnThermometer);
+      this.m_tempsGroupBox.Controls.Add(this.m_supplyThermometer);
+      this.m_tempsGroupBox.Controls.Add(this.m_headerThermometer);
+      this.m_tempsGroupBox.CornerRadius = 10F;
+      this.m_tempsGroupBox.Location = new System.Drawing.Point(245, 11);
+      this.m_tempsGroupBox.Name = "m_tempsGroupBox";
+      this.m_tempsGroupBox.ShadowColor = System.Drawing.SystemColors.ControlDark;
+      this.m_tempsGroupBox.Size = new System.Drawing.Size(419, 413);
+      this.m_tempsGroupBox.TabIndex = 3;
+      this.m_tempsGroupBox.Text = "Temperatures";
+      this.m_tempsGroupBox.TextBackColor = System.Drawing.Color.Transparent;
+      // m_outsideThermometer
+      this.m_outsideThermometer.BackColor = System.Drawing.Color.Transparent;
+      this.m_outsideThermometer.Location = new System.Drawing.Point(307, 32);
+      this.m_outsideThermometer.Name = "m_outsideThermometer";
+      this.m_outsideThermometer.Size = new System.Drawing.Size(80, 359);
+      this.m_outsideThermometer.TabIndex = 3;
+      this.m_outsideThermometer.Title = "Outside";
+      // m_returnThermometer
+      this.m_returnThermometer.BackColor = System.Drawing.Color.Transparent;
+      this.m_returnThermometer.Location = new System.Drawing.Point(214, 32);
+      this.m_returnThermometer.Name = "m_returnThermometer";
+      this.m_returnThermometer.Size = new System.Drawing.Size(80, 359);
+      this.m_returnThermometer.TabIndex = 2;
+      this.m_returnThermometer.Title = "Return";
+      // m_supplyThermometer
+      this.m_supplyThermometer.BackColor = System.Drawing.Color.Transparent;
+      this.m_supplyThermometer.Location = new System.Drawing.Point(121, 32);
+      this.m_supplyThermometer.Name = "m_supplyThermometer";
+      this.m_supplyThermometer.Size = new System.Drawing.Size(80, 359);
+      this.m_supplyThermometer.TabIndex = 1;
+      this.m_supplyThermometer.Title = "Supply";
+      // m_headerThermometer
+      this.m_headerThermometer.BackColor = System.Drawing.Color.Transparent;
+      this.m_headerThermometer.Location = new System.Drawing.Point(28, 32);
+      this.m_headerThermometer.Name = "m_headerThermometer";
+      this.m_headerThermometer.Size = new System.Drawing.Size(80, 359);
+      this.m_headerThermometer.TabIndex = 0;
+      this.m_headerThermometer.Title = "Header";
+      // MasterForm_Monitor
+      this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+      this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+      this.Controls.Add(this.m_controlGroupBox);
+      this.Controls.Add(this.m_tempsGroupBox);
+      this.Name = "MasterForm_Monitor";
+      this.m_controlGroupBox.ResumeLayout(false);
+      this.m_controlGroupBox.PerformLayout();
+      this.m_tempsGroupBox.ResumeLayout(false);
+      this.ResumeLayout(false);
+
+    }
+
+    /// <summary>
+    /// The units the designer layout assumes, used whenever no display units list is present.
+    /// </summary>
+    private static class DesignUnits 
+    {
+      public static Units Temperature = Units.F;
+    }
+  }
+}

@@ -1,0 +1,12 @@
+namespace LORRIRIA.Modbus
+{
+    /// <summary>
+    /// Order matters: a higher value means a higher priority.
+    /// </summary>
+    public enum ModbusRequestPriority : byte
+    {
+        Low,
+        Medium,
+        High
+    }
+}

@@ -1,0 +1,35 @@
+namespace LORRIRIA.Modbus.Packets.ReadInputRegisters
+{
+	public class Request: RequestPacket
+	{
+		private const ushort REQUEST_PACKETLENGTH = 8;
+
+		public Request(byte slave, ushort address, ushort quantity): base(REQUEST_PACKETLENGTH)
+		{
+			// 5 framing bytes plus two bytes per register: 4 registers give 13.
+			m_nResponseLength = (ushort)(5 + quantity * 2);
+			SetSlaveAddress(slave);
+			SetFunctionCode(0x04);
+			AppendData(address);
+			AppendData(quantity);
+			AppendCRC();
+		}
+
+		public override ResponsePacket CreateResponsePacket()
+		{
+			return new Response(MaxResponseLength);
+		}
+
+		public override ushort MinResponseLength
+		{
+			get { return m_nResponseLength; }
+		}
+
+		public override ushort MaxResponseLength
+		{
+			get { return m_nResponseLength; }
+		}
+
+		private ushort	m_nResponseLength	= 0;
+	}
+}
