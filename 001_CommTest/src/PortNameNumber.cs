@@ -37,7 +37,10 @@ namespace CommTest {
             name = null;
             number = 0;
 
-            int reader = 0;
+            // A device path such as "/dev/ttyUSB0" is parsed from its last part; the name keeps
+            // the path, so it is "/dev/ttyUSB" and the number 0.
+            int start = portName.LastIndexOf('/') + 1;
+            int reader = start;
 
             // find the name for this port
             int nameEnd = reader-1;
@@ -58,12 +61,12 @@ namespace CommTest {
                 numberEnd = reader;
             }
 
-            int nameLength = (nameEnd-0) + 1;
+            int nameLength = (nameEnd-start) + 1;
             int numberLength = (numberEnd-numberStart) + 1;
             // Either part missing fails, so "COM" and "12" both return false.
             if( (nameLength <= 0) || (numberLength <= 0) ) { return false ; }
 
-            name = portName.Substring(0, nameLength);
+            name = portName.Substring(0, start + nameLength);
 
             // Numbers above 65535 fail here. By this point name is already set, so it keeps the
             // letters on this false result.

@@ -1,5 +1,4 @@
 using System;
-using LORRIRIA.Tools;
 
 namespace LORRIRIA.LDV {
     /// <summary>

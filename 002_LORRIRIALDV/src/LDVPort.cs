@@ -719,15 +719,8 @@ namespace LORRIRIA.LDV
                 StartRxThread();
                 StartTxThread();
 
-                // These two commands are queued before Opened is raised, so they go out ahead of
-                // any frame that an Opened handler sends.
-                AppBuffer ab = new AppBuffer();
-                ab.NIHeader.SetCommand(NINoQueueCommand.DisableEcho);
-                Send(ab, null, null);
-
-                ab = new AppBuffer();
-                ab.NIHeader.SetCommand(NINoQueueCommand.ReworkRouterCount);
-                Send(ab, null, null);
+                // The disable-echo and router-count commands once queued here are not in the NI
+                // command set (NINoQueueCommand), so nothing is sent before Opened is raised.
                 FireOpened();
             }
             catch

@@ -1172,7 +1172,7 @@ namespace LORRIRIA.LDV.Messages
         public QueryIDMsg(Selector selector)
             : base(LENGTH)
         {
-            m_command.Value = (byte)ServiceCode.QueryID;
+            m_command.Value = (byte)Command.QueryID;
             m_selector.Value = (byte)selector;
         }
 

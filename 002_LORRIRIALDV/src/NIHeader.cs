@@ -41,7 +41,7 @@ public sealed class NIHeader : AppBufferSection {
 
 	protected override void Initialize() {
 		// Initialize default command and queue
-		SetCommand(NIQueue.Offline, NIQueueCommand.NetworkInterface);
+		SetCommand(NIQueue.TQ, NIQueueCommand.NetworkInterface);
 	}
 
 	protected override void Validate() {

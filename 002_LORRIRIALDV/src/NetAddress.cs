@@ -22,4 +22,23 @@ namespace LORRIRIA.LDV
 
 		public abstract NetAddressType AddressType { get; }
 	}
+
+	/// <summary>
+	/// Stands for an address the library cannot tell, or none at all: no bytes and no fields.
+	/// </summary>
+	public sealed class NoNetAddress : NetAddress
+	{
+		public NoNetAddress () : base (MIN_BUFFER_LENGTH) { }
+
+		protected override void CreateFields () { }
+		protected override void Initialize () { }
+		protected override void Validate () { }
+
+		public override void Dump (DumpBuilder builder)
+		{
+			builder.WriteLine ("--- NoNetAddress ---");
+		}
+
+		public override NetAddressType AddressType { get { return NetAddressType.None; } }
+	}
 }

@@ -30,16 +30,16 @@ namespace LORRIRIA.LDV
             reader = new BinaryReader(mstream);
             switch (format)
             {
-                case ReceiveBroacastAddress.INDEX_BROADCAST:
+                case ReceiveAddressFormat.Broadcast:
                     msg = new ReceiveBroacastAddress();
                     break;
-                case ReceiveGroupAddress.INDEX_GROUP:
+                case ReceiveAddressFormat.Group:
                     msg = new ReceiveGroupAddress();
                     break;
-                case ReceiveNeuronIDAddress.INDEX_NEURONID:
+                case ReceiveAddressFormat.NeuronID:
                     msg = new ReceiveNeuronIDAddress();
                     break;
-                case ReceiveSubnetNodeAddress.INDEX_SUBNETNODE:
+                case ReceiveAddressFormat.SubnetNode:
                     msg = new ReceiveSubnetNodeAddress();
                     break;
                 // An unknown format code becomes a NoNetAddress rather than an exception. Callers
@@ -98,13 +98,13 @@ namespace LORRIRIA.LDV
         {
             // The format bits must match the mask the receive factory uses (bits 0-5), or Validate
             // rejects what the factory selected.
-            m_format = new BitField(this, INDEX_FORMAT, 0, 6);
-            m_flexDomain = new BitField(this, INDEX_FLEXDOMAIN, 6, 1);
-            m_domain = new BitField(this, INDEX_DOMAIN, 7, 1);
-            m_srcSubnet = new ByteField(this, INDEX_SRCSUBNET);
+            m_format = new BitField(this.Buffer, INDEX_FORMAT, 0, 6);
+            m_flexDomain = new BitField(this.Buffer, INDEX_FLEXDOMAIN, 6, 1);
+            m_domain = new BitField(this.Buffer, INDEX_DOMAIN, 7, 1);
+            m_srcSubnet = new ByteField(this.Buffer, INDEX_SRCSUBNET);
             // Byte 2 holds the source node in bits 0-6, and bit 7 is reserved.
-            m_srcNode = new BitField(this, INDEX_SRCNODE, 0, 7);
-            m_srcByte2Rsvd = new BitField(this, INDEX_BYTE2RSVD, 7, 1);
+            m_srcNode = new BitField(this.Buffer, INDEX_SRCNODE, 0, 7);
+            m_srcByte2Rsvd = new BitField(this.Buffer, INDEX_BYTE2RSVD, 7, 1);
         }
         /// <summary>
         /// This dump method also is a common method between all four receive multcasting protocols.
@@ -112,7 +112,7 @@ namespace LORRIRIA.LDV
         /// <param name="builder"></param>
         protected void DumpFields(DumpBuilder builder)
         {
-            builder.WriteLine("Domain..FormattedValue: 0x{0:X2}", this[INDEX_DOMAIN]);
+            builder.WriteLine("Domain..FormattedValue: 0x{0:X2}", this.Buffer[INDEX_DOMAIN]);
             builder.WriteLine("Domain: {0}", Domain);
             builder.WriteLine("FlexDomain: {0}", FlexDomain);
             builder.WriteLine("FormattedValue: {0}", Format);
@@ -197,7 +197,7 @@ namespace LORRIRIA.LDV
             // The base fields must exist before this override adds its own, because they share the
             // same buffer.
             base.CreateFields();
-            m_dstSubnet = new ByteField(this, INDEX_DSTSUBNET);
+            m_dstSubnet = new ByteField(this.Buffer, INDEX_DSTSUBNET);
         }
 
         /// <summary>
@@ -208,14 +208,14 @@ namespace LORRIRIA.LDV
         {
             base.Initialize();
             // Writing stamps this format code, so Validate on the write path passes.
-            SetFormat(INDEX_BROADCAST);
+            SetFormat(ReceiveAddressFormat.Broadcast);
         }
 
         protected override void Validate()
         {
             base.Validate();
             // Rejects a parsed address whose format code does not match this type.
-            if (this.Format != INDEX_BROADCAST)
+            if (this.Format != ReceiveAddressFormat.Broadcast)
             {
                 throw new LDVException(ErrorMessage.InvalidReceiveBroadcastAddress);
             }
@@ -264,7 +264,7 @@ namespace LORRIRIA.LDV
         protected override void CreateFields()
         {
             base.CreateFields();
-            m_dstGroup = new ByteField(this, INDEX_DSTGROUP);
+            m_dstGroup = new ByteField(this.Buffer, INDEX_DSTGROUP);
         }
 
         /// <summary>
@@ -274,12 +274,12 @@ namespace LORRIRIA.LDV
         protected override void Initialize()
         {
             base.Initialize();
-            SetFormat(INDEX_GROUP);
+            SetFormat(ReceiveAddressFormat.Group);
         }
         protected override void Validate()
         {
             base.Validate();
-            if (this.Format != INDEX_GROUP)
+            if (this.Format != ReceiveAddressFormat.Group)
             {
                 throw new LDVException(ErrorMessage.InvalidReceiveGroupAddress);
             }
@@ -333,8 +333,8 @@ namespace LORRIRIA.LDV
         protected override void CreateFields()
         {
             base.CreateFields();
-            m_dstSubnet = new ByteField(this, INDEX_DSTSUBNET);
-            m_dstNeuronID = new NeuronIDField(this, INDEX_DSTNEURONID);
+            m_dstSubnet = new ByteField(this.Buffer, INDEX_DSTSUBNET);
+            m_dstNeuronID = new NeuronIDField(this.Buffer, INDEX_DSTNEURONID);
         }
 
         /// <summary>
@@ -344,12 +344,12 @@ namespace LORRIRIA.LDV
         protected override void Initialize()
         {
             base.Initialize();
-            SetFormat(INDEX_NEURONID);
+            SetFormat(ReceiveAddressFormat.NeuronID);
         }
         protected override void Validate()
         {
             base.Validate();
-            if (this.Format != INDEX_NEURONID)
+            if (this.Format != ReceiveAddressFormat.NeuronID)
             {
                 throw new LDVException(ErrorMessage.InvalidReceiveNeuronIDAddress);
             }
@@ -405,8 +405,8 @@ namespace LORRIRIA.LDV
         protected override void CreateFields()
         {
             base.CreateFields();
-            m_dstSubnet = new ByteField(this, INDEX_DSTSUBNET);
-            m_dstNode = new ByteField(this, INDEX_DSTNODE);
+            m_dstSubnet = new ByteField(this.Buffer, INDEX_DSTSUBNET);
+            m_dstNode = new ByteField(this.Buffer, INDEX_DSTNODE);
         }
 
         /// <summary>
@@ -416,12 +416,12 @@ namespace LORRIRIA.LDV
         protected override void Initialize()
         {
             base.Initialize();
-            SetFormat(INDEX_SUBNETNODE);
+            SetFormat(ReceiveAddressFormat.SubnetNode);
         }
         protected override void Validate()
         {
             base.Validate();
-            if (this.Format != INDEX_SUBNETNODE)
+            if (this.Format != ReceiveAddressFormat.SubnetNode)
             {
                 throw new LDVException(ErrorMessage.InvalidReceiveSubnetNodeAddress);
             }

@@ -9,8 +9,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Threading;
 using LORRIRIA.LDV.Messages;
-using LORRIRIA.Tools;
-using NI.LDServices;
 
 namespace LORRIRIA.LDV
 {
@@ -317,7 +315,7 @@ namespace LORRIRIA.LDV
 
 							#region Create Request
 
-							AppBuffer			request				= new AppBuffer(NIQueue.LocalMsg, NIQueueCommand.Network);
+							AppBuffer			request				= new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 							request.MsgHeader	= new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Request);
 							request.NetAddress	= new SendNeuronIDAddress(m_neuronID);
 							request.MsgData		= new QueryNvConfigMsg((byte)nvIndex.nvIndex, (byte)nvIndex.primaryIndex);

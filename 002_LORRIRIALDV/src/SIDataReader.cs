@@ -297,9 +297,9 @@ namespace LORRIRIA.LDV
                         case QueryState.LengthRequest:
                             {
                                 // Create request.
-                                request = new AppBuffer(NIQueue.Network, NIQueueCommand.Network);
+                                request = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 
-                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.EXPLICIT_ADDRESSING, ServiceType.AckedService);
+                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Acknowleged);
                                 request.NetAddress = new SendNeuronIDAddress(m_neuronID);
                                 request.MsgData = new LDV.Messages.QuerySIMsg(0, 6);
 
@@ -343,9 +343,9 @@ namespace LORRIRIA.LDV
                         case QueryState.DataRequest:
                             {
                                 // Create request.
-                                request = new AppBuffer(NIQueue.Network, NIQueueCommand.Network);
+                                request = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 
-                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.EXPLICIT_ADDRESSING, ServiceType.AckedService);
+                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Acknowleged);
                                 request.NetAddress = new SendNeuronIDAddress(m_neuronID);
 
                                 // Data length.

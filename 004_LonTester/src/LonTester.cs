@@ -7,6 +7,8 @@ using LORRIRIA;
 using LORRIRIA.Enums;
 using LORRIRIA.LDV;
 using LORRIRIA.LDV.Messages;
+using ComboBoxTool = CommTest.ComboBoxTool;
+using YesNo = LORRIRIA.LDV.YesNo;
 
 namespace Lon.Tester
 {
@@ -486,7 +488,7 @@ namespace Lon.Tester
                     // If the node doesn't know about us yet, it doesn't matter
                     var explicitMsg = queueItem.AppBuffer.MsgData as ExplicitMsg;
                     Command cmd = explicitMsg.Command;
-                    if (cmd != Command.ExtendedCommands)
+                    if (cmd != Command.ServicePin)
                         continue;
 
                     var spMsg = explicitMsg as ServicePinMsg;
@@ -518,6 +520,23 @@ namespace Lon.Tester
                 lock (m_sentQueue)
                 {
                     queueItem = m_sentQueue.Dequeue();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Responses are drained like the sent items, so the queue does not grow; the readers and
+        /// network variables handle their own responses.
+        /// </summary>
+        private void ProcessResponseQueue()
+        {
+            // Dequeue pending messages, if any
+            while (m_responseQueue.Count > 0)
+            {
+                MsgQueueItem queueItem;
+                lock (m_responseQueue)
+                {
+                    queueItem = m_responseQueue.Dequeue();
                 }
             }
         }
@@ -872,23 +891,23 @@ namespace Lon.Tester
                     break;
                 case MenuItem.Online:
                 {
-                    AppBuffer appBuf = new AppBuffer(NIQueue.Server, NIQueueCommand.Both);
+                    AppBuffer appBuf = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 
-                    appBuf.MsgHeader = new ExplicitMsgHeader(AddressMode.Neuron, ServiceType.REQUEST);
+                    appBuf.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Request);
                     appBuf.NetAddress = new SendNeuronIDAddress(m_neuronID);
                     // The node mode change is sent as a request to the device addressed by its
                     // neuron ID. Success is reported through the ILDVPortSendCallback members.
-                    appBuf.MsgData = new SetNodeModeMsg(NodeMode.Clear, NodeState.OnLine);
+                    appBuf.MsgData = new SetNodeModeMsg(NodeMode.ChangeState, NodeState.ConfiguredOnline);
                     m_port.Send(appBuf, null, this);
                     break;
                 }
                 case MenuItem.Offline:
                 {
-                    AppBuffer appBuf = new AppBuffer(NIQueue.Server, NIQueueCommand.Both);
+                    AppBuffer appBuf = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 
-                    appBuf.MsgHeader = new ExplicitMsgHeader(AddressMode.Neuron, ServiceType.REQUEST);
+                    appBuf.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Request);
                     appBuf.NetAddress = new SendNeuronIDAddress(m_neuronID);
-                    appBuf.MsgData = new SetNodeModeMsg(NodeMode.Clear, NodeState.OffLine);
+                    appBuf.MsgData = new SetNodeModeMsg(NodeMode.ChangeState, NodeState.ConfiguredOffline);
                     m_port.Send(appBuf, null, this);
                     break;
                 }
@@ -906,7 +925,7 @@ namespace Lon.Tester
                     }
                     catch (Exception pe)
                     {
-                        MessageBoxes.ShowError(pe.Message);
+                        CommTest.MessageBoxes.ShowError(this, pe.Message);
                         ClosePort();
                     }
                     break;
@@ -998,9 +1017,9 @@ namespace Lon.Tester
                 gridRow.Cells[(int) GridColumn.Value].Value = snvt.FormattedValue;
 
                 // Send the write network variable message to the network
-                AppBuffer appBuf = new AppBuffer(NIQueue.Server, NIQueueCommand.Both);
+                AppBuffer appBuf = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 
-                appBuf.MsgHeader = new ExplicitMsgHeader(AddressMode.Neuron, ServiceType.ACKD);
+                appBuf.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Acknowleged);
                 appBuf.NetAddress = new SendNeuronIDAddress(m_neuronID);
                 appBuf.MsgData = new UnprocessedNvMsg(nv.Selector, nv.Direction, snvt);
 

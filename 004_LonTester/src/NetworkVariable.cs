@@ -70,8 +70,8 @@ namespace Lon.Tester
 					TimeSpan time = DateTime.Now - this.m_lastUpdateTime;
 					if (time.TotalSeconds > 1.0)
 					{
-						AppBuffer buffer = new AppBuffer(NIQueue.DATA_COMPLETION_EVENT, NIQueueCommand.POST);
-						buffer.MsgHeader = new ExplicitMsgHeader(AddressMode.DSCRPT_SEL, ServiceType.REQUEST);
+						AppBuffer buffer = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
+						buffer.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Request);
 						buffer.NetAddress = new SendNeuronIDAddress(neuronID);
 						// The fetch addresses the point by its index, cast to a byte, so only the
 						// low 8 bits of an index above 255 are sent.
@@ -111,8 +111,8 @@ namespace Lon.Tester
 					TimeSpan time = DateTime.Now - this.m_lastUpdateTime;
 					if (time.TotalSeconds > 1.0)
 					{
-						AppBuffer buffer = new AppBuffer(NIQueue.DATA_COMPLETION_EVENT, NIQueueCommand.POST);
-						buffer.MsgHeader = new ExplicitMsgHeader(AddressMode.DSCRPT_SEL, ServiceType.REQUEST);
+						AppBuffer buffer = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
+						buffer.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Request);
 						buffer.NetAddress = new SendNeuronIDAddress(neuronID);
 						// Unlike a fetch, the poll addresses the point by its selector and
 						// direction.
@@ -325,7 +325,7 @@ namespace Lon.Tester
 		private object m_lock = new object();
 		private string m_name = null;
 		private ushort m_index = 0;
-		private SNVTType m_snvtType = SNVTType.NONE;
+		private SNVTType m_snvtType = SNVTType.Invalid;
 		private SNVT m_value;
 		private Direction m_direction;
 		private ushort m_selector = 0;

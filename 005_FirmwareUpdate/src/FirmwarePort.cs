@@ -132,7 +132,7 @@ namespace FirmwareUpdate
 
             if (settings.BlockHandshake)
             {
-                if (!m_transactEvent.WaitOne((int)settings.HandshakeTimeout))
+                if (!WaitForRx(m_transactEvent, (int)settings.HandshakeTimeout))
                     ThrowException("No Response from Control.");
 
                 if (m_transactErrorFlag.IsSet)
@@ -229,6 +229,27 @@ namespace FirmwareUpdate
             }
         }
 
+        /// <summary>
+        /// Waits for one of the receive events. Mono never raises DataReceived, so there the wait
+        /// also reads whatever has arrived, as OnPort_DataReceived does on Windows.
+        /// </summary>
+        private bool WaitForRx(WaitHandle handle, int timeout)
+        {
+            if (Type.GetType("Mono.Runtime") == null)
+                return handle.WaitOne(timeout);
+
+            StopWatchTimer timer = new StopWatchTimer();
+            timer.Start();
+            while (!handle.WaitOne(1))
+            {
+                if (m_port.BytesToRead > 0)
+                    OnPort_DataReceived(this, null);
+                else if (timer.MilliSeconds >= timeout)
+                    return false;
+            }
+            return true;
+        }
+
         private void OnPort_ErrorReceived(object sender, SerialErrorReceivedEventArgs e)
         {
             if (Program.DebugMode)
@@ -271,7 +292,7 @@ namespace FirmwareUpdate
         /// </summary>
         public bool CheckForStart()
         {
-            bool rtn = m_startEvent.WaitOne(1);
+            bool rtn = WaitForRx(m_startEvent, 1);
             if (rtn && m_frameError)
             {
                 switch (m_port.Parity)
@@ -347,7 +368,7 @@ namespace FirmwareUpdate
                 if (m_port.BytesToRead > 0)
                     m_port.DiscardInBuffer();
                 m_port.Write(txBytes, 0, 1);
-                if (m_rxEvent.WaitOne(responseTimeout))
+                if (WaitForRx(m_rxEvent, responseTimeout))
                 {
                     if (m_rxChar != Convert.ToByte(m_startChar))
                     {
@@ -457,7 +478,7 @@ namespace FirmwareUpdate
                 m_port.DiscardInBuffer();
                 m_port.Write(txBytes, 0, 1);
 
-                bool signaled = m_rxEvent.WaitOne(timeout);
+                bool signaled = WaitForRx(m_rxEvent, timeout);
                 if (signaled && m_rxChar == Convert.ToByte('>'))
                     return true;
             }
@@ -522,7 +543,7 @@ namespace FirmwareUpdate
 
                     if (settings.RecordHandshake)
                     {
-                        if (!m_transactEvent.WaitOne((int)settings.HandshakeTimeout))
+                        if (!WaitForRx(m_transactEvent, (int)settings.HandshakeTimeout))
                         {
                             // A missing handshake after the EOF record is not treated as an error.
                             if (!isEOF)

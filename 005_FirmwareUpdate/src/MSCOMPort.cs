@@ -29,15 +29,16 @@ namespace FirmwareUpdate
 				m_port.DataBits = 8;
 				m_port.Parity = System.IO.Ports.Parity.None;
 				m_port.StopBits = System.IO.Ports.StopBits.One;
-				// A threshold of one raises DataReceived as soon as any byte arrives.
-				m_port.ReceivedBytesThreshold = 1;
+				// A threshold of one raises DataReceived as soon as any byte arrives. Mono lacks this
+				// setter and ParityReplace's (NotImplementedException); there they are skipped.
+				try { m_port.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { }
 				m_port.ReadTimeout = 500;
 				m_port.WriteTimeout = 500;
 				m_port.ReadBufferSize = DefaultReadBufferSize;
 				m_port.WriteBufferSize = DefaultWriteBufferSize;
 				// A ParityReplace of zero turns off replacement of bytes that fail the parity
 				// check.
-				m_port.ParityReplace = 0;
+				try { m_port.ParityReplace = 0; } catch (NotImplementedException) { }
 				m_port.Handshake = System.IO.Ports.Handshake.None;
 				// The port's events are forwarded through the base class so callers only see this
 				// library's event types.
@@ -587,7 +588,7 @@ namespace FirmwareUpdate
 						{
 							lock(m_lock)
 							{
-								m_port.ReceivedBytesThreshold = value;
+								try { m_port.ReceivedBytesThreshold = value; } catch (NotImplementedException) { }
 							}
 						}
 					}

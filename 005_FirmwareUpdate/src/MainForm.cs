@@ -10,7 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using LORRIRIA;
-using LORRIRIA.IO.Ports;
+using LORRIRIA.SerialPort;
 
 
 namespace FirmwareUpdate
@@ -641,7 +641,7 @@ namespace FirmwareUpdate
                 // linear address record changes them.
                 ConfigurationFile.ExtendedAddressSettings settings = m_configFile.GetExtendedAddressSettings(0);
                 file.RecordDataLength = settings.RecordDataLength;
-                LORRIRIA.Classes.ControlTool.TryInvoke(this, progressAction, new object[] { "", 0 });
+                InvokeHelper.TryInvoke(this, progressAction, new object[] { "", 0 });
                 DateTime start = DateTime.Now;
                 int sleepTimer = SLEEP_TIMER;
 
@@ -657,7 +657,7 @@ namespace FirmwareUpdate
                     // Position 512 of Length 2048 gives 25. Math.Round rounds halves to even, so
                     // 12.5 shows as 12.
                     percentComplete = (int)Math.Round(100.0 * (1.0 * file.Position / file.Length));
-                    LORRIRIA.Classes.ControlTool.TryInvoke(this, progressAction, new object[] { message, percentComplete });
+                    InvokeHelper.TryInvoke(this, progressAction, new object[] { message, percentComplete });
 
                     // Each record is sent with the settings in force before it. An extended
                     // address record takes effect only for the records after it.
@@ -898,8 +898,8 @@ namespace FirmwareUpdate
 
             if (Program.COMPorts)
             {
-                ReadOnlySortedList<string, PortInfo> list = PortInfo.GetPorts();
-                foreach (PortInfo p in list)
+                SerialPortList list = new SerialPortList();
+                foreach (SerialPortList.Info p in list)
                 {
                     // can we open the port
                     if (FirmwarePort.IsPortAvailable(p.PortName))
@@ -1033,7 +1033,7 @@ namespace FirmwareUpdate
                 if (!OpenPort()) return;
 
                 // Place port into update mode
-                StartUpdateDialog2 dialog = new StartUpdateDialog2(m_port);
+                StartDialog dialog = new StartDialog(m_port);
                 DialogResult result = dialog.ShowDialog(this);
                 dialog.Dispose();
                 dialog = null;

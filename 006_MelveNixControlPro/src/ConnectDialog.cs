@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using LORRIRIA;
+using LORRIRIA.Controls;
 using LORRIRIA.MelveNix;
 using LORRIRIA.Modbus;
 using LORRIRIA.SerialPort;
@@ -260,7 +261,7 @@ namespace MelveNixControlPro
 					// MelveNix USB ports keep only the normal MelveNix rate. For example, if 9600
 					// was selected before switching to such a port, SetSelectedValue cannot find
 					// it and falls back to index 0, the one remaining rate.
-					if (ModbusBaudRate.NormalBaudRateForMelveNixDevice.Equals(nv.Value))
+					if (ModbusBaudRate.Baud_19200.Equals(nv.Value))
 					{
 						filteredList.Add(nv);
 					}
@@ -310,7 +311,7 @@ namespace MelveNixControlPro
 			// baud rate
 			ComboBoxTool.SetSelectedValue(this.m_baudComboBox,
 				StringConvert.ToEnum(Program.Settings.NetworkBaudRate,
-				typeof(ModbusBaudRate), ModbusBaudRate.NormalBaudRateForMelveNixDevice), 0);
+				typeof(ModbusBaudRate), ModbusBaudRate.Baud_19200), 0);
 
 			// parity
 			ComboBoxTool.SetSelectedValue(this.m_parityComboBox,

@@ -283,7 +283,7 @@ namespace MelveNixControlPro
       m_port.Settings.BaudRate = (ModbusBaudRate)StringConvert.ToEnum(
         Program.Settings.NetworkBaudRate, 
         typeof(ModbusBaudRate), 
-        ModbusBaudRate.BR_19200
+        ModbusBaudRate.Baud_19200
         );
       m_port.Settings.Parity = (ModbusParity)StringConvert.ToEnum(
         Program.Settings.NetworkParity, 
@@ -642,7 +642,7 @@ namespace MelveNixControlPro
         if (string.IsNullOrEmpty(filename))
         {
           OpenFileDialog dlg = new OpenFileDialog();
-          MelveNixDataFile.InitializeDialog(dlg);
+          MelveNixDataFile.FileDialog.Initialize(dlg);
           DialogResult result = dlg.ShowDialog(this);
           if (result != DialogResult.OK) return;
           filename = dlg.FileName;
@@ -650,7 +650,7 @@ namespace MelveNixControlPro
 
         // "x.abc" gives "abc"; files with an extension not accepted are silently ignored.
         string ext = Path.GetExtension(filename).Replace(".", "");
-        if (MelveNixDataFile.IsValidOpenFileExtension(ext) == true)
+        if (MelveNixDataFile.FileDialog.IsValidOpenFileExtension(ext) == true)
         {
           MelveNixDataFileView view = FindDataFileView(filename);
           if (view != null)
@@ -664,7 +664,7 @@ namespace MelveNixControlPro
             view.MdiParent = this;
             view.Show();
           } // else
-        } // if (MelveNixDataFile.IsValidOpenFileExtension(ext) == true)
+        } // if (MelveNixDataFile.FileDialog.IsValidOpenFileExtension(ext) == true)
       }
       catch (Exception ex)
       {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using LORRIRIA;
-using LORRIRIA.Boilers;
 using LORRIRIA.Controls;
 using LORRIRIA.MelveNix;
 using LORRIRIA.Modbus;

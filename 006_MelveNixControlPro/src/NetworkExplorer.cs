@@ -104,7 +104,7 @@ namespace MelveNixControlPro
                 // reports.
                 if (company.ToLower() == "hydrotherm")
                 {
-                    company = EnumTool.GetDescription((MelveNixCompany)MelveNixCompany.Hydrotherm);
+                    company = EnumTool.GetDescription((MelveNixCompany)MelveNixCompany.CYSATOR);
                 }
 
                 m_address = address;

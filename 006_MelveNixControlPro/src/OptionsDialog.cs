@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Diagnostics.CodeAnalysis;
 
 using LORRIRIA;
+using LORRIRIA.Controls;
 using EM =  LORRIRIA.EnumTool;
 using CBT = LORRIRIA.ComboBoxTool;
 
@@ -93,8 +94,8 @@ namespace MelveNixControlPro
 		{
 			Units[] unitsValues =
 			{
-				Units.DegreesF,
-				Units.DegreesC
+				Units.DegreesFahrenheit,
+				Units.DegreesCelcious
 			};
 
 			ArrayList list = new ArrayList( unitsValues.Length );

@@ -246,7 +246,7 @@ namespace MelveNixControlPro
         get
         {
           // A missing or unparsable value defaults to Fahrenheit.
-          return UnitsTool.ParseUnits(GetValue(Settings.DisplayUnits.Temperature), Units.FahrenheitDegree);
+          return UnitsTool.ParseUnits(GetValue(Settings.DisplayUnits.Temperature), Units.DegreesFahrenheit);
         }
         set
         {

@@ -49,6 +49,24 @@ namespace LORRIRIA
 			}
 		}
 
+		/// <summary>
+		/// Dequeues under one lock, so the emptiness check and the dequeue are atomic together.
+		/// Returns false, with the default value, when the queue is empty.
+		/// </summary>
+		public bool TryDequeue( out T item )
+		{
+			lock ( m_lock )
+			{
+				if ( m_queue.Count == 0 )
+				{
+					item = default( T );
+					return false;
+				}
+				item = m_queue.Dequeue();
+				return true;
+			}
+		}
+
 		public void Enqueue( T item )
 		{
 			lock ( m_lock )

@@ -41,7 +41,7 @@ namespace LORRIRIA
 		/// description, the value's ToString is returned.
 		/// </summary>
 		/// <param name="value">The enum value.</param>
-        public static string GetDescription( System.Enum value )
+        public static string GetDescription( this System.Enum value )
         {
             Type enumType = value.GetType();
             // Gets the Description attriute for a particular value of an enum, if it exists.

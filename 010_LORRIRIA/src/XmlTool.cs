@@ -564,6 +564,23 @@ namespace LORRIRIA
 		}
 
 		/// <summary>
+		/// Reads the first XmlNode with a particular name as decimal text; a missing node or
+		/// text that is not an int gives defaultValue.
+		/// </summary>
+		public static int ReadNode( XmlNode parent, string name, int defaultValue )
+		{
+			try
+			{
+				if( parent == null ) return defaultValue;
+				return Convert.ToInt32( parent[name].InnerText );
+			}
+			catch( Exception )
+			{
+				return defaultValue;
+			}
+		}
+
+		/// <summary>
 		/// Reads the first XmlNode with a particular name.
 		/// </summary>
 		/// <param name="parent">

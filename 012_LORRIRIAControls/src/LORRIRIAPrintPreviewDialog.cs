@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Printing;
 
-using LORRIRIA.Classes;
 
 namespace LORRIRIA.Controls
 {

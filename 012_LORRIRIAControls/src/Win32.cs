@@ -62,6 +62,30 @@ namespace LORRIRIA.Controls
 		[DllImport("user32.dll")]
 		public static extern bool CreateCaret(IntPtr hWnd, IntPtr hBitmap, int nWidth, int nHeight);
 
+		[DllImport("user32.dll", EntryPoint = "GetWindowLong")]
+		private static extern int GetWindowLongNative(IntPtr hWnd, int nIndex);
+
+		/// <summary>
+		/// GetWindowLong of user32. Mono draws a control's scroll bars as scroll bar controls of its
+		/// own and keeps no window style, so there GWL_STYLE (-16) is read from the control: WS_VSCROLL
+		/// (0x00200000) while a vertical bar of it shows, WS_HSCROLL (0x00100000) while a horizontal one does.
+		/// </summary>
+		public static int GetWindowLong(IntPtr hWnd, int nIndex)
+		{
+			System.Windows.Forms.Control control = System.Windows.Forms.Control.FromHandle(hWnd);
+			if (Type.GetType("Mono.Runtime") == null || nIndex != -16 || control == null)
+				return GetWindowLongNative(hWnd, nIndex);
+			int style = 0;
+			for (Type type = control.GetType(); type != null; type = type.BaseType)
+				foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					System.Windows.Forms.ScrollBar bar = field.GetValue(control) as System.Windows.Forms.ScrollBar;
+					if (bar != null && bar.Visible)
+						style |= (bar is System.Windows.Forms.VScrollBar) ? 0x00200000 : 0x00100000;
+				}
+			return style;
+		}
+
 		/// <summary>
 		/// Four ints in the same order as the native RECT.
 		/// </summary>

@@ -7,7 +7,6 @@ using ADOX;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using LORRIRIA.Classes;
 using System.Windows.Forms;
 
 namespace LORRIRIA.MelveNix
@@ -1051,7 +1050,7 @@ namespace LORRIRIA.MelveNix
 							(DataValueType)Enum.Parse(dataValueType, reader.GetString(2))	// DataValueType
 						);
 						// Unit text that cannot be parsed falls back to Units.None.
-						c.Units = LORRIRIA.MelveNix.UnitsTool.ParseUnits(reader.GetString(3), Units.None);
+						c.Units = LORRIRIA.UnitsTool.ParseUnits(reader.GetString(3), Units.None);
 					}
 				}
 				finally
@@ -1210,6 +1209,14 @@ namespace LORRIRIA.MelveNix
 			{
 				if (string.IsNullOrEmpty(filter)) return newFilter;
 				return string.Format("{0}|{1}", filter, newFilter);
+			}
+
+			/// <summary>
+			/// True for the extension, without its dot, of the files Open accepts (case-insensitive).
+			/// </summary>
+			public static bool IsValidOpenFileExtension(string extension)
+			{
+				return string.Equals(extension, Extension, StringComparison.OrdinalIgnoreCase);
 			}
 
 			public static void Initialize(OpenFileDialog dialog)

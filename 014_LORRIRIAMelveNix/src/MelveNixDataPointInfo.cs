@@ -10,12 +10,12 @@ namespace LORRIRIA.MelveNix
         private string m_name = string.Empty;
         private string m_group = string.Empty;
         private string m_description = string.Empty;
-        private ModbusDataType m_modbusDataType = ModbusDataType.UNSIGNED_INTEGER;
+        private ModbusDataType m_modbusDataType = ModbusDataType.UInt16;
         private ushort m_lowAddress = 0;
         private ushort m_highAddress = 0;
         private double m_multiplier = 1;
         private byte m_bit = 0;
-        private Units m_units = Units.Unknown;
+        private Units m_units = Units.None;
         private bool m_published = false;
 
         public MelveNixDataPointInfo(string name,
@@ -41,7 +41,7 @@ namespace LORRIRIA.MelveNix
         }
 
         /// <summary>
-        /// For a single bit within one register: the type is BOOLEAN, the low and high addresses
+        /// For a single bit within one register: the type is Bit, the low and high addresses
         /// are the same, and the multiplier is 1.
         /// </summary>
         public MelveNixDataPointInfo(string name,
@@ -51,7 +51,7 @@ namespace LORRIRIA.MelveNix
                                     byte bit,
                                     Units units,
                                     bool published)
-            : this(name, group, description, ModbusDataType.BOOLEAN, address, address, 1, units, published)
+            : this(name, group, description, ModbusDataType.Bit, address, address, 1, units, published)
         {
             // Set after the chained constructor, which always resets the bit to 0.
             m_bit = bit;

@@ -41,13 +41,6 @@ namespace LORRIRIA.MelveNix
 			case ModbusDataType.Float32:
 				return MelveNixDbType.Real;
 
-			case ModbusDataType.Float64:
-				return MelveNixDbType.Float;
-
-			// Ascii maps to Float, not Text.
-			case ModbusDataType.Ascii:
-				return MelveNixDbType.Float;
-
 			} // switch
 
 			// Any type not listed yields None, which callers must handle.

@@ -156,7 +156,7 @@ namespace LORRIRIA.MelveNix
     /// Reads the attribute through reflection on every call, nothing is cached. GetField returns
     /// null for a value that has no named member, so such a value throws a NullReferenceException.
     /// </summary>
-    public        static  bool  IsNumeric               (MelveNixDbType   dataType)
+    public        static  bool  IsNumeric               (this MelveNixDbType   dataType)
     {
       // get the runtime type of the LORRIRIA data type enum
       Type                                        typeOfLORRIRIAType     = typeof (MelveNixDbType);
@@ -207,7 +207,7 @@ namespace LORRIRIA.MelveNix
     /// A value that is not a named member gives a null FieldInfo and fails with a
     /// NullReferenceException, not a MelveNixDbTypeException.
     /// </summary>
-    public        static  OleDbType               ToOleDbType           (MelveNixDbType   dataType)
+    public        static  OleDbType               ToOleDbType           (this MelveNixDbType   dataType)
     {
       // get the runtime type of the LORRIRIA data type enum
       Type                                        typeOfLORRIRIAType     = typeof (MelveNixDbType);
@@ -236,7 +236,7 @@ namespace LORRIRIA.MelveNix
     /// A value that is not a named member gives a null FieldInfo and fails with a
     /// NullReferenceException, not a MelveNixDbTypeException.
     /// </summary>
-    public        static  SqlDbType               ToSqlDbType           (MelveNixDbType   dataType)
+    public        static  SqlDbType               ToSqlDbType           (this MelveNixDbType   dataType)
     {
       // get the runtime type of the LORRIRIA data type enum
       Type                                        typeOfLORRIRIAType     = typeof (MelveNixDbType);
@@ -265,7 +265,7 @@ namespace LORRIRIA.MelveNix
     /// Every named enum value is in the map, so this throws only for a numeric value that has no
     /// name.
     /// </summary>
-    public        static  Type          ToSystemType          (MelveNixDbType    lorririaDataType)
+    public        static  Type          ToSystemType          (this MelveNixDbType    lorririaDataType)
     {
       if  (m_toSystemTypeMap.ContainsKey (lorririaDataType))
       {
@@ -290,14 +290,11 @@ namespace LORRIRIA.MelveNix
       switch  (modbusDataType)
       {
         case  LORRIRIA.Modbus.ModbusDataType.Bit:              return  MelveNixDbType.Bit;
-        case  LORRIRIA.Modbus.ModbusDataType.Byte:             return  MelveNixDbType.SmallInt;
-        case  LORRIRIA.Modbus.ModbusDataType.ASCII:            return  MelveNixDbType.Integer;
-        case  LORRIRIA.Modbus.ModbusDataType.Word:             return  MelveNixDbType.Integer;
-        case  LORRIRIA.Modbus.ModbusDataType.DWord:            return  MelveNixDbType.BigInt;
-        case  LORRIRIA.Modbus.ModbusDataType.Int:              return  MelveNixDbType.Real;
-        case  LORRIRIA.Modbus.ModbusDataType.Real:             return  MelveNixDbType.Real;
-        case  LORRIRIA.Modbus.ModbusDataType.Long:             return  MelveNixDbType.Float;
-        case  LORRIRIA.Modbus.ModbusDataType.Double:           return  MelveNixDbType.Float;
+        case  LORRIRIA.Modbus.ModbusDataType.UInt16:           return  MelveNixDbType.Integer;
+        case  LORRIRIA.Modbus.ModbusDataType.UInt32:           return  MelveNixDbType.BigInt;
+        case  LORRIRIA.Modbus.ModbusDataType.Int16:            return  MelveNixDbType.Real;
+        case  LORRIRIA.Modbus.ModbusDataType.Float32:          return  MelveNixDbType.Real;
+        case  LORRIRIA.Modbus.ModbusDataType.Int32:            return  MelveNixDbType.Float;
         default:                                          return  MelveNixDbType.None;
       }
     }

@@ -7,6 +7,7 @@ using System.Data.SqlClient;
 
 namespace LORRIRIA.MelveNix
 {
+#if MELVENIX_PRODUCTINFO_ENUMS // 003 MelveNix.cs holds the newer copies of these enums; only MelveNixDbType is built from this file.
 	/// <summary>
 	/// Stored as a ushort; Multiple and Invalid sit at the top of the range so they never collide
 	/// with real maker codes.
@@ -26,6 +27,7 @@ namespace LORRIRIA.MelveNix
 
 
 
+#endif
 	/// <summary>
 	/// Each value carries its OLE DB, SQL Server and CLR types as attributes so one column
 	/// definition can be turned into either provider.
@@ -85,6 +87,7 @@ namespace LORRIRIA.MelveNix
 
 
 
+#if MELVENIX_PRODUCTINFO_ENUMS
 	public enum MelveNixProductFamily: ushort
 	{
 		None = 0x0000,
@@ -153,4 +156,5 @@ namespace LORRIRIA.MelveNix
 	}
 
 
+#endif
 } // LORRIRIA.MelveNix namespace

@@ -41,7 +41,7 @@ namespace LORRIRIA.MelveNix.FIII
             UpdateTitle( GetProductName( "FIII Series Boiler" ) );
             // Appended after UpdateTitle so the suffix lands on the freshly built title; the title
             // is rebuilt on each tick without it, so it may not persist once the timer runs.
-            if ( productID == MelveNixProductID.Hm2000Lv2 )
+            if ( productID == MelveNixProductID.FIII_V3 )
             {
                 this.Text = string.Format( "{0} V3", this.Text );
             }

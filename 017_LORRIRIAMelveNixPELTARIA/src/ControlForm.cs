@@ -842,7 +842,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 					= new ReadHoldingRegisters.Request(this.DataChannel.ModbusAddress, m_setpointRegs.Address, m_setpointRegs.Count);
 
 				setPointRequest.MaxRetries = 2;
-				this.DataChannel.Port.AddRequest(setPointRequest, new RequestData(RequestType.ReadSetpoints), this, ModbusRequestPriority.Normal);
+				this.DataChannel.Port.AddRequest(setPointRequest, new RequestData(RequestType.ReadSetpoints), this, ModbusRequestPriority.Medium);
 			}
 			
 			if (m_clockRegs.LastReadTime.AddSeconds(READ_INTERVAL) < now)
@@ -851,7 +851,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 					= new ReadInputRegisters.Request(this.DataChannel.ModbusAddress, m_clockRegs.Address, m_clockRegs.Count);
 
 				statusRequest.MaxRetries = 2;
-				this.DataChannel.Port.AddRequest(statusRequest, new RequestData(RequestType.ReadClock), this, ModbusRequestPriority.Normal);
+				this.DataChannel.Port.AddRequest(statusRequest, new RequestData(RequestType.ReadClock), this, ModbusRequestPriority.Medium);
 			}
 		}
 

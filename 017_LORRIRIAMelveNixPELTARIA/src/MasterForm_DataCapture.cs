@@ -264,7 +264,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
             m_file = new MelveNixDataFile();
             m_file.Title = string.Format("MelveNix Data Capture File", DateTime.Now);
-            m_file.Columns.Add("TimeStamp", MelveNixDbType.Date, default(MelveNixDataFile.DataValueType), default(Units));
+            m_file.Columns.Add("TimeStamp", MelveNixDbType.DateTime, default(MelveNixDataFile.DataValueType), default(Units));
 
             MelveNixDataPointInfoList dataPointInfoList = DataChannel.DataPointInfoList;
 

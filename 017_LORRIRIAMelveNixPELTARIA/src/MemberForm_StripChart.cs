@@ -111,27 +111,27 @@ namespace LORRIRIA.MelveNix.PELTARIA
         private string GetTimeSpanLabel(TimeSpan span)
         {
             Double number = 0;
-            DateTimeUnits units = DateTimeUnits.Seconds;
+            DateTimeUnits units = DateTimeUnits.Second;
 
             if (span.TotalDays >= 1)
             {
                 number = span.TotalDays;
-                units = DateTimeUnits.Days;
+                units = DateTimeUnits.Day;
             }
             else if (span.TotalHours >= 1)
             {
                 number = span.TotalHours;
-                units = DateTimeUnits.Hours;
+                units = DateTimeUnits.Hour;
             }
             else if (span.TotalMinutes >= 1)
             {
                 number = span.TotalMinutes;
-                units = DateTimeUnits.Minutes;
+                units = DateTimeUnits.Minute;
             }
             else
             {
                 number = span.TotalSeconds;
-                units = DateTimeUnits.Seconds;
+                units = DateTimeUnits.Second;
             }
 
             // Plural only from 2 upward, so 1 gives "1 minute". F0 rounds the number for display.

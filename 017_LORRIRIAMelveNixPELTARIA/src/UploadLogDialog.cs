@@ -710,16 +710,16 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
       m_file = new MelveNixDataFile();
       m_file.Title = title;
-      m_file.Columns.Add(Fields.TimeStamp,              MelveNixDbType.Date,   MelveNixDataFile.DataValueType.Value, Fields.TimeStampUnits);
-      m_file.Columns.Add(Fields.EntryType,              MelveNixDbType.String, Fields.EntryTypeUnits);
-      m_file.Columns.Add(Fields.Description,            MelveNixDbType.String, Fields.DescriptionUnits);
-      m_file.Columns.Add(Fields.WaterSetpoint,          MelveNixDbType.Double, Fields.WaterSetpointUnits);
-      m_file.Columns.Add(Fields.OutsideAirTemp,         MelveNixDbType.Double, Fields.OutsideAirTempUnits);
-      m_file.Columns.Add(Fields.SupplyTemp,             MelveNixDbType.Double, Fields.SupplyTempUnits);
-      m_file.Columns.Add(Fields.ReturnTemp,             MelveNixDbType.Double, Fields.ReturnTempUnits);
-      m_file.Columns.Add(Fields.Modulation,             MelveNixDbType.Double, Fields.ModulationUnits);
-      m_file.Columns.Add(Fields.Boilers,                MelveNixDbType.String, Fields.BoilerUnits);
-      m_file.Columns.Add(Fields.Relays,                 MelveNixDbType.String, Fields.RelayUnits);
+      m_file.Columns.Add(Fields.TimeStamp,              MelveNixDbType.DateTime,   MelveNixDataFile.DataValueType.Value, Fields.TimeStampUnits);
+      m_file.Columns.Add(Fields.EntryType,              MelveNixDbType.Text, Fields.EntryTypeUnits);
+      m_file.Columns.Add(Fields.Description,            MelveNixDbType.Text, Fields.DescriptionUnits);
+      m_file.Columns.Add(Fields.WaterSetpoint,          MelveNixDbType.Float, Fields.WaterSetpointUnits);
+      m_file.Columns.Add(Fields.OutsideAirTemp,         MelveNixDbType.Float, Fields.OutsideAirTempUnits);
+      m_file.Columns.Add(Fields.SupplyTemp,             MelveNixDbType.Float, Fields.SupplyTempUnits);
+      m_file.Columns.Add(Fields.ReturnTemp,             MelveNixDbType.Float, Fields.ReturnTempUnits);
+      m_file.Columns.Add(Fields.Modulation,             MelveNixDbType.Float, Fields.ModulationUnits);
+      m_file.Columns.Add(Fields.Boilers,                MelveNixDbType.Text, Fields.BoilerUnits);
+      m_file.Columns.Add(Fields.Relays,                 MelveNixDbType.Text, Fields.RelayUnits);
       m_file.New();
     }
     

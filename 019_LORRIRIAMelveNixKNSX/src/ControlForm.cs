@@ -236,7 +236,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.Text = String.Format("{0} Control", "KN Series Boiler");
 
             // Set product type
-            if (productID == MelveNixProductID.KNSXV3)
+            if (productID == MelveNixProductID.KNSX_V3)
                 this.Text = String.Format("{0} V3", this.Text);
 
             // Initialize register addresses and groupings

@@ -48,13 +48,13 @@ namespace LORRIRIA.MelveNix.KNSX
         [MelveNixDataPointInfoList.UInt16Info("", "Setpoint Timer", 40002)]
         public const string SetpointTimer = "SetpointTimer";
 
-        [MelveNixDataPointInfoList.UInt16Info("", "Setpoint", 40003, Units.DegreesF)]
+        [MelveNixDataPointInfoList.UInt16Info("", "Setpoint", 40003, Units.DegreesFahrenheit)]
         public const string Setpoint = "Setpoint";
 
         [MelveNixDataPointInfoList.UInt16Info("", "OA Reset Enable", 40004)]
         public const string OAREnable = "OAREnable";
 
-        [MelveNixDataPointInfoList.UInt16Info("", "OAR Setpoint", 40005, Units.DegreesF)]
+        [MelveNixDataPointInfoList.UInt16Info("", "OAR Setpoint", 40005, Units.DegreesFahrenheit)]
         public const string OARSetpoint = "OARSetpoint";
 
         /// <summary>
@@ -63,16 +63,16 @@ namespace LORRIRIA.MelveNix.KNSX
         /// contrast, Setpoint and OARSetpoint above carry no scale factor, so their raw value is
         /// whole degrees.
         /// </summary>
-        [MelveNixDataPointInfoList.Float16Info("", "OAR Water Temperature at High OA Temperature", 40006, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("", "OAR Water Temperature at High OA Temperature", 40006, 0.01, Units.DegreesFahrenheit)]
         public const string OARWaterAtHighAirTemp = "OARWaterAtHighAirTemp";
 
-        [MelveNixDataPointInfoList.Float16Info("", "OAR High OA Temperature", 40007, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("", "OAR High OA Temperature", 40007, 0.01, Units.DegreesFahrenheit)]
         public const string OARHighAirTemp = "OARHighAirTemp";
 
-        [MelveNixDataPointInfoList.Float16Info("", "OAR Water Temperature at Low OA Temperature", 40008, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("", "OAR Water Temperature at Low OA Temperature", 40008, 0.01, Units.DegreesFahrenheit)]
         public const string OARWaterAtLowAirTemp = "OARWaterAtLowAirTemp";
 
-        [MelveNixDataPointInfoList.Float16Info("", "OAR Low OA Temperature", 40009, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("", "OAR Low OA Temperature", 40009, 0.01, Units.DegreesFahrenheit)]
         public const string OARLowAirTemp = "OARLowAirTemp";
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace LORRIRIA.MelveNix.KNSX
         /// block that passes true for the trailing flag. Check what that flag does in the base
         /// attribute before copying the pattern.
         /// </summary>
-        [MelveNixDataPointInfoList.UInt16Info("", "Boilers Firing", 30001, Units.Boilers, true)]
+        [MelveNixDataPointInfoList.UInt16Info("", "Boilers Firing", 30001, Units.Count, true)]
         public const string BoilersFiring = "BoilersFiring";
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace LORRIRIA.MelveNix.KNSX
         [MelveNixDataPointInfoList.Float16Info("", "Modulation", 30002, 0.01, Units.Percent)]
         public const string Modulation = "Modulation";
 
-        [MelveNixDataPointInfoList.Float16Info("", "Header Temperature", 30003, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("", "Header Temperature", 30003, 0.01, Units.DegreesFahrenheit)]
         public const string HeaderTemp = "HeaderTemp";
 
         /// <summary>
@@ -97,13 +97,13 @@ namespace LORRIRIA.MelveNix.KNSX
         /// OutsideTemp leave it at its default. Keep that difference if these entries are
         /// reordered.
         /// </summary>
-        [MelveNixDataPointInfoList.Float16Info("", "Supply Temperature", 30004, 0.01, Units.DegreesF, false)]
+        [MelveNixDataPointInfoList.Float16Info("", "Supply Temperature", 30004, 0.01, Units.DegreesFahrenheit, false)]
         public const string SupplyTemp = "SupplyTemp";
 
-        [MelveNixDataPointInfoList.Float16Info("", "Return Temperature", 30005, 0.01, Units.DegreesF, false)]
+        [MelveNixDataPointInfoList.Float16Info("", "Return Temperature", 30005, 0.01, Units.DegreesFahrenheit, false)]
         public const string ReturnTemp = "ReturnTemp";
 
-        [MelveNixDataPointInfoList.Float16Info("", "Outside Air Temperature", 30006, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("", "Outside Air Temperature", 30006, 0.01, Units.DegreesFahrenheit)]
         public const string OutsideTemp = "OutsideTemp";
 
         /// <summary>
@@ -416,104 +416,104 @@ namespace LORRIRIA.MelveNix.KNSX
         /// 30111 for Member15. They use the same 0.01 scale as the group temperatures, so a raw
         /// value of 14525 reads as 145.25 °F.
         /// </summary>
-        [MelveNixDataPointInfoList.Float16Info("Master", "Supply Temperature", 30096, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Master", "Supply Temperature", 30096, 0.01, Units.DegreesFahrenheit)]
         public static readonly string MasterSupplyTemp = BoilerNSupplyTemp(Boilers.Master);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 02", "Supply Temperature", 30097, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 02", "Supply Temperature", 30097, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member01SupplyTemp = BoilerNSupplyTemp(Boilers.Member01);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 03", "Supply Temperature", 30098, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 03", "Supply Temperature", 30098, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member02SupplyTemp = BoilerNSupplyTemp(Boilers.Member02);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 04", "Supply Temperature", 30099, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 04", "Supply Temperature", 30099, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member03SupplyTemp = BoilerNSupplyTemp(Boilers.Member03);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 05", "Supply Temperature", 30100, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 05", "Supply Temperature", 30100, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member04SupplyTemp = BoilerNSupplyTemp(Boilers.Member04);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 06", "Supply Temperature", 30101, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 06", "Supply Temperature", 30101, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member05SupplyTemp = BoilerNSupplyTemp(Boilers.Member05);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 07", "Supply Temperature", 30102, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 07", "Supply Temperature", 30102, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member06SupplyTemp = BoilerNSupplyTemp(Boilers.Member06);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 08", "Supply Temperature", 30103, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 08", "Supply Temperature", 30103, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member07SupplyTemp = BoilerNSupplyTemp(Boilers.Member07);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 09", "Supply Temperature", 30104, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 09", "Supply Temperature", 30104, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member08SupplyTemp = BoilerNSupplyTemp(Boilers.Member08);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 10", "Supply Temperature", 30105, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 10", "Supply Temperature", 30105, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member09SupplyTemp = BoilerNSupplyTemp(Boilers.Member09);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 11", "Supply Temperature", 30106, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 11", "Supply Temperature", 30106, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member10SupplyTemp = BoilerNSupplyTemp(Boilers.Member10);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 12", "Supply Temperature", 30107, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 12", "Supply Temperature", 30107, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member11SupplyTemp = BoilerNSupplyTemp(Boilers.Member11);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 13", "Supply Temperature", 30108, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 13", "Supply Temperature", 30108, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member12SupplyTemp = BoilerNSupplyTemp(Boilers.Member12);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 14", "Supply Temperature", 30109, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 14", "Supply Temperature", 30109, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member13SupplyTemp = BoilerNSupplyTemp(Boilers.Member13);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 15", "Supply Temperature", 30110, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 15", "Supply Temperature", 30110, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member14SupplyTemp = BoilerNSupplyTemp(Boilers.Member14);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 16", "Supply Temperature", 30111, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 16", "Supply Temperature", 30111, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member15SupplyTemp = BoilerNSupplyTemp(Boilers.Member15);
 
         /// <summary>
         /// The return temperatures follow the supply block directly, at 30112 to 30127, with the
         /// same order and scale.
         /// </summary>
-        [MelveNixDataPointInfoList.Float16Info("Master", "Return Temperature", 30112, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Master", "Return Temperature", 30112, 0.01, Units.DegreesFahrenheit)]
         public static readonly string MasterReturnTemp = BoilerNReturnTemp(Boilers.Master);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 02", "Return Temperature", 30113, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 02", "Return Temperature", 30113, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member01ReturnTemp = BoilerNReturnTemp(Boilers.Member01);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 03", "Return Temperature", 30114, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 03", "Return Temperature", 30114, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member02ReturnTemp = BoilerNReturnTemp(Boilers.Member02);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 04", "Return Temperature", 30115, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 04", "Return Temperature", 30115, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member03ReturnTemp = BoilerNReturnTemp(Boilers.Member03);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 05", "Return Temperature", 30116, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 05", "Return Temperature", 30116, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member04ReturnTemp = BoilerNReturnTemp(Boilers.Member04);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 06", "Return Temperature", 30117, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 06", "Return Temperature", 30117, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member05ReturnTemp = BoilerNReturnTemp(Boilers.Member05);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 07", "Return Temperature", 30118, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 07", "Return Temperature", 30118, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member06ReturnTemp = BoilerNReturnTemp(Boilers.Member06);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 08", "Return Temperature", 30119, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 08", "Return Temperature", 30119, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member07ReturnTemp = BoilerNReturnTemp(Boilers.Member07);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 09", "Return Temperature", 30120, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 09", "Return Temperature", 30120, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member08ReturnTemp = BoilerNReturnTemp(Boilers.Member08);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 10", "Return Temperature", 30121, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 10", "Return Temperature", 30121, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member09ReturnTemp = BoilerNReturnTemp(Boilers.Member09);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 11", "Return Temperature", 30122, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 11", "Return Temperature", 30122, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member10ReturnTemp = BoilerNReturnTemp(Boilers.Member10);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 12", "Return Temperature", 30123, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 12", "Return Temperature", 30123, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member11ReturnTemp = BoilerNReturnTemp(Boilers.Member11);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 13", "Return Temperature", 30124, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 13", "Return Temperature", 30124, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member12ReturnTemp = BoilerNReturnTemp(Boilers.Member12);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 14", "Return Temperature", 30125, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 14", "Return Temperature", 30125, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member13ReturnTemp = BoilerNReturnTemp(Boilers.Member13);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 15", "Return Temperature", 30126, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 15", "Return Temperature", 30126, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member14ReturnTemp = BoilerNReturnTemp(Boilers.Member14);
 
-        [MelveNixDataPointInfoList.Float16Info("Member 16", "Return Temperature", 30127, 0.01, Units.DegreesF)]
+        [MelveNixDataPointInfoList.Float16Info("Member 16", "Return Temperature", 30127, 0.01, Units.DegreesFahrenheit)]
         public static readonly string Member15ReturnTemp = BoilerNReturnTemp(Boilers.Member15);
 
         /// <summary>
@@ -521,52 +521,52 @@ namespace LORRIRIA.MelveNix.KNSX
         /// and 30129, and Member15 uses 30158 and 30159. The stride of 2 per boiler ends just
         /// before Status 4 at 30160.
         /// </summary>
-        [MelveNixDataPointInfoList.UInt32Info("Master", "Cycles", 30129, 30128, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Master", "Cycles", 30129, 30128, Units.Count)]
         public static readonly string MasterCycles = BoilerNCycles(Boilers.Master);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 02", "Cycles", 30131, 30130, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 02", "Cycles", 30131, 30130, Units.Count)]
         public static readonly string Member01Cycles = BoilerNCycles(Boilers.Member01);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 03", "Cycles", 30133, 30132, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 03", "Cycles", 30133, 30132, Units.Count)]
         public static readonly string Member02Cycles = BoilerNCycles(Boilers.Member02);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 04", "Cycles", 30135, 30134, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 04", "Cycles", 30135, 30134, Units.Count)]
         public static readonly string Member03Cycles = BoilerNCycles(Boilers.Member03);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 05", "Cycles", 30137, 30136, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 05", "Cycles", 30137, 30136, Units.Count)]
         public static readonly string Member04Cycles = BoilerNCycles(Boilers.Member04);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 06", "Cycles", 30139, 30138, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 06", "Cycles", 30139, 30138, Units.Count)]
         public static readonly string Member05Cycles = BoilerNCycles(Boilers.Member05);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 07", "Cycles", 30141, 30140, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 07", "Cycles", 30141, 30140, Units.Count)]
         public static readonly string Member06Cycles = BoilerNCycles(Boilers.Member06);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 08", "Cycles", 30143, 30142, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 08", "Cycles", 30143, 30142, Units.Count)]
         public static readonly string Member07Cycles = BoilerNCycles(Boilers.Member07);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 09", "Cycles", 30145, 30144, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 09", "Cycles", 30145, 30144, Units.Count)]
         public static readonly string Member08Cycles = BoilerNCycles(Boilers.Member08);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 10", "Cycles", 30147, 30146, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 10", "Cycles", 30147, 30146, Units.Count)]
         public static readonly string Member09Cycles = BoilerNCycles(Boilers.Member09);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 11", "Cycles", 30149, 30148, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 11", "Cycles", 30149, 30148, Units.Count)]
         public static readonly string Member10Cycles = BoilerNCycles(Boilers.Member10);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 12", "Cycles", 30151, 30150, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 12", "Cycles", 30151, 30150, Units.Count)]
         public static readonly string Member11Cycles = BoilerNCycles(Boilers.Member11);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 13", "Cycles", 30153, 30152, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 13", "Cycles", 30153, 30152, Units.Count)]
         public static readonly string Member12Cycles = BoilerNCycles(Boilers.Member12);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 14", "Cycles", 30155, 30154, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 14", "Cycles", 30155, 30154, Units.Count)]
         public static readonly string Member13Cycles = BoilerNCycles(Boilers.Member13);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 15", "Cycles", 30157, 30156, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 15", "Cycles", 30157, 30156, Units.Count)]
         public static readonly string Member14Cycles = BoilerNCycles(Boilers.Member14);
 
-        [MelveNixDataPointInfoList.UInt32Info("Member 16", "Cycles", 30159, 30158, Units.Boilers)]
+        [MelveNixDataPointInfoList.UInt32Info("Member 16", "Cycles", 30159, 30158, Units.Count)]
         public static readonly string Member15Cycles = BoilerNCycles(Boilers.Member15);
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Drawing;
 using LORRIRIA.Net;
 using LORRIRIA.Threading;
 using LORRIRIA.Forms;
-using LORRIRIA.Array;
 using LORRIRIA.Modbus;
 using LORRIRIA.Modbus.Packets;
 
@@ -39,7 +38,7 @@ namespace LORRIRIA.MelveNix.KNSX
             // This runs after UpdateTitle, so the suffix is added to the product title that was
             // just set. A later UpdateDisplay resets the title through UpdateTitle or
             // UpdateMasterTitle.
-            if(productID == MelveNixProductID.MMCASC6) Text = string.Format("{0} V3", Text);
+            if(productID == MelveNixProductID.KNSX_V3) Text = string.Format("{0} V3", Text);
 
             // The context menu is attached to the System tab only, so it does not open on the
             // other tabs.

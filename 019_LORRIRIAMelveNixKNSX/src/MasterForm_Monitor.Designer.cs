@@ -268,7 +268,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_setpointIndicator.Size = new System.Drawing.Size(82, 60);
             this.m_setpointIndicator.TabIndex = 0;
             this.m_setpointIndicator.Title = "Setpoint";
-            this.m_setpointIndicator.Units = LORRIRIA.Units.TemperatureDegreesFahrenheit;
+            this.m_setpointIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_tempsGroupBox
             // 

@@ -12,7 +12,7 @@ namespace LORRIRIA.MelveNix.KNSX
     {
         static class DesignUnits
         {
-            public static Units Temperature = Units.TemperatureDegreesFahrenheit;
+            public static Units Temperature = Units.DegreesFahrenheit;
         }
 
 
@@ -46,8 +46,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
             // The gauge span is -50 to 300 °F, shown in the chosen units and widened outward to
             // multiples of 10. For Celsius, -45.6 becomes -50 and 148.9 becomes 150.
-            double dmin_t = UnitsTool.Convert(-50, Units.TemperatureDegreesFahrenheit, m_tempUnits);
-            double dmax_t = UnitsTool.Convert(300, Units.TemperatureDegreesFahrenheit, m_tempUnits);
+            double dmin_t = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
+            double dmax_t = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
 
             dmin_t = MathTool.RoundDownToInterval(dmin_t, 10);
             dmax_t = MathTool.RoundUpToInterval(dmax_t, 10);
@@ -115,13 +115,13 @@ namespace LORRIRIA.MelveNix.KNSX
             Bits bits1 = new Bits(DataChannel[MelveNixDataPointInfoList.BoilerNStatus1(Boilers.Master)].AsUInt16);
             Bits bits2 = new Bits(DataChannel[MelveNixDataPointInfoList.BoilerNStatus2(Boilers.Master)].AsUInt16);
 
-            m_runningLed.Value = bits2.GetInteger((byte)BoilerStatus2Bit.BoilerRunning);
-            m_localPumpLed.Value = bits2.GetInteger((byte)BoilerStatus2Bit.LocalPumpOn);
+            m_runningLed.Value = bits2.GetInteger((byte)BoilerStatus2Bit.Running);
+            m_localPumpLed.Value = bits2.GetInteger((byte)BoilerStatus2Bit.LocalPump);
             m_alarmLed.Value = bits2.GetInteger((byte)BoilerStatus2Bit.Alarm);
-            m_failureLed.Value = bits2.GetInteger((byte)BoilerStatus2Bit.SlaveFailure);
-            m_systemPumpLed.Value = bits1.GetInteger((byte)BoilerStatus1Bit.SystemPumpOn);
-            m_damperLed.Value = bits1.GetInteger((byte)BoilerStatus1Bit.DamperOpen);
-            m_softwareOperatorLed.Value = bits1.GetInteger((byte)BoilerStatus1Bit.SoftwareOperation);
+            m_failureLed.Value = bits2.GetInteger((byte)BoilerStatus2Bit.Failed);
+            m_systemPumpLed.Value = bits1.GetInteger((byte)BoilerStatus1Bit.SystemPump);
+            m_damperLed.Value = bits1.GetInteger((byte)BoilerStatus1Bit.CombustAirDamper);
+            m_softwareOperatorLed.Value = bits1.GetInteger((byte)BoilerStatus1Bit.SoftwareOperator);
 
             // A set "NA" bit greys out the gauge. Its temperature is still written above.
             m_headerThermometer.Enabled = !bits1[BoilerStatus1Bit.HeaderSensorNA];

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using LORRIRIA;
-using LORRIRIA.IO;
 using LORRIRIA.Devices;
 using LORRIRIA.Modbus;
 using LORRIRIA.Controls;

@@ -34,7 +34,7 @@ namespace LORRIRIA.MelveNix.KNSX
             public const double MinModulation = 0;
             public const double MaxModulation = 100;
 
-            public static Units DesignTemperature = Units.Fahrenheit;
+            public static Units DesignTemperature = Units.DegreesFahrenheit;
 
             #endregion
             #region Chart Elements
@@ -631,27 +631,27 @@ namespace LORRIRIA.MelveNix.KNSX
         private string GetTimeSpanLabel(TimeSpan span)
         {
             double value = 0;
-            DateTimeUnits unit = DateTimeUnits.Seconds;;
+            DateTimeUnits unit = DateTimeUnits.Second;;
         
             if (span.TotalDays >= 1)
             {
                 value = span.TotalDays;
-                unit  = DateTimeUnits.Days;
+                unit  = DateTimeUnits.Day;
             }
             else if (span.TotalHours >= 1)
             {
                 value = span.TotalHours;
-                unit  = DateTimeUnits.Hours;
+                unit  = DateTimeUnits.Hour;
             }
             else if (span.TotalMinutes >= 1)
             {
                 value = span.TotalMinutes;
-                unit  = DateTimeUnits.Minutes;
+                unit  = DateTimeUnits.Minute;
             }
             else
             {
                 value = span.TotalSeconds;
-                unit  = DateTimeUnits.Seconds;
+                unit  = DateTimeUnits.Second;
             }
 
             // Labels are whole numbers in the largest unit that is at least one. For example, 90
@@ -727,8 +727,8 @@ namespace LORRIRIA.MelveNix.KNSX
             if (forceUpdate || (oldTempUnis != m_tempUnits))
             {
                 // convert temperature limits
-                double minTemp = LORRIRIA.UnitsTool.Convert(-50, Units.Fahrenheit, m_tempUnits);
-                double maxTemp = LORRIRIA.UnitsTool.Convert(300, Units.Fahrenheit, m_tempUnits);
+                double minTemp = LORRIRIA.UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
+                double maxTemp = LORRIRIA.UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
 
                 minTemp = LORRIRIA.MathTool.RoundDownToInterval(minTemp, 50);
                 maxTemp = LORRIRIA.MathTool.RoundUpToInterval(maxTemp, 50);

@@ -6,7 +6,7 @@ namespace LORRIRIA.MelveNix.KNSX
   {
     static class DesignUnits
     {
-      public static Units Temperature = Units.DegreesF;
+      public static Units Temperature = Units.DegreesFahrenheit;
     }
 
     /// <summary>
@@ -267,7 +267,7 @@ namespace LORRIRIA.MelveNix.KNSX
       this.m_setpointIndicator.Size = new System.Drawing.Size(82, 60);
       this.m_setpointIndicator.TabIndex = 0;
       this.m_setpointIndicator.Title = "Setpoint";
-      this.m_setpointIndicator.Units = LORRIRIA.Units.DegreesF;
+      this.m_setpointIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_boilersGroupBox
       // 

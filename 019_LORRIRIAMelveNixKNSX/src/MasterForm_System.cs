@@ -48,8 +48,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
       // The scale is fixed at -50..300 °F, converted to display units and then widened outward to
       // multiples of 10. In °C that gives about -45.6..148.9, which becomes -50..150.
-      double minTemp = UnitsTool.Convert(-50, Units.DegreesF, m_tempUnits);
-      double maxTemp = UnitsTool.Convert(300, Units.DegreesF, m_tempUnits);
+      double minTemp = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
+      double maxTemp = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
       minTemp = MathTool.RoundDownToInterval(minTemp, 10);
       maxTemp = MathTool.RoundUpToInterval(maxTemp, 10);
       minTemp = Math.Round(minTemp, 0);
@@ -120,7 +120,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
       m_lastUpdateTime = DateTime.Now;
 
-      Boilers boiler = Boilers.Master;
+      byte boiler = Boilers.Master;
       Bits status1 = new Bits(dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(boiler)].AsUInt16);
       Bits status2 = new Bits(dataChannel[MelveNixDataPointInfoList.BoilerNStatus2(boiler)].AsUInt16);
       Bits status3 = new Bits(dataChannel[MelveNixDataPointInfoList.BoilerNStatus3(boiler)].AsUInt16);

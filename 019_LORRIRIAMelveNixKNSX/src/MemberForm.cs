@@ -57,7 +57,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
             // Knx3 products share this form and are only told apart by the " V3" added to the
             // title.
-            if (productID == MelveNixProductID.Knx3)
+            if (productID == MelveNixProductID.KNSX_V3)
                 this.Text += " V3";
 
 			// Assign MelveNix form references.

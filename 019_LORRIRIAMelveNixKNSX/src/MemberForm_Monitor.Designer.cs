@@ -99,7 +99,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_deltaTempIndicator.Size = new System.Drawing.Size(80, 60);
             this.m_deltaTempIndicator.TabIndex = 108;
             this.m_deltaTempIndicator.Title = "Delta T";
-            this.m_deltaTempIndicator.Units = LORRIRIA.Units.TemperatureFahrenheit;
+            this.m_deltaTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_localOverrideLabel
             // 
@@ -136,7 +136,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_outsideTempIndicator.TabIndex = 98;
             this.m_outsideTempIndicator.Title = "Outside";
             this.m_outsideTempIndicator.TitleSuffix = " ¹";
-            this.m_outsideTempIndicator.Units = LORRIRIA.Units.TemperatureFahrenheit;
+            this.m_outsideTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_returnTempIndicator
             // 
@@ -148,7 +148,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_returnTempIndicator.Size = new System.Drawing.Size(80, 60);
             this.m_returnTempIndicator.TabIndex = 97;
             this.m_returnTempIndicator.Title = "Return";
-            this.m_returnTempIndicator.Units = LORRIRIA.Units.TemperatureFahrenheit;
+            this.m_returnTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_supplyTempIndicator
             // 
@@ -160,7 +160,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_supplyTempIndicator.Size = new System.Drawing.Size(80, 60);
             this.m_supplyTempIndicator.TabIndex = 96;
             this.m_supplyTempIndicator.Title = "Supply";
-            this.m_supplyTempIndicator.Units = LORRIRIA.Units.TemperatureFahrenheit;
+            this.m_supplyTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_headerTempIndicator
             // 
@@ -173,7 +173,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_headerTempIndicator.TabIndex = 95;
             this.m_headerTempIndicator.Title = "Header";
             this.m_headerTempIndicator.TitleSuffix = " ¹";
-            this.m_headerTempIndicator.Units = LORRIRIA.Units.TemperatureFahrenheit;
+            this.m_headerTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_softwareOperatorLabel
             // 
@@ -345,7 +345,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_modulationIndicator.TabIndex = 80;
             this.m_modulationIndicator.Title = "Modulation";
             this.m_modulationIndicator.TitleSuffix = " ¹";
-            this.m_modulationIndicator.Units = LORRIRIA.Units.TemperatureFahrenheit;
+            this.m_modulationIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_setpointIndicator
             // 
@@ -358,7 +358,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_setpointIndicator.TabIndex = 78;
             this.m_setpointIndicator.Title = "Setpoint";
             this.m_setpointIndicator.TitleSuffix = " ¹";
-            this.m_setpointIndicator.Units = LORRIRIA.Units.TemperatureFahrenheit;
+            this.m_setpointIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_boilersGroupBox
             // 

@@ -16,7 +16,7 @@ namespace LORRIRIA.MelveNix.KNSX
             public const double MaxModulation = 100;
 
             // chart
-            public static LORRIRIA.Units DesignTemperature = LORRIRIA.Units.DegreesF;
+            public static LORRIRIA.Units DesignTemperature = LORRIRIA.Units.DegreesFahrenheit;
 
             // chart areas
             public static class ChartAreas

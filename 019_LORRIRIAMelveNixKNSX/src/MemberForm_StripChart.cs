@@ -37,6 +37,11 @@ namespace LORRIRIA.MelveNix.KNSX
         /// </summary>
         readonly int[] SampleIntervals = new int[] { 1, 5, 10, 15, 30, 60 };  // seconds
         readonly int[] ViewPeriods = new int[] { 5, 10, 15, 30, 60 };  // minutes
+
+        /// <summary>
+        /// Indexes into m_imageList, in its SetKeyName order (stop.gif, start.gif).
+        /// </summary>
+        enum Images { Stop = 0, Start = 1 }
         
         #endregion
         #region Constructors
@@ -285,8 +290,8 @@ namespace LORRIRIA.MelveNix.KNSX
                 // The range is reset to a span of -50 to 300 °F expressed in the new units and
                 // widened outward to multiples of 50. Example: in °C the span is about -45.6 to
                 // 148.9, which becomes -50 to 150.
-                double minTemp = UnitsTool.Convert(-50, Units.DegreesF, m_tempUnits);
-                double maxTemp = UnitsTool.Convert(300, Units.DegreesF, m_tempUnits);
+                double minTemp = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
+                double maxTemp = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
                 
                 minTemp = MathTool.RoundDownToInterval(minTemp, 50);
                 maxTemp = MathTool.RoundUpToInterval(maxTemp, 50);

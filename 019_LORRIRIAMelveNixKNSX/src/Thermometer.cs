@@ -246,7 +246,7 @@ namespace LORRIRIA.MelveNix.KNSX
             {
                 // Only temperature units are accepted; any other unit is ignored silently and the
                 // current unit stays in force.
-                if (UnitsTool.GetCategory(value) != UnitCategory.Temperature)
+                if (UnitsTool.GetCategory(value) != UnitsCategory.Temperature)
                     return;
 
                 if (m_units == value)

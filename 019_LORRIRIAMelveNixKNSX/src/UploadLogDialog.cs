@@ -33,17 +33,17 @@ namespace LORRIRIA.MelveNix.KNSX
 			public const string Description = "Description";
 			public const Units DescriptionUnits = Units.None;
 			public const string WaterSetpoint = "Water Setpoint";
-			public const Units WaterSetpointUnits = Units.Degrees_F;
+			public const Units WaterSetpointUnits = Units.DegreesFahrenheit;
 			public const string OutsideAirTemp = "Outside Air Temperature";
-			public const Units OutsideAirTempUnits = Units.Degrees_F;
+			public const Units OutsideAirTempUnits = Units.DegreesFahrenheit;
 			public const string HeaderTemp = "Header Temperature";
-			public const Units HeaderTempUnits = Units.Degrees_F;
+			public const Units HeaderTempUnits = Units.DegreesFahrenheit;
 			public const string DHWTemp = "DHW Temperature";
-			public const Units DHWTempUnits = Units.Degrees_F;
+			public const Units DHWTempUnits = Units.DegreesFahrenheit;
 			public const string SupplyTemp = "Supply Temperature";
-			public const Units SupplyTempUnits = Units.Degrees_F;
+			public const Units SupplyTempUnits = Units.DegreesFahrenheit;
 			public const string ReturnTemp = "Return Temperature";
-			public const Units ReturnTempUnits = Units.Degrees_F;
+			public const Units ReturnTempUnits = Units.DegreesFahrenheit;
 			public const string Modulation = "Modulation";
 			public const Units ModulationUnits = Units.Percent;
 			public const string Boilers = "Boilers Running";
@@ -187,7 +187,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			// Set my Title and Icon
 			//
 			Text = string.Format("{0} - {1}", Text, "KN Series Boiler");
-			if (productID == MelveNixProductID.Boiler_KNSXV3) Text = string.Format("{0} V3", Text);
+			if (productID == MelveNixProductID.KNSX_V3) Text = string.Format("{0} V3", Text);
 			Text = string.Format("{0} v{1}", Text, firmwareVersion);
 
 			//
@@ -446,7 +446,7 @@ namespace LORRIRIA.MelveNix.KNSX
 						//
 						// Send the request
 						//
-						m_port.AddRequest(request, null, this, ModbusRequestPriority.Normal);
+						m_port.AddRequest(request, null, this, ModbusRequestPriority.Medium);
 						m_state = StateMachine.Response;
 						break;
 
@@ -474,7 +474,7 @@ namespace LORRIRIA.MelveNix.KNSX
 							//
 							// Send the request
 							//
-							m_port.AddRequest(request, null, this, ModbusRequestPriority.Normal);
+							m_port.AddRequest(request, null, this, ModbusRequestPriority.Medium);
 							m_lastEntryRequestTime = DateTime.Now;
 							m_state = StateMachine.Response;
 						}
@@ -806,7 +806,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			m_file = new MelveNixDataFile();
 			m_file.Title = name;
 
-			m_file.Columns.Add(Fields.TimeStamp, MelveNixDbType.Time, MelveNixDataFileVariableType.RealTime, Fields.TimeStampUnits);
+			m_file.Columns.Add(Fields.TimeStamp, MelveNixDbType.DateTime, MelveNixDataFileVariableType.RealTime, Fields.TimeStampUnits);
 			m_file.Columns.Add(Fields.EntryType, MelveNixDbType.Text, Fields.EntryTypeUnits);
 			m_file.Columns.Add(Fields.Description, MelveNixDbType.Text, Fields.DescriptionUnits);
 			m_file.Columns.Add(Fields.WaterSetpoint, MelveNixDbType.Integer, Fields.WaterSetpointUnits);

@@ -976,7 +976,7 @@ namespace LORRIRIA.MelveNix.X1.Packets
       {
         if (rxqueue.Count < RESPONSE_DATALENGTH)
         {
-          base.SetError(ModbusError.InvalidData);
+          base.SetError(ModbusError.ResponseDataError);
         }
         else
         {

@@ -44,7 +44,7 @@ namespace LORRIRIA.Modbus
         {
             m_serialport = new MSSerialPort();
             m_serialport.DataBits = DataBits.Eight;
-            m_serialport.BaudRate = LORRIRIA.SerialPort.BaudRate.Baud19200;
+            m_serialport.BaudRate = LORRIRIA.SerialPort.BaudRate.Baud_19200;
             m_serialport.Parity = GetSerialPortParity(m_parity);
             m_serialport.StopBits = GetSerialPortStopBits(m_parity);
             m_serialport.ReadTimeout = 500;
@@ -74,9 +74,9 @@ namespace LORRIRIA.Modbus
                 try
                 {
                     token.ThrowIfCancellationRequested();
-                        // Wait up to 250ms
-                        //
-                    if (m_rxEvent.WaitOne(TimeSpan.FromSeconds(.25)))
+                        // Wait up to 250ms; Mono never raises DataReceived, so a timed-out wait also
+                        // looks at BytesToRead.
+                    if (m_rxEvent.WaitOne(TimeSpan.FromSeconds(.25)) || m_serialport.BytesToRead > 0)
                     {
                         // Check if data is available
                         if (m_serialport.BytesToRead > 0)
@@ -300,11 +300,11 @@ namespace LORRIRIA.Modbus
         {
             get
             {
-                return m_serialport.BaudRate;
+                return (ModbusBaudRate)m_serialport.BaudRate;
             }
             set
             {
-                m_serialport.BaudRate = value;
+                m_serialport.BaudRate = (LORRIRIA.SerialPort.BaudRate)value;
             }
         }
         // ReadWrite
@@ -360,7 +360,7 @@ namespace LORRIRIA.Modbus
         {
             get
             {
-                return m_serialport.StopBits;
+                return (ModbusStopBits)m_serialport.StopBits;
             }
         }
         #endregion

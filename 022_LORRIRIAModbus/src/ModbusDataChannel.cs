@@ -118,7 +118,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddBit(string name, UInt16 address, byte bit)
         {
-            return AddBit(name, address, bit, Units.NONE);
+            return AddBit(name, address, bit, Units.None);
         }
 
         public bool AddFloat16(string name, UInt16 address, double multiplier, Units units)
@@ -135,7 +135,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddFloat16(string name, UInt16 address, double multiplier)
         {
-            return AddFloat16(name, address, multiplier, Units.NONE);
+            return AddFloat16(name, address, multiplier, Units.None);
         }
 
         public bool AddFloat16(string name, UInt16 address, Units units)
@@ -145,7 +145,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddFloat16(string name, UInt16 address)
         {
-            return AddFloat16(name, address, 1.0, Units.NONE);
+            return AddFloat16(name, address, 1.0, Units.None);
         }
 
         public bool AddInt16(string name, UInt16 address, Units units)
@@ -162,7 +162,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddInt16(string name, UInt16 address)
         {
-            return AddInt16(name, address, Units.NONE);
+            return AddInt16(name, address, Units.None);
         }
 
         public bool AddInt32(string name, UInt16 lowAddress, UInt16 highAddress, Units units)
@@ -181,7 +181,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddInt32(string name, UInt16 lowAddress, UInt16 highAddress)
         {
-            return AddInt32(name, lowAddress, highAddress, Units.NONE);
+            return AddInt32(name, lowAddress, highAddress, Units.None);
         }
 
         public bool AddUFloat16(string name, UInt16 address, double multiplier, Units units)
@@ -198,7 +198,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddUFloat16(string name, UInt16 address, double multiplier)
         {
-            return AddUFloat16(name, address, multiplier, Units.NONE);
+            return AddUFloat16(name, address, multiplier, Units.None);
         }
 
         public bool AddUFloat16(string name, UInt16 address, Units units)
@@ -208,7 +208,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddUFloat16(string name, UInt16 address)
         {
-            return AddUFloat16(name, address, 1.0, Units.NONE);
+            return AddUFloat16(name, address, 1.0, Units.None);
         }
 
         public bool AddUInt16(string name, UInt16 address, Units units)
@@ -225,7 +225,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddUInt16(string name, UInt16 address)
         {
-            return AddUInt16(name, address, Units.NONE);
+            return AddUInt16(name, address, Units.None);
         }
 
         public bool AddUInt32(string name, UInt16 lowAddress, UInt16 highAddress, Units units)
@@ -242,7 +242,7 @@ namespace LORRIRIA.Modbus
 
         public bool AddUInt32(string name, UInt16 lowAddress, UInt16 highAddress)
         {
-            return AddUInt32(name, lowAddress, highAddress, Units.NONE);
+            return AddUInt32(name, lowAddress, highAddress, Units.None);
         }
 
         public void Clear()

@@ -9,7 +9,7 @@ namespace LORRIRIA.Modbus
     public class ModbusDataPoint
     {
         private ModbusDataAdapter m_adapter;
-        private Units m_units = Units.NONE;
+        private Units m_units = Units.None;
         private object m_tag = null;
 
         internal ModbusDataPoint(ModbusDataAdapter adapter, Units units)

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using LORRIRIA.Classes;
 using LORRIRIA.SerialPort;
 using LORRIRIA.Modbus.Packets;
 
@@ -271,16 +270,17 @@ namespace LORRIRIA.Modbus
 		/// </summary>
 		/// <param name="address">Address</param>
 		/// <param name="coilvalue">Coil value</param>
-		public void WriteSingleCoil(UInt16 address, UInt16 coilvalue)
+		public Packets.WriteSingleCoil.Response WriteSingleCoil(UInt16 address, UInt16 coilvalue)
 		{
-			WriteSingleCoil(m_settings.Address, address, coilvalue);
+			return WriteSingleCoil(m_settings.Address, address, coilvalue);
 		}
 
-		public void WriteSingleCoil(byte slave, UInt16 address, UInt16 coilvalue)
+		public Packets.WriteSingleCoil.Response WriteSingleCoil(byte slave, UInt16 address, UInt16 coilvalue)
 		{
 			Packets.WriteSingleCoil.Request request		= new Packets.WriteSingleCoil.Request(slave, address, coilvalue);
 			Packets.WriteSingleCoil.Response response	= (LORRIRIA.Modbus.Packets.WriteSingleCoil.Response)request.CreateResponsePacket();
 			Transact(request, response);
+			return response;
 		}
 
 		public void BroadcastSingleCoil(UInt16 address, UInt16 value)

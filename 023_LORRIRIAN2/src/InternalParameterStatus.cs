@@ -1,5 +1,4 @@
 using System;
-using LORRIRIA.Dumping;
 
 namespace LORRIRIA.N2
 {

@@ -57,12 +57,12 @@ namespace LORRIRIA.N2
                 switch (command)
                 {
                     // General commands carry a second nibble that selects the actual operation.
-                    case (byte)N2GeneralCommand.General:
+                    case (byte)N2Command.System:
                         byte generalCommand = reader.ReadUInt4();
 
                         switch (generalCommand)
                         {
-                            case (byte)N2Command.SynchTime:
+                            case (byte)N2SystemSubCommand.TimeUpdate:
                                 SynchTimeRequest synchTimeRequest;
 
                                 error = SynchTimeRequest.TryParse(frame, out synchTimeRequest);
@@ -73,10 +73,10 @@ namespace LORRIRIA.N2
                                 }
 
                                 break;
-                            case (byte)N2Command.Poll:
+                            case (byte)N2SystemSubCommand.PollNoAcknowledge:
                             // Both Poll and Poll with the low bit set are accepted and handed to
                             // the same parser.
-                            case (byte)N2Command.Poll | 0x01:
+                            case (byte)N2SystemSubCommand.PollNoAcknowledge | 0x01:
                                 PollRequest pollRequest;
 
                                 error = PollRequest.TryParse(frame, out pollRequest);
@@ -87,7 +87,7 @@ namespace LORRIRIA.N2
                                 }
                                 
                                 break;
-                            case (byte)N2Command.WarmStart:
+                            case (byte)N2SystemSubCommand.WarmStart:
                                 WarmStartRequest warmStartRequest;
 
                                 error = WarmStartRequest.TryParse(frame, out warmStartRequest);
@@ -98,7 +98,7 @@ namespace LORRIRIA.N2
                                 }
                                 
                                 break;
-                            case (byte)N2Command.StatusUpdate:
+                            case (byte)N2SystemSubCommand.StatusUpdate:
                                 StatusUpdateRequest statusUpdateRequest;
 
                                 error = StatusUpdateRequest.TryParse(frame, out statusUpdateRequest);
@@ -109,16 +109,10 @@ namespace LORRIRIA.N2
                                 }
 
                                 break;
-                            // Acknowledge codes produce no request, so request stays null and the
-                            // method reports UndefinedCommand below.
-                            case (byte)N2Command.Positive | (byte)N2Command.Acknowledge:
-                                break;
-                            case (byte)N2Command.Negative | (byte)N2Command.Acknowledge:
-                                break;
                         }
 
                         break;
-                    // For reads, the second nibble is the region; the three string output regions
+                    // For reads, the second nibble is the region; the three internal regions
                     // all map to the internal parameter request.
                     case (byte)N2Command.Read:
                         byte region = reader.ReadUInt4();
@@ -169,9 +163,9 @@ namespace LORRIRIA.N2
                                 }
 
                                 break;
-                            case (byte)N2Region.StringOutput1:
-                            case (byte)N2Region.StringOutput2:
-                            case (byte)N2Region.StringOutput3:
+                            case (byte)N2Region.InternalFloat:
+                            case (byte)N2Region.InternalInteger:
+                            case (byte)N2Region.InternalByte:
                                 ReadInternalParameterRequest readInternalParameterRequest;
 
                                 error = ReadInternalParameterRequest.TryParse(frame, out readInternalParameterRequest);
@@ -203,9 +197,9 @@ namespace LORRIRIA.N2
                             case (byte)N2Region.BinaryOutput:
                                 request = new WriteBinaryOutputRequest(frame);
                                 break;
-                            case (byte)N2Region.StringOutput1:
-                            case (byte)N2Region.StringOutput2:
-                            case (byte)N2Region.StringOutput3:
+                            case (byte)N2Region.InternalFloat:
+                            case (byte)N2Region.InternalInteger:
+                            case (byte)N2Region.InternalByte:
                                 request = new WriteInternalParameterRequest(frame);
                                 break;
                         }
@@ -214,12 +208,12 @@ namespace LORRIRIA.N2
                     // Override commands have a type nibble first; Override, SetAttributes and
                     // GetAttributes then read a further region nibble, while OverrideRelease does
                     // not.
-                    case (byte)N2Command.Override:
+                    case (byte)N2Command.General:
                         byte type = reader.ReadUInt4();
 
                         switch (type)
                         {
-                            case (byte)N2OverrideType.Override:
+                            case OverrideAnalogInputRequest.SubCommand:
                                 switch (reader.ReadUInt4())
                                 {
                                     case (byte)N2Region.AnalogInput:
@@ -266,9 +260,9 @@ namespace LORRIRIA.N2
                                         }
 
                                         break;
-                                    case (byte)N2Region.StringOutput1:
-                                    case (byte)N2Region.StringOutput2:
-                                    case (byte)N2Region.StringOutput3:
+                                    case (byte)N2Region.InternalFloat:
+                                    case (byte)N2Region.InternalInteger:
+                                    case (byte)N2Region.InternalByte:
                                         OverrideInternalParameterRequest overrideInternalParameterRequest;
 
                                         error = OverrideInternalParameterRequest.TryParse(frame, out overrideInternalParameterRequest);
@@ -282,7 +276,7 @@ namespace LORRIRIA.N2
                                 }
 
                                 break;
-                            case (byte)N2OverrideType.OverrideRelease:
+                            case OverrideReleaseRequest.SubCommand:
                                 OverrideReleaseRequest overrideReleaseRequest;
 
                                 error = OverrideReleaseRequest.TryParse(frame, out overrideReleaseRequest);
@@ -293,7 +287,7 @@ namespace LORRIRIA.N2
                                 }
 
                                 break;
-                            case (byte)N2OverrideType.SetAttributes:
+                            case WriteAnalogInputAttribsRequest.SubCommand:
                                 // SetAttributes and GetAttributes have no case for the string
                                 // output regions, so those fall through to UndefinedCommand.
                                 switch (reader.ReadUInt4())
@@ -345,7 +339,7 @@ namespace LORRIRIA.N2
                                 }
 
                                 break;
-                            case (byte)N2OverrideType.GetAttributes:
+                            case ReadAnalogInputAttribsRequest.SubCommand:
                                 switch (reader.ReadUInt4())
                                 {
                                     case (byte)N2Region.AnalogInput:

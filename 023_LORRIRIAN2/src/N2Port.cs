@@ -155,8 +155,9 @@ namespace LORRIRIA.N2
             m_port.ReadTimeout = 1000;
             m_port.WriteTimeout = 1000;
 
-            m_port.ParityReplace = (Byte)0x00;
-            m_port.ReceivedBytesThreshold = 1;
+            // Mono lacks these two setters (NotImplementedException); there they are skipped.
+            try { m_port.ParityReplace = (Byte)0x00; } catch (NotImplementedException) { }
+            try { m_port.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { }
 
             m_port.DataReceived += new SerialDataReceivedEventHandler(OnPort_DataReceived);
             m_port.ErrorReceived += new SerialErrorReceivedEventHandler(OnPort_ErrorReceived);
@@ -241,7 +242,9 @@ namespace LORRIRIA.N2
                             state = RxFrameState.Idle;
                             break;
                         case RxFrameState.Idle:
-                            m_rxEvent.WaitOne();
+                            // Mono never raises DataReceived, so BytesToRead is also looked at
+                            // when the wait times out.
+                            m_rxEvent.WaitOne(10, true);
                             m_rxEvent.Reset();
                             if (m_port.BytesToRead > 0)
                             {

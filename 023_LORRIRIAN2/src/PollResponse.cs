@@ -1,5 +1,4 @@
 using System;
-using LORRIRIA.Dumping;
 using LORRIRIA.N2;
 
 namespace LORRIRIA.N2

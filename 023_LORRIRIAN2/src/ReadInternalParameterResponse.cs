@@ -10,13 +10,13 @@ namespace LORRIRIA.N2
     public sealed class ReadInternalParameterResponse : ResponseMessage
     {
         /// <summary>
-        /// Each member's value is the full frame length: 8 for a byte, 12 for an integer, 14 for a
+        /// Each member's value is the full frame length: 8 for a byte, 10 for an integer, 14 for a
         /// float.
         /// </summary>
         public enum MessageFormat
         {
             ByteValue = 8,
-            IntegerValue = 12, 
+            IntegerValue = 10, 
             FloatValue = 14
         }
 
@@ -161,7 +161,7 @@ namespace LORRIRIA.N2
             // Status precedes the value in every format, so it is read before the length decides
             // the value type.
             m_status = reader.ReadUInt8();
-            // The frame length picks the format: 8 gives byte, 12 gives integer, 14 gives float;
+            // The frame length picks the format: 8 gives byte, 10 gives integer, 14 gives float;
             // anything else is a DataField error.
             switch (reader.Length)
             {
@@ -170,7 +170,7 @@ namespace LORRIRIA.N2
                     m_byteValue = reader.ReadUInt8();
                     break;
 
-                case MinMessageLength + 4:
+                case MinMessageLength + 2:
                     m_format = MessageFormat.IntegerValue;
                     // The value travels as unsigned 16 bits and is reinterpreted as signed, e.g.
                     // 0xFFFF reads as -1.

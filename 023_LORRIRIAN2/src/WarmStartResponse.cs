@@ -1,4 +1,3 @@
-using LORRIRIA.Dumping;
 using LORRIRIA.N2;
 
 namespace LORRIRIA.N2

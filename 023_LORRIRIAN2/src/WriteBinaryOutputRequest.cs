@@ -1,5 +1,4 @@
 using System;
-using LORRIRIA.Diagnostics;
 
 namespace LORRIRIA.N2
 {

@@ -488,7 +488,7 @@ namespace LORRIRIA.SerialPort
                         }
                         switch (eventType)
                         {
-                            case FTDI.FT_EVENT_TYPE.FT_EVENT_LINE_STATUS:
+                            case FTDI.FT_EVENTS.FT_EVENT_LINE_STATUS:
                             {
                                 byte lineStatus = 0;
                                 if (m_port.GetLineStatus(ref lineStatus) == FTDI.FT_STATUS.FT_OK)
@@ -523,7 +523,7 @@ namespace LORRIRIA.SerialPort
                             }
                             // Only reached if modem-status notification was enabled. OpenPort's
                             // mask enables only RXCHAR and LINE_STATUS.
-                            case FTDI.FT_EVENT_TYPE.FT_EVENT_MODEM_STATUS:
+                            case FTDI.FT_EVENTS.FT_EVENT_MODEM_STATUS:
                             {
                                 byte modemStatus = 0;
                                 if (m_port.GetModemStatus(ref modemStatus) == FTDI.FT_STATUS.FT_OK)
@@ -554,7 +554,7 @@ namespace LORRIRIA.SerialPort
                             // Bytes are pulled one at a time until the driver reports none left.
                             // Bytes that find the queue full are dropped and counted, and one
                             // RxOverflow error is raised after the batch.
-                            case FTDI.FT_EVENT_TYPE.FT_EVENT_RXCHAR:
+                            case FTDI.FT_EVENTS.FT_EVENT_RXCHAR:
                             {
                                 received = 0;
                                 overflowed = 0;
@@ -642,7 +642,7 @@ namespace LORRIRIA.SerialPort
                 }
                 if (ftS == FTDI.FT_STATUS.FT_OK)
                 {
-                    uint eventMask = FTDI.FT_EVENT_TYPE.FT_EVENT_RXCHAR | FTDI.FT_EVENT_TYPE.FT_EVENT_LINE_STATUS;
+                    uint eventMask = FTDI.FT_EVENTS.FT_EVENT_RXCHAR | FTDI.FT_EVENTS.FT_EVENT_LINE_STATUS;
                     ftS = m_port.SetEventNotification(eventMask, m_event);
                 }
                 if (ftS == FTDI.FT_STATUS.FT_OK)

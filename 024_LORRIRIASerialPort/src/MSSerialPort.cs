@@ -38,13 +38,14 @@ namespace LORRIRIA.SerialPort
 			m_port.DataBits = 8;
 			m_port.Parity = IO.Parity.None;
 			m_port.StopBits = IO.StopBits.One;
-			// A threshold of 1 raises DataReceived as soon as any byte arrives.
-			m_port.ReceivedBytesThreshold = 1;
+			// A threshold of 1 raises DataReceived as soon as any byte arrives. Mono lacks this
+			// setter and ParityReplace's (NotImplementedException); there they are skipped.
+			try { m_port.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { }
 			m_port.ReadTimeout = 500;
 			m_port.WriteTimeout = 500;
 			m_port.ReadBufferSize = DefaultReadBufferSize;
 			m_port.WriteBufferSize = DefaultWriteBufferSize;
-			m_port.ParityReplace = 0;
+			try { m_port.ParityReplace = 0; } catch (NotImplementedException) { }
 			m_port.Handshake = IO.Handshake.None;
 			// Handlers are attached once here and stay attached across Close and Open, since the
 			// same m_port instance is reused.
@@ -291,7 +292,7 @@ namespace LORRIRIA.SerialPort
 
 		public override Int32 ReadTimeout { get { lock (m_lock) return m_port.ReadTimeout; } set { lock (m_lock) m_port.ReadTimeout = value; } }
 
-		public override Int32 ReceivedBytesThreshold { get { lock (m_lock) return m_port.ReceivedBytesThreshold; } set { lock (m_lock) m_port.ReceivedBytesThreshold = value; } }
+		public override Int32 ReceivedBytesThreshold { get { lock (m_lock) return m_port.ReceivedBytesThreshold; } set { lock (m_lock) try { m_port.ReceivedBytesThreshold = value; } catch (NotImplementedException) { } } }
 
 		public override LORRIRIA.SerialPort.StopBits StopBits { get { return GetStopBits(); } set { SetStopBits(value); } }
 

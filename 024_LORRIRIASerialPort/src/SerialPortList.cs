@@ -325,7 +325,7 @@ namespace LORRIRIA.SerialPort
                                     string service = RegistryTool.GetStringValue(subkey3, "Service", (string)null);
                                     // When the Class value is missing, the class GUID as text is
                                     // used instead.
-                                    string className = RegistryTool.GetStringValue(subkey3, "Class", RegistryGuids.toString(classGuid));
+                                    string className = RegistryTool.GetStringValue(subkey3, "Class", classGuid.ToString("B"));
 
                                     // Adds the port name to the display name only when it is not
                                     // already there. For example, "USB Serial Port" becomes "USB

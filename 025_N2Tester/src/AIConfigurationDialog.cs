@@ -70,7 +70,7 @@ namespace N2.Tester
       }
 
       // Only analog input points carry the attributes this dialog reads and writes.
-      if (dataPointInfo.DataPoint.Region != N2Region.AI)
+      if (dataPointInfo.DataPoint.Region != N2Region.AnalogInput)
       {
         throw new ArgumentException();
       }
@@ -78,7 +78,7 @@ namespace N2.Tester
       m_port = port;
       m_dataPointInfo = dataPointInfo;
 
-      this.Text = string.Format("{0} Configuration", dataPointInfo.DataPoint.Region.GetDescription());
+      this.Text = string.Format("{0} Configuration", EnumTool.GetDescription(dataPointInfo.DataPoint.Region));
       
       m_nameValueLabel.Text = string.Format("{0} - {1}", dataPointInfo.DeviceInfo.Device.Name, dataPointInfo.DataPoint.Name);
 
@@ -368,7 +368,7 @@ namespace N2.Tester
         case LoadState.Failed: 
         default:
 
-          MessageBoxes.ShowError(string.Format("Unable to load {0} configuration.", m_dataPointInfo.DataPoint.Region.GetDescription()));
+          MessageBoxes.ShowError(string.Format("Unable to load {0} configuration.", EnumTool.GetDescription(m_dataPointInfo.DataPoint.Region)));
 
           this.Close();
 

@@ -61,7 +61,7 @@ namespace N2.Tester
             m_port = port;
             m_dataPointInfo = dataPointInfo;
 
-            Text = String.Format("{0} Configuration", m_dataPointInfo.DataPoint.Region.GetDescription());
+            Text = String.Format("{0} Configuration", EnumTool.GetDescription(m_dataPointInfo.DataPoint.Region));
             m_nameValueLabel.Text = String.Format("{0} - {1}",
                                                   dataPointInfo.DeviceInfo.Device.Name,
                                                   dataPointInfo.DataPoint.Name);
@@ -156,7 +156,7 @@ namespace N2.Tester
             if (m_config == null)
             {
                 MessageBoxes.ShowError(String.Format("Unable to load {0} configuration.", 
-                                                    m_dataPointInfo.DataPoint.Region.GetDescription()));
+                                                    EnumTool.GetDescription(m_dataPointInfo.DataPoint.Region)));
                 Close();            
             }
 

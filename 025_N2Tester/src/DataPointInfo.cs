@@ -1,6 +1,6 @@
 using System;
 
-using N2.Tester.Configuration;
+using static N2.Tester.Configuration;
 
 namespace N2.Tester
 {

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using LORRIRIA.N2;
-using N2.Tester.Configuration;
+using static N2.Tester.Configuration;
 
 namespace N2.Tester
 {

@@ -1,7 +1,7 @@
 using System;
 
 using LORRIRIA.N2;
-using N2.Tester.Configuration;
+using static N2.Tester.Configuration;
 
 namespace N2.Tester
 {

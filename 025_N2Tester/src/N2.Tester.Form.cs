@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using LORRIRIA;
 using LORRIRIA.N2;
 using CommTest;
+using ComboBoxTool = CommTest.ComboBoxTool;
 using System.IO.Ports;
 
 namespace N2.Tester
@@ -273,11 +274,11 @@ namespace N2.Tester
                     PollResponse.MessageFormat format = pollResponse.Format;
                     switch (format)
                     {
-                        case PollResponse.MessageFormat.NoAcknowlege:
+                        case PollResponse.MessageFormat.NoCos:
                             deviceInfo.PollAcknowlege = false;
                             break;
 
-                        case PollResponse.MessageFormat.BinaryInputNoAcknowlege:
+                        case PollResponse.MessageFormat.BinaryCos:
                             // A change-of-state record in the reply sets PollAcknowlege, and
                             // PollDevice builds the next PollRequest from this flag. So the next
                             // poll is sent with the flag true, and a NoAcknowlege reply or a
@@ -303,7 +304,7 @@ namespace N2.Tester
                             }
                         break;
 
-                        case PollResponse.MessageFormat.AnalogNoAcknowlege:
+                        case PollResponse.MessageFormat.AnalogCos:
                             deviceInfo.PollAcknowlege = true;
                             DataPointInfo aiDataPoint;
                             if (m_dataPointInfoList.TryGetDataPoint(deviceInfo.Address, pollResponse.Region, pollResponse.ObjectNumber, out aiDataPoint))
@@ -399,7 +400,7 @@ namespace N2.Tester
                         }
                         break;
 
-                    case N2Region.CharacterInternal:
+                    case N2Region.InternalByte:
                         ReadInternalParameterResponse characterResponse  = responseMessage as ReadInternalParameterResponse;
                         if (characterResponse != null)
                         {
@@ -410,7 +411,7 @@ namespace N2.Tester
                         }
                         break;
 
-                    case N2Region.FloatInternal:
+                    case N2Region.InternalFloat:
                         ReadInternalParameterResponse floatResponse  = responseMessage as ReadInternalParameterResponse;
                         if (floatResponse != null)
                         {
@@ -419,7 +420,7 @@ namespace N2.Tester
                         }
                         break;
 
-                    case N2Region.IntegerInternal:
+                    case N2Region.InternalInteger:
                         ReadInternalParameterResponse integerResponse  = responseMessage as ReadInternalParameterResponse;
                         if (integerResponse != null)
                         {
@@ -436,7 +437,7 @@ namespace N2.Tester
             // Only DeviceReset is handled; every other error is ignored. Clearing Identified makes
             // UpdateDevice send an identify instead of a poll, and makes UpdateData skip the
             // device's points until it answers again.
-            if (errorMessage.Error == N2Error.DeviceReset)
+            if (errorMessage.Error == N2Error.Reset)
             {
                 DeviceInfo deviceInfo;
                 if (m_deviceInfoList.TryGetDeviceInfo(requestMessage.Address, out deviceInfo))
@@ -1171,49 +1172,49 @@ namespace N2.Tester
             switch (dataPointInfo.DataPoint.Region)
             {
                 case N2Region.AnalogInput:
-                    ReadAnalogInputRequest readAnalogInputRequest = new ReadAnalogInputRequest(AnalogInputAttribute.AnalogValueAndStatus);
+                    ReadAnalogInputRequest readAnalogInputRequest = new ReadAnalogInputRequest(AnalogInputAttribute.AnalogValue);
                     readAnalogInputRequest.Address     = dataPointInfo.DeviceInfo.Address;
                     readAnalogInputRequest.ObjectNumber = dataPointInfo.DataPoint.ObjectNumber;
                     m_port.Send(readAnalogInputRequest, dataPointInfo, this);
                     break;
 
                 case N2Region.AnalogOutput:
-                    ReadAnalogOutputRequest readAnalogOutputRequest = new ReadAnalogOutputRequest(AnalogOutputAttribute.AnalogValueAndStatus);
+                    ReadAnalogOutputRequest readAnalogOutputRequest = new ReadAnalogOutputRequest(AnalogOutputAttribute.AnalogValue);
                     readAnalogOutputRequest.Address     = dataPointInfo.DeviceInfo.Address;
                     readAnalogOutputRequest.ObjectNumber = dataPointInfo.DataPoint.ObjectNumber;
                     m_port.Send(readAnalogOutputRequest, dataPointInfo, this);
                     break;
 
                 case N2Region.BinaryInput:
-                    ReadBinaryInputRequest readBinaryInputRequest = new ReadBinaryInputRequest(BinaryInputAttribute.ValueAndStatus);
+                    ReadBinaryInputRequest readBinaryInputRequest = new ReadBinaryInputRequest(BinaryInputAttribute.Status);
                     readBinaryInputRequest.Address      = dataPointInfo.DeviceInfo.Address;
                     readBinaryInputRequest.ObjectNumber = dataPointInfo.DataPoint.ObjectNumber;
                     m_port.Send(readBinaryInputRequest, dataPointInfo, this);
                     break;
 
                 case N2Region.BinaryOutput:
-                    ReadBinaryOutputRequest readBinaryOutputRequest = new ReadBinaryOutputRequest(BinaryOutputAttribute.ValueAndStatus);
+                    ReadBinaryOutputRequest readBinaryOutputRequest = new ReadBinaryOutputRequest(BinaryOutputAttribute.Status);
                     readBinaryOutputRequest.Address      = dataPointInfo.DeviceInfo.Address;
                     readBinaryOutputRequest.ObjectNumber = dataPointInfo.DataPoint.ObjectNumber;
                     m_port.Send(readBinaryOutputRequest, dataPointInfo, this);
                     break;
 
-                case N2Region.CharacterInternal:
-                    ReadInternalParameterRequest readCharacterParameterRequest = new ReadInternalParameterRequest(N2Region.CharacterInternal);
+                case N2Region.InternalByte:
+                    ReadInternalParameterRequest readCharacterParameterRequest = new ReadInternalParameterRequest(N2Region.InternalByte);
                     readCharacterParameterRequest.Address     = dataPointInfo.DeviceInfo.Address;
                     readCharacterParameterRequest.ObjectNumber = dataPointInfo.DataPoint.ObjectNumber;
                     m_port.Send(readCharacterParameterRequest, dataPointInfo, this);
                     break;
 
-                case N2Region.FloatInternal:
-                    ReadInternalParameterRequest readFloatParameterRequest = new ReadInternalParameterRequest(N2Region.FloatInternal);
+                case N2Region.InternalFloat:
+                    ReadInternalParameterRequest readFloatParameterRequest = new ReadInternalParameterRequest(N2Region.InternalFloat);
                     readFloatParameterRequest.Address     = dataPointInfo.DeviceInfo.Address;
                     readFloatParameterRequest.ObjectNumber = dataPointInfo.DataPoint.ObjectNumber;
                     m_port.Send(readFloatParameterRequest, dataPointInfo, this);
                     break;
 
-                case N2Region.IntegerInternal:
-                    ReadInternalParameterRequest readIntgerParameterRequest = new ReadInternalParameterRequest(N2Region.IntegerInternal);
+                case N2Region.InternalInteger:
+                    ReadInternalParameterRequest readIntgerParameterRequest = new ReadInternalParameterRequest(N2Region.InternalInteger);
                     readIntgerParameterRequest.Address     = dataPointInfo.DeviceInfo.Address;
                     readIntgerParameterRequest.ObjectNumber = dataPointInfo.DataPoint.ObjectNumber;
                     m_port.Send(readIntgerParameterRequest, dataPointInfo, this);

@@ -62,7 +62,7 @@ namespace N2.Tester
                 {
                     case N2Region.AnalogInput:
                     case N2Region.AnalogOutput:
-                    case N2Region.AnalogValue:
+                    case N2Region.InternalFloat:
                         // Parsed values are kept in fields rather than returned; OverrideValue
                         // sends whatever the field for the point's region last held.
                         isValid = Single.TryParse(m_valueTextBox.Text, out m_floatValue);
@@ -81,12 +81,12 @@ namespace N2.Tester
                             m_binaryValue = (binaryValue == 1);
                         }
                         break;
-                    case N2Region.Byte:
+                    case N2Region.InternalByte:
                         // The box allows up to three digits, so "300" can be typed, but it fails
                         // to parse because a byte holds only 0 to 255.
                         isValid = Byte.TryParse(m_valueTextBox.Text, out m_byteValue);
                         break;
-                    case N2Region.Integer:
+                    case N2Region.InternalInteger:
                         // The box allows a sign and at most four digits, so only -9999 to 9999
                         // reaches this parse, inside Int16's -32768 to 32767.
                         isValid = Int16.TryParse(m_valueTextBox.Text, out m_integerValue);
@@ -113,7 +113,7 @@ namespace N2.Tester
             {
                 case N2Region.AnalogInput:
                 case N2Region.AnalogOutput:
-                case N2Region.AnalogValue:
+                case N2Region.InternalFloat:
                     m_valueTextBox.MaxLength = 12;
                     // Sign, up to seven digits on each side of an optional point, and an optional
                     // exponent of up to three digits, all within 12 characters.
@@ -124,11 +124,11 @@ namespace N2.Tester
                     m_valueTextBox.MaxLength = 1;
                     m_valueTextBox.RegularExpression = @"^[0-1]{0,1}$";
                     break;
-                case N2Region.Byte:
+                case N2Region.InternalByte:
                     m_valueTextBox.MaxLength = 3;
                     m_valueTextBox.RegularExpression = @"^[0-9]{0,3}$";
                     break;
-                case N2Region.Integer:
+                case N2Region.InternalInteger:
                     m_valueTextBox.MaxLength = 10;
                     m_valueTextBox.RegularExpression = @"^[+|-]{0,1}[0-9]{0,4}$";
                     break;
@@ -155,16 +155,16 @@ namespace N2.Tester
                     case N2Region.BinaryOutput:
                         request = new OverrideBinaryOutputRequest { ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber, Value = m_binaryValue };
                         break;
-                    case N2Region.Byte:
+                    case N2Region.InternalByte:
                         // Byte, AnalogValue and Integer points all use the internal parameter
                         // request, told its region through the constructor.
-                        request = new OverrideInternalParameterRequest(N2Region.Byte) { ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber, ByteValue = m_byteValue };
+                        request = new OverrideInternalParameterRequest(N2Region.InternalByte) { ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber, ByteValue = m_byteValue };
                         break;
-                    case N2Region.AnalogValue:
-                        request = new OverrideInternalParameterRequest(N2Region.AnalogValue) { ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber, FloatValue = m_floatValue };
+                    case N2Region.InternalFloat:
+                        request = new OverrideInternalParameterRequest(N2Region.InternalFloat) { ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber, FloatValue = m_floatValue };
                         break;
-                    case N2Region.Integer:
-                        request = new OverrideInternalParameterRequest(N2Region.Integer) { ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber, IntegerValue = m_integerValue };
+                    case N2Region.InternalInteger:
+                        request = new OverrideInternalParameterRequest(N2Region.InternalInteger) { ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber, IntegerValue = m_integerValue };
                         break;
                 }
             }

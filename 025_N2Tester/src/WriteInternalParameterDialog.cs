@@ -49,7 +49,7 @@ namespace N2.Tester
             }
             // Only internal parameter regions get a value box configuration and a write request in
             // this dialog.
-            if (!dataPointInfo.DataPoint.Region.IsInternal())
+            if (!N2RegionTool.IsInternal(dataPointInfo.DataPoint.Region))
             {
                 throw new ArgumentException("Invalid Region");
             }
@@ -62,7 +62,7 @@ namespace N2.Tester
             m_nameValueLabel.Text = String.Format("{0} - {1}",
                                                   dataPointInfo.DeviceInfo.Device.Name,
                                                   dataPointInfo.DataPoint.Name);
-            m_regionValueLabel.Text = m_dataPointInfo.DataPoint.Region.GetDescription();
+            m_regionValueLabel.Text = EnumTool.GetDescription(m_dataPointInfo.DataPoint.Region);
 
             // This must run after m_dataPointInfo is set, because it switches on its region.
             ConfigureValueTextBox();
@@ -82,13 +82,13 @@ namespace N2.Tester
             // expression.
             switch (m_dataPointInfo.DataPoint.Region)
             {
-                case N2Region.InternalUnsignedInteger:
+                case N2Region.InternalByte:
                     // Up to three digits, e.g. "255"; "999" passes this pattern but fails
                     // byte.TryParse in the TextChanged handler.
                     m_valueTextBox.MaxLength = 3;
                     m_valueTextBox.RegularExpression = @"^[0-9]{0,3}$";
                     break;
-                case N2Region.InternalReal:
+                case N2Region.InternalFloat:
                     m_valueTextBox.MaxLength = 9;
                     // An optional sign, then up to seven digits on each side of a single point,
                     // e.g. "-12.5".
@@ -116,16 +116,16 @@ namespace N2.Tester
             {
                 switch (m_dataPointInfo.DataPoint.Region)
                 {
-                    case N2Region.InternalUnsignedInteger:
-                        request = new WriteInternalParameterRequest(N2Region.InternalUnsignedInteger)
+                    case N2Region.InternalByte:
+                        request = new WriteInternalParameterRequest(N2Region.InternalByte)
                             {
                                 ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber,
                                 ByteValue = m_byteValue
                             };
                         break;
 
-                    case N2Region.InternalReal:
-                        request = new WriteInternalParameterRequest(N2Region.InternalReal)
+                    case N2Region.InternalFloat:
+                        request = new WriteInternalParameterRequest(N2Region.InternalFloat)
                             {
                                 ObjectNumber = m_dataPointInfo.DataPoint.ObjectNumber,
                                 FloatValue = m_floatValue
@@ -199,11 +199,11 @@ namespace N2.Tester
             {
                 switch (m_dataPointInfo.DataPoint.Region)
                 {
-                    case N2Region.InternalUnsignedInteger:
+                    case N2Region.InternalByte:
                         // TryParse also writes its out field when it fails, setting it to zero.
                         valid = byte.TryParse(m_valueTextBox.Text, out m_byteValue);
                         break;
-                    case N2Region.InternalReal:
+                    case N2Region.InternalFloat:
                         valid = float.TryParse(m_valueTextBox.Text, out m_floatValue);
                         break;
                     case N2Region.InternalInteger:
@@ -221,7 +221,7 @@ namespace N2.Tester
                 // The range shown comes from the data point's configured limits, not from the
                 // range of the parsed type.
                 message = String.Format("{0} value is out of range: {1} to {2}.",
-                                        m_dataPointInfo.DataPoint.Region.GetDescription(),
+                                        EnumTool.GetDescription(m_dataPointInfo.DataPoint.Region),
                                         m_dataPointInfo.DataPoint.MinimumValue,
                                         m_dataPointInfo.DataPoint.MaximumValue);
 

@@ -10,6 +10,7 @@ using System.IO;
 
 using LORRIRIA;
 using CommTest;
+using ComboBoxTool = CommTest.ComboBoxTool;
 
 namespace Serial.Tester
 {
@@ -931,7 +932,7 @@ namespace Serial.Tester
             }
             catch( Exception ex )
             {
-                MessageBoxes.ShowError( ex.Message );
+                CommTest.MessageBoxes.ShowError( this, ex.Message );
                 // On failure the port is closed again, which also stops any thread or timer
                 // already started.
                 this.ClosePort();
@@ -1335,7 +1336,9 @@ namespace Serial.Tester
             // 
             // m_serialPort
             // 
-            this.m_serialPort.ParityReplace = ((byte)(0));
+            // Mono lacks this setter (it throws), so it is set only on .NET.
+            if( Type.GetType( "Mono.Runtime" ) == null )
+                this.m_serialPort.ParityReplace = ((byte)(0));
             this.m_serialPort.ErrorReceived += new System.IO.Ports.SerialErrorReceivedEventHandler(this.OnSerialPort_ErrorReceived);
             this.m_serialPort.PinChanged += new System.IO.Ports.SerialPinChangedEventHandler(this.OnSerialPort_PinChanged);
             this.m_serialPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(this.OnSerialPort_DataReceived);

@@ -16,7 +16,7 @@ namespace LORRIRIA.LDV.Messages
             : base(2)
         {
             // Byte 1 is always sent as zero.
-            Buffer[0] = (byte) Messages.Command.AppWink;
+            Buffer[0] = (byte) LDV.Command.Install;
             Buffer[1] = (byte)0;
         }
 

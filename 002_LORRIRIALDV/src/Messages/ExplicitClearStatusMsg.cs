@@ -37,7 +37,7 @@ namespace LORRIRIA.LDV.Messages
         {
             // m_command was created by CreateFields during base construction. It would be null if
             // that buffer were not one byte long.
-            m_command.Value = (byte) Messages.Command.ClearStatus;
+            m_command.Value = (byte) LDV.Command.ClearStatus;
         }
 
         #endregion

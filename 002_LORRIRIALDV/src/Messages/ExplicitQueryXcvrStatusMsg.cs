@@ -39,7 +39,7 @@ namespace LORRIRIA.LDV.Messages
         {
             // This relies on CreateFields having built m_command during base construction with a
             // one-byte buffer.
-            m_command.Value = (byte) Command.QueryXcvrStatusRequest;
+            m_command.Value = (byte) Command.QueryXcvrStatus;
         }
 
         #endregion

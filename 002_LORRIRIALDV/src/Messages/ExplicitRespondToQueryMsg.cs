@@ -42,7 +42,7 @@ namespace LORRIRIA.LDV.Messages
         {
             // The fields exist here only because CreateFields ran in the base constructor with a
             // buffer of exactly LENGTH bytes.
-            m_command.Value = (byte)Command.RespondToQueryRequest;
+            m_command.Value = (byte)Command.ResponseToQuery;
             m_mode.Value = (byte)mode;
         }
 

@@ -16,6 +16,10 @@ namespace LORRIRIA.LDV.Messages
         /// </summary>
         private const byte INDEX_CODE = 0;
         private const byte INDEX_SUCCESS = 0;
+        /// <summary>
+        /// Diagnostic commands are 0x50 to 0x5F; a response carries the low four bits.
+        /// </summary>
+        private const byte NET_DIAGNOSTIC_BASE = 0x50;
         private BitField m_code = null;
         private BitField m_success = null;
 
@@ -93,7 +97,7 @@ namespace LORRIRIA.LDV.Messages
         {
             // The 4-bit response code is ORed into the base NetDiagnosticResponse command value to
             // give the full command.
-            get { return (Command) ((Byte) Messages.Command.NetDiagnosticResponse | m_code.Value ); }
+            get { return (Command) (NET_DIAGNOSTIC_BASE | m_code.Value ); }
         }
         /// <summary>
         /// If the test succeeded or failed

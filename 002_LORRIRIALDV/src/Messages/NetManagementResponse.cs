@@ -12,6 +12,10 @@ namespace LORRIRIA.LDV.Messages
 		/// Deliberately the same byte as INDEX_CODE; the two fields differ only in their bit range.
 		/// </summary>
 		private const byte INDEX_SUCCESS = 0;
+		/// <summary>
+		/// Network management commands are 0x60 to 0x7F; a response carries the low five bits.
+		/// </summary>
+		private const byte NET_RESPONSE_BASE = 0x60;
 
 		private BitField m_code = null;
 		private BitField m_success = null;

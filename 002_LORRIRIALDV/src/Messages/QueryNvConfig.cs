@@ -59,9 +59,9 @@ namespace LORRIRIA.LDV.Messages
 
             m_nvIndexSize = 8;
             m_priIndexSize = 8;
-            m_command = new ByteField(this, 0);
-            m_nvIndex08 = new ByteField(this, 1);
-            m_priIndex08 = new ByteField(this, 2);
+            m_command = new ByteField(this.Buffer, 0);
+            m_nvIndex08 = new ByteField(this.Buffer, 1);
+            m_priIndex08 = new ByteField(this.Buffer, 2);
             m_command.Value = (byte)Command.QueryNvConfig;
             m_nvIndex08.Value = nvIndex;
             m_priIndex08.Value = primaryIndex;
@@ -77,11 +77,11 @@ namespace LORRIRIA.LDV.Messages
         {
             m_nvIndexSize = 16;
             m_priIndexSize = 16;
-            m_command = new ByteField(this, 0);
-            m_nvIndex08 = new ByteField(this, 1);
-            m_nvIndex16 = new UInt16Field(this, 2);
-            m_priIndex08 = new ByteField(this, 4);
-            m_priIndex16 = new UInt16Field(this, 5);
+            m_command = new ByteField(this.Buffer, 0);
+            m_nvIndex08 = new ByteField(this.Buffer, 1);
+            m_nvIndex16 = new UInt16Field(this.Buffer, 2);
+            m_priIndex08 = new ByteField(this.Buffer, 4);
+            m_priIndex16 = new UInt16Field(this.Buffer, 5);
             m_command.Value = (byte)Command.QueryNvConfig;
             // The 0xFF escape bytes come before each 16-bit value, so the layout is command, FF,
             // nv(2), FF, primary(2).
@@ -100,28 +100,28 @@ namespace LORRIRIA.LDV.Messages
             int offset = 0;
             // The minimum message is the command byte plus two 8-bit indices.
             if (BufferLength < LENGTH_0808) ThrowParseError();
-            m_command = new ByteField(this, offset++);
+            m_command = new ByteField(this.Buffer, offset++);
 
             m_nvIndexSize = 8;
-            m_nvIndex08 = new ByteField(this, offset++);
+            m_nvIndex08 = new ByteField(this.Buffer, offset++);
             // An 0xFF here means the next two bytes are the 16-bit network variable index.
             if (m_nvIndex08.Value == 0xFF)
             {
                 if (BufferLength < LENGTH_1608) ThrowParseError();
                 m_nvIndexSize = 16;
-                m_nvIndex16 = new UInt16Field(this, offset);
+                m_nvIndex16 = new UInt16Field(this.Buffer, offset);
                 offset += 2;
             }
 
             m_priIndexSize = 8;
-            m_priIndex08 = new ByteField(this, offset++);
+            m_priIndex08 = new ByteField(this.Buffer, offset++);
             if (m_priIndex08.Value == 0xFF)
             {
                 // The required length depends on the size of the first index: 5 bytes when it was
                 // 8-bit, 7 when it was 16-bit.
                 if (BufferLength < ((m_nvIndexSize == 8) ? LENGTH_0816 : LENGTH_1616)) ThrowParseError();
                 m_priIndexSize = 16;
-                m_priIndex16 = new UInt16Field(this, offset);
+                m_priIndex16 = new UInt16Field(this.Buffer, offset);
                 offset += 2;
             }
             // Any bytes left after the parsed fields make the message invalid. Trailing data is
@@ -187,17 +187,17 @@ namespace LORRIRIA.LDV.Messages
             // Fields are laid out only for an exact 4-byte response. For other lengths they are
             // left null, and Validate then rejects the response.
             if (this.Buffer.Length != LENGTH) return;
-            m_command = new ByteField(this, 0);
-            m_priority = new BitField(this, 1, 7, 1);
-            m_direction = new BitField(this, 1, 6, 1);
-            m_selectorMSB = new BitField(this, 1, 0, 6);
-            m_selectorLSB = new ByteField(this, 2);
+            m_command = new ByteField(this.Buffer, 0);
+            m_priority = new BitField(this.Buffer, 1, 7, 1);
+            m_direction = new BitField(this.Buffer, 1, 6, 1);
+            m_selectorMSB = new BitField(this.Buffer, 1, 0, 6);
+            m_selectorLSB = new ByteField(this.Buffer, 2);
             // Byte 3 holds the address table index in bits 0-3, authenticated in bit 4, service in
             // bits 5-6 and turnaround in bit 7.
-            m_addrTableIndex = new BitField(this, 3, 0, 4);
-            m_authenticated = new BitField(this, 3, 4, 1);
-            m_service = new BitField(this, 3, 5, 2);
-            m_turnAround = new BitField(this, 3, 7, 1);
+            m_addrTableIndex = new BitField(this.Buffer, 3, 0, 4);
+            m_authenticated = new BitField(this.Buffer, 3, 4, 1);
+            m_service = new BitField(this.Buffer, 3, 5, 2);
+            m_turnAround = new BitField(this.Buffer, 3, 7, 1);
         }
         protected override void Validate()
         {

@@ -87,7 +87,7 @@ namespace LORRIRIA.MelveNix.Packets
             protected override bool ProcessResponseData(ByteQueue rxqueue, byte[] requestdata)
             {
                 if (rxqueue.Count < RESPONSE_DATALENGTH)
-                    SetError(LORRIRIA.Modbus.ModbusError.INSUFFICIENT_DATA);
+                    SetError(LORRIRIA.Modbus.ModbusError.ResponseDataError);
                 else
                 {
                     byte b = 0x00;

@@ -183,7 +183,7 @@ namespace LORRIRIA.MelveNix.Packets
             protected override bool ProcessResponseData(ByteQueue rxqueue, byte[] requestdata)
             {
                 if (rxqueue.Count < RESPONSE_DATALENGTH)
-                    SetError(ModbusError.INSUFFICIENT_DATA);
+                    SetError(ModbusError.ResponseDataError);
                 else
                 {
                     for (byte i = 0; i < RESPONSE_DATALENGTH; ++i)

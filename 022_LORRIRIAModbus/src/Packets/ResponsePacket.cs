@@ -166,6 +166,8 @@ namespace LORRIRIA.Modbus.Packets
 					else if (FunctionCode != request.FunctionCode)		SetError(ModbusError.UnexpectedFunction);
 				}
 
+				// An exception reply carries its code in the next byte, which ExceptionCode reads.
+				if ((Error == ModbusError.RequestException) && (rxqueue.Count > 0)) AppendData(rxqueue.Dequeue());
 				//Now being processing each type of packet according to each type of response packet
 				if (HasErrors)											return false;
 				// Data is read before the CRC because the CRC bytes follow the data in the stream.

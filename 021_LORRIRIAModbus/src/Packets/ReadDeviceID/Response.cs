@@ -1,4 +1,3 @@
-using LORRIRIA.Classes;
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace Tests.Core
+{
+	/// <summary>The core's settings, kept in a file of the test's own.</summary>
+	class FileSettings : LORRIRIA.ProgramSettings
+	{
+		public static string Path;
+		protected override string GetFileName() { return Path; }
+	}
+
+	public class SettingsTests
+	{
+		[Fact]
+		public void CoreSettingsSaveAndReadBack()
+		{
+			FileSettings.Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + " Settings.xml");
+			try
+			{
+				FileSettings settings = new FileSettings();
+				settings["PortName"].AsString = "/dev/ttyUSB0";
+				settings["Baud"].AsInt = 19200;
+				settings.Section("Display")["Fahrenheit"].AsBool = true;
+				settings.Save();
+
+				FileSettings read = new FileSettings();
+				Assert.Equal("/dev/ttyUSB0", read["PortName"].AsString);
+				Assert.Equal(19200, read["Baud"].AsInt);
+				Assert.True(read.Section("Display")["Fahrenheit"].AsBool);
+				Assert.Equal(7, read["Missing"].GetAsInt(7));
+			}
+			finally { File.Delete(FileSettings.Path); }
+		}
+
+		[Fact]
+		public void CommTestGroupsShareOneStore()
+		{
+			CommTest.ProgramSettings root = new CommTest.ProgramSettings();
+			CommTest.ProgramSettings serial = new CommTest.ProgramSettings("SerialTester", root);
+			CommTest.ProgramSettings port = new CommTest.ProgramSettings("Port", serial);
+			string value = Guid.NewGuid().ToString("N");
+			serial["PortName"] = value;
+			port[DayOfWeek.Monday] = "9600";
+			new CommTest.ProgramSettings("N2Tester", root)["PortName"] = "COM3";
+			root.Save();
+
+			CommTest.ProgramSettings root2 = new CommTest.ProgramSettings();
+			Assert.Equal(value, new CommTest.ProgramSettings("SerialTester", root2)["PortName"]);
+			Assert.Equal("9600", new CommTest.ProgramSettings("Port", new CommTest.ProgramSettings("SerialTester", root2))[DayOfWeek.Monday]);
+			Assert.Null(root2["Monday"]);
+			Assert.Equal("COM3", new CommTest.ProgramSettings("N2Tester", root2)["PortName"]);
+			Assert.Null(root2["PortName"]);
+			Assert.Throws<FormatException>(() => serial["Port.Name"]);
+		}
+	}
+}
