@@ -299,7 +299,7 @@ namespace LORRIRIA.LDV
                                 // Create request.
                                 request = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 
-                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Acknowleged);
+                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Request);
                                 request.NetAddress = new SendNeuronIDAddress(m_neuronID);
                                 request.MsgData = new LDV.Messages.QuerySIMsg(0, 6);
 
@@ -345,7 +345,7 @@ namespace LORRIRIA.LDV
                                 // Create request.
                                 request = new AppBuffer(NIQueue.TQ, NIQueueCommand.Network);
 
-                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Acknowleged);
+                                request.MsgHeader = new ExplicitMsgHeader(AddressMode.Explicit, ServiceType.Request);
                                 request.NetAddress = new SendNeuronIDAddress(m_neuronID);
 
                                 // Data length.

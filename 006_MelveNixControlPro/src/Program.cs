@@ -18,18 +18,17 @@ namespace MelveNixControlPro
 
         /// <summary>
         /// Switches are case-insensitive. Any other argument after the program's own name is taken
-        /// as the data file to open, the last one winning.
+        /// as the data file to open (a path may start with '/'), the last one winning.
         /// </summary>
-        private static void ProcessCommandLine()
+        private static void ProcessCommandLine(string[] args)
         {
-            string[] args = Environment.GetCommandLineArgs();
             for (int i = 1; i < args.Length; i++)
             {
                 string arg = args[i].ToLower();
 
                 if (arg == "/nosplash")
                     m_showSplash = false;
-                else if (!arg.StartsWith("/"))
+                else
                     m_openFile = args[i];
             }
         }
@@ -182,7 +181,7 @@ namespace MelveNixControlPro
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
 
-                ProcessCommandLine();
+                ProcessCommandLine(Environment.GetCommandLineArgs());
 
                 // MainForm shows the splash and opens the command line's file when it is first shown.
                 m_mainForm = new MainForm();

@@ -1,6 +1,5 @@
 using System;
 using LORRIRIA.Modbus;
-using LORRIRIA.Modbus.Workflow;
 using System.ComponentModel;
 
 namespace LORRIRIA.MelveNix.PELTARIA

@@ -14,6 +14,9 @@ using LORRIRIA.MelveNix.PELTARIA.Properties;
 
 using LORRIRIA.Modbus;
 using LORRIRIA.Modbus.Packets;
+using ReadHoldingRegisters = LORRIRIA.Modbus.Packets.ReadHoldingRegisters;
+using ReadInputRegisters = LORRIRIA.Modbus.Packets.ReadInputRegisters;
+using WriteMultipleRegisters = LORRIRIA.Modbus.Packets.WriteMultipleRegisters;
 
 #endregion
 

@@ -19,20 +19,20 @@ namespace LORRIRIA.MelveNix.PELTARIA
 		[UInt16Info( "", "Setpoint Timer", 40002 )]
 		public const string SetpointTimer = "SetpointTimer";
 
-		[UInt16Info( "", "Setpoint", 40003, Units.WaterTemp )]
+		[UInt16Info( "", "Setpoint", 40003, Units.DegreesFahrenheit )]
 		public const string Setpoint = "Setpoint";
 
 		[UInt16Info( "", "OA Reset Enable", 40004 )]
 		public const string OAREnable = "OAREnable";
 
-		[UInt16Info( "", "OAR Setpoint", 40005, Units.WaterTemp )]
+		[UInt16Info( "", "OAR Setpoint", 40005, Units.DegreesFahrenheit )]
 		public const string OARSetpoint = "OARSetpoint";
 
 		/// <summary>
 		/// Float16 points scale the raw 16-bit word by the factor given, here 0.01. A raw word of
 		/// 1805 therefore corresponds to 18.05 in the stated units.
 		/// </summary>
-		[Float16Info( "", "OAR Water Temperature at High OA Temperature", 40006, 0.01, Units.WaterTemp )]
+		[Float16Info( "", "OAR Water Temperature at High OA Temperature", 40006, 0.01, Units.DegreesFahrenheit )]
 		public const string OARWaterAtHighAirTemp = "OARWaterAtHighAirTemp";
 
 		/// <summary>
@@ -40,13 +40,13 @@ namespace LORRIRIA.MelveNix.PELTARIA
 		/// water temperature at the high outdoor temperature, and the water temperature at the low
 		/// one.
 		/// </summary>
-		[Float16Info( "", "OAR High OA Temperature", 40007, 0.01, Units.WaterTemp )]
+		[Float16Info( "", "OAR High OA Temperature", 40007, 0.01, Units.DegreesFahrenheit )]
 		public const string OARHighAirTemp = "OARHighAirTemp";
 
-		[Float16Info( "", "OAR Water Temperature at Low OA Temperature", 40008, 0.01, Units.WaterTemp )]
+		[Float16Info( "", "OAR Water Temperature at Low OA Temperature", 40008, 0.01, Units.DegreesFahrenheit )]
 		public const string OARWaterAtLowAirTemp = "OARWaterAtLowAirTemp";
 
-		[Float16Info( "", "OAR Low OA Temperature", 40009, 0.01, Units.WaterTemp )]
+		[Float16Info( "", "OAR Low OA Temperature", 40009, 0.01, Units.DegreesFahrenheit )]
 		public const string OARLowAirTemp = "OARLowAirTemp";
 
 		#endregion
@@ -63,16 +63,16 @@ namespace LORRIRIA.MelveNix.PELTARIA
 		[Float16Info( "", "Modulation", 30002, 0.01, Units.Percent )]
 		public const string Modulation = "Modulation";
 
-		[Float16Info( "", "Header Temperature", 30003, 0.01, Units.WaterTemp )]
+		[Float16Info( "", "Header Temperature", 30003, 0.01, Units.DegreesFahrenheit )]
 		public const string HeaderTemp = "HeaderTemp";
 
-		[Float16Info( "", "Supply Temperature", 30004, 0.01, Units.WaterTemp, false )]
+		[Float16Info( "", "Supply Temperature", 30004, 0.01, Units.DegreesFahrenheit, false )]
 		public const string SupplyTemp = "SupplyTemp";
 
-		[Float16Info( "", "Return Temperature", 30005, 0.01, Units.WaterTemp, false )]
+		[Float16Info( "", "Return Temperature", 30005, 0.01, Units.DegreesFahrenheit, false )]
 		public const string ReturnTemp = "ReturnTemp";
 
-		[Float16Info( "", "Outside Air Temperature", 30006, 0.01, Units.WaterTemp )]
+		[Float16Info( "", "Outside Air Temperature", 30006, 0.01, Units.DegreesFahrenheit )]
 		public const string OutsideTemp = "OutsideTemp";
 
 		/// <summary>
@@ -410,52 +410,52 @@ namespace LORRIRIA.MelveNix.PELTARIA
 		/// Per-boiler supply temperatures occupy 30096 + n and use the same 0.01 scaling as the
 		/// system points. A raw word of 16000 would read as 160.00.
 		/// </summary>
-		[Float16Info( "Master", "Supply Temperature", 30096, 0.01, Units.WaterTemp )]
+		[Float16Info( "Master", "Supply Temperature", 30096, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string MasterSupplyTemp = BoilerNSupplyTemp( Boilers.Master );
 
-		[Float16Info( "Member 02", "Supply Temperature", 30097, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 02", "Supply Temperature", 30097, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member01SupplyTemp = BoilerNSupplyTemp( Boilers.Member01 );
 
-		[Float16Info( "Member 03", "Supply Temperature", 30098, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 03", "Supply Temperature", 30098, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member02SupplyTemp = BoilerNSupplyTemp( Boilers.Member02 );
 
-		[Float16Info( "Member 04", "Supply Temperature", 30099, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 04", "Supply Temperature", 30099, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member03SupplyTemp = BoilerNSupplyTemp( Boilers.Member03 );
 
-		[Float16Info( "Member 05", "Supply Temperature", 30100, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 05", "Supply Temperature", 30100, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member04SupplyTemp = BoilerNSupplyTemp( Boilers.Member04 );
 
-		[Float16Info( "Member 06", "Supply Temperature", 30101, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 06", "Supply Temperature", 30101, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member05SupplyTemp = BoilerNSupplyTemp( Boilers.Member05 );
 
-		[Float16Info( "Member 07", "Supply Temperature", 30102, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 07", "Supply Temperature", 30102, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member06SupplyTemp = BoilerNSupplyTemp( Boilers.Member06 );
 
-		[Float16Info( "Member 08", "Supply Temperature", 30103, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 08", "Supply Temperature", 30103, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member07SupplyTemp = BoilerNSupplyTemp( Boilers.Member07 );
 
-		[Float16Info( "Member 09", "Supply Temperature", 30104, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 09", "Supply Temperature", 30104, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member08SupplyTemp = BoilerNSupplyTemp( Boilers.Member08 );
 
-		[Float16Info( "Member 10", "Supply Temperature", 30105, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 10", "Supply Temperature", 30105, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member09SupplyTemp = BoilerNSupplyTemp( Boilers.Member09 );
 
-		[Float16Info( "Member 11", "Supply Temperature", 30106, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 11", "Supply Temperature", 30106, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member10SupplyTemp = BoilerNSupplyTemp( Boilers.Member10 );
 
-		[Float16Info( "Member 12", "Supply Temperature", 30107, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 12", "Supply Temperature", 30107, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member11SupplyTemp = BoilerNSupplyTemp( Boilers.Member11 );
 
-		[Float16Info( "Member 13", "Supply Temperature", 30108, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 13", "Supply Temperature", 30108, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member12SupplyTemp = BoilerNSupplyTemp( Boilers.Member12 );
 
-		[Float16Info( "Member 14", "Supply Temperature", 30109, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 14", "Supply Temperature", 30109, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member13SupplyTemp = BoilerNSupplyTemp( Boilers.Member13 );
 
-		[Float16Info( "Member 15", "Supply Temperature", 30110, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 15", "Supply Temperature", 30110, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member14SupplyTemp = BoilerNSupplyTemp( Boilers.Member14 );
 
-		[Float16Info( "Member 16", "Supply Temperature", 30111, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 16", "Supply Temperature", 30111, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member15SupplyTemp = BoilerNSupplyTemp( Boilers.Member15 );
 
 
@@ -466,52 +466,52 @@ namespace LORRIRIA.MelveNix.PELTARIA
 		/// <summary>
 		/// Per-boiler return temperatures follow immediately at 30112 + n, ending at 30127.
 		/// </summary>
-		[Float16Info( "Master", "Return Temperature", 30112, 0.01, Units.WaterTemp )]
+		[Float16Info( "Master", "Return Temperature", 30112, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string MasterReturnTemp = BoilerNReturnTemp( Boilers.Master );
 
-		[Float16Info( "Member 02", "Return Temperature", 30113, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 02", "Return Temperature", 30113, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member01ReturnTemp = BoilerNReturnTemp( Boilers.Member01 );
 
-		[Float16Info( "Member 03", "Return Temperature", 30114, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 03", "Return Temperature", 30114, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member02ReturnTemp = BoilerNReturnTemp( Boilers.Member02 );
 
-		[Float16Info( "Member 04", "Return Temperature", 30115, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 04", "Return Temperature", 30115, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member03ReturnTemp = BoilerNReturnTemp( Boilers.Member03 );
 
-		[Float16Info( "Member 05", "Return Temperature", 30116, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 05", "Return Temperature", 30116, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member04ReturnTemp = BoilerNReturnTemp( Boilers.Member04 );
 
-		[Float16Info( "Member 06", "Return Temperature", 30117, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 06", "Return Temperature", 30117, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member05ReturnTemp = BoilerNReturnTemp( Boilers.Member05 );
 
-		[Float16Info( "Member 07", "Return Temperature", 30118, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 07", "Return Temperature", 30118, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member06ReturnTemp = BoilerNReturnTemp( Boilers.Member06 );
 
-		[Float16Info( "Member 08", "Return Temperature", 30119, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 08", "Return Temperature", 30119, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member07ReturnTemp = BoilerNReturnTemp( Boilers.Member07 );
 
-		[Float16Info( "Member 09", "Return Temperature", 30120, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 09", "Return Temperature", 30120, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member08ReturnTemp = BoilerNReturnTemp( Boilers.Member08 );
 
-		[Float16Info( "Member 10", "Return Temperature", 30121, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 10", "Return Temperature", 30121, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member09ReturnTemp = BoilerNReturnTemp( Boilers.Member09 );
 
-		[Float16Info( "Member 11", "Return Temperature", 30122, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 11", "Return Temperature", 30122, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member10ReturnTemp = BoilerNReturnTemp( Boilers.Member10 );
 
-		[Float16Info( "Member 12", "Return Temperature", 30123, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 12", "Return Temperature", 30123, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member11ReturnTemp = BoilerNReturnTemp( Boilers.Member11 );
 
-		[Float16Info( "Member 13", "Return Temperature", 30124, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 13", "Return Temperature", 30124, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member12ReturnTemp = BoilerNReturnTemp( Boilers.Member12 );
 
-		[Float16Info( "Member 14", "Return Temperature", 30125, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 14", "Return Temperature", 30125, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member13ReturnTemp = BoilerNReturnTemp( Boilers.Member13 );
 
-		[Float16Info( "Member 15", "Return Temperature", 30126, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 15", "Return Temperature", 30126, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member14ReturnTemp = BoilerNReturnTemp( Boilers.Member14 );
 
-		[Float16Info( "Member 16", "Return Temperature", 30127, 0.01, Units.WaterTemp )]
+		[Float16Info( "Member 16", "Return Temperature", 30127, 0.01, Units.DegreesFahrenheit )]
 		public static readonly string Member15ReturnTemp = BoilerNReturnTemp( Boilers.Member15 );
 
 		#endregion

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LORRIRIA.Classes;
 using LORRIRIA.Controls;
 using LORRIRIA.MelveNix;
 using LORRIRIA.Modbus;

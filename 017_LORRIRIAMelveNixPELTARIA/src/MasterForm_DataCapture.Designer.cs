@@ -126,7 +126,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_groupBox3.BackColor = System.Drawing.Color.Transparent;
             this.m_groupBox3.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_groupBox3.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_groupBox3.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+            this.m_groupBox3.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
             this.m_groupBox3.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_groupBox3.Controls.Add(this.m_dataPointsButton);
             this.m_groupBox3.Controls.Add(this.m_dataPointsListBox);
@@ -154,7 +154,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_groupBox2.BackColor = System.Drawing.Color.Transparent;
             this.m_groupBox2.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_groupBox2.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_groupBox2.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+            this.m_groupBox2.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
             this.m_groupBox2.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_groupBox2.Controls.Add(this.m_intervalPanel);
             this.m_groupBox2.Controls.Add(this.m_intervalLabel);
@@ -339,7 +339,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_groupBox1.BackColor = System.Drawing.Color.Transparent;
             this.m_groupBox1.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_groupBox1.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_groupBox1.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+            this.m_groupBox1.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
             this.m_groupBox1.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_groupBox1.Controls.Add(this.m_statusTableLayoutPanel);
             this.m_groupBox1.CornerRadius = 10F;

@@ -45,8 +45,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
       // The scale always spans -50 to 300 F whatever the display units, so switching units changes
       // only the numbers, not the range shown.
-      double tempMin = UnitsTool.Convert(-50.0, Units.F, m_tempUnits);
-      double tempMax = UnitsTool.Convert(300.0, Units.F, m_tempUnits);
+      double tempMin = UnitsTool.Convert(-50.0, Units.DegreesFahrenheit, m_tempUnits);
+      double tempMax = UnitsTool.Convert(300.0, Units.DegreesFahrenheit, m_tempUnits);
       // Rounding outward to a multiple of 10 keeps both ends of the scale at or beyond the
       // converted limits.
       tempMin = RoundDownToInterval(tempMin, 10.0);
@@ -183,7 +183,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_controlGroupBox.BackColor = System.Drawing.Color.Transparent;
       this.m_controlGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
       this.m_controlGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-      this.m_controlGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.ForwardDiagonal;
+      this.m_controlGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalRight;
       this.m_controlGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
       this.m_controlGroupBox.Controls.Add(this.m_failureLabel);
       this.m_controlGroupBox.Controls.Add(this.m_failureLed);
@@ -317,12 +317,12 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_setpointIndicator.Size = new System.Drawing.Size(82, 60);
       this.m_setpointIndicator.TabIndex = 0;
       this.m_setpointIndicator.Title = "Setpoint";
-      this.m_setpointIndicator.Units = LORRIRIA.Units.F;
+      this.m_setpointIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // m_tempsGroupBox
       this.m_tempsGroupBox.BackColor = System.Drawing.Color.Transparent;
       this.m_tempsGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
       this.m_tempsGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-      this.m_tempsGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.ForwardDiagonal;
+      this.m_tempsGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalRight;
       this.m_tempsGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
       this.m_tempsGroupBox.Controls.Add(this.m_outsideThermometer);
       this.m_tempsGroupBox.Controls.Add(this.m_returnThermometer);
@@ -382,7 +382,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     /// </summary>
     private static class DesignUnits 
     {
-      public static Units Temperature = Units.F;
+      public static Units Temperature = Units.DegreesFahrenheit;
     }
   }
 }

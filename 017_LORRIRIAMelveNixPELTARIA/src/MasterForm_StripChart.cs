@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 
-using LORRIRIA.Classes;
 using LORRIRIA.Controls;
 using LORRIRIA.Enums;
 using LORRIRIA.Modbus;
@@ -33,7 +32,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			public const double MinModulation = 0.0;
 			public const double MaxModulation = 100.0;
 
-			public static Units DesignTemperature = LORRIRIA.Units.FahrenheitTemperature;
+			public static Units DesignTemperature = LORRIRIA.Units.DegreesFahrenheit;
 
 			public static class ChartAreas
 			{
@@ -324,8 +323,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			{
 				// Update min and max temperatures...
 				//
-				double convertedMin = UnitsTool.Convert(-50.0, Units.FahrenheitTemperature, m_tempUnits);
-				double convertedMax = UnitsTool.Convert(300.0, Units.FahrenheitTemperature, m_tempUnits);
+				double convertedMin = UnitsTool.Convert(-50.0, Units.DegreesFahrenheit, m_tempUnits);
+				double convertedMax = UnitsTool.Convert(300.0, Units.DegreesFahrenheit, m_tempUnits);
 
 				convertedMin = MathTool.RoundDownToInterval(convertedMin, Constants.TemperatureInterval);
 				convertedMax = MathTool.RoundUpToInterval(convertedMax, Constants.TemperatureInterval);

@@ -60,7 +60,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
         private static class DesignUnits
         {
-            public static LORRIRIA.Units Temperature = Units.DegFahrenheit;
+            public static LORRIRIA.Units Temperature = Units.DegreesFahrenheit;
         }
 
         private LORRIRIA.Units m_tempUnits = DesignUnits.Temperature;
@@ -84,8 +84,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
             
             // The thermometer scale spans -50 °F to 300 °F in any unit. For Celsius that is about
             // -45.6 to 148.9, which becomes -50 to 150 after rounding outward to tens.
-            double minTemp = UnitsTool.Convert(-50, Units.DegFahrenheit, m_tempUnits);
-            double maxTemp = UnitsTool.Convert(300, Units.DegFahrenheit, m_tempUnits);
+            double minTemp = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
+            double maxTemp = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
             
             minTemp = MathTool.RoundDownToInterval(minTemp, 10);
             maxTemp = MathTool.RoundUpToInterval(maxTemp, 10);
@@ -221,7 +221,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_controlGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_controlGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_controlGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_controlGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+            this.m_controlGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
             this.m_controlGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_controlGroupBox.Controls.Add(this.m_heatDemandLabel);
             this.m_controlGroupBox.Controls.Add(this.m_heatDemandLed);
@@ -374,7 +374,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_modulationIndicator.Size = new System.Drawing.Size(82, 60);
             this.m_modulationIndicator.TabIndex = 3;
             this.m_modulationIndicator.Title = "Modulation (%)";
-            this.m_modulationIndicator.Units = LORRIRIA.Units.DegPercent;
+            this.m_modulationIndicator.Units = LORRIRIA.Units.Percent;
             // 
             // m_boilersFoundIndicator
             // 
@@ -397,14 +397,14 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_setpointIndicator.Size = new System.Drawing.Size(82, 60);
             this.m_setpointIndicator.TabIndex = 0;
             this.m_setpointIndicator.Title = "Setpoint";
-            this.m_setpointIndicator.Units = LORRIRIA.Units.DegFahrenheit;
+            this.m_setpointIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
             // 
             // m_boilersGroupBox
             // 
             this.m_boilersGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_boilersGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_boilersGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_boilersGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+            this.m_boilersGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
             this.m_boilersGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_boilersGroupBox.Controls.Add(this.m_boilerButtons);
             this.m_boilersGroupBox.CornerRadius = 10F;
@@ -432,7 +432,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_tempsGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_tempsGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_tempsGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_tempsGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+            this.m_tempsGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
             this.m_tempsGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_tempsGroupBox.Controls.Add(this.m_outsideThermometer);
             this.m_tempsGroupBox.Controls.Add(this.m_headerThermometer);

@@ -62,7 +62,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.lorririaGroupBox2.BackColor = System.Drawing.Color.Transparent;
       this.lorririaGroupBox2.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
       this.lorririaGroupBox2.BackGradientStartColor = System.Drawing.SystemColors.Control;
-      this.lorririaGroupBox2.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+      this.lorririaGroupBox2.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
       this.lorririaGroupBox2.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
       this.lorririaGroupBox2.Controls.Add(this.label7);
       this.lorririaGroupBox2.Controls.Add(this.m_deltaTempIndicator);
@@ -115,7 +115,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_deltaTempIndicator.Size = new System.Drawing.Size(80, 60);
       this.m_deltaTempIndicator.TabIndex = 108;
       this.m_deltaTempIndicator.Title = "Delta T";
-      this.m_deltaTempIndicator.Units = LORRIRIA.Units.F;
+      this.m_deltaTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_localOverrideLabel
       // 
@@ -152,7 +152,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_outsideTempIndicator.TabIndex = 98;
       this.m_outsideTempIndicator.Title = "Outside";
       this.m_outsideTempIndicator.TitleSuffix = " ¹";
-      this.m_outsideTempIndicator.Units = LORRIRIA.Units.F;
+      this.m_outsideTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_returnTempIndicator
       // 
@@ -164,7 +164,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_returnTempIndicator.Size = new System.Drawing.Size(80, 60);
       this.m_returnTempIndicator.TabIndex = 97;
       this.m_returnTempIndicator.Title = "Return";
-      this.m_returnTempIndicator.Units = LORRIRIA.Units.F;
+      this.m_returnTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_supplyTempIndicator
       // 
@@ -176,7 +176,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_supplyTempIndicator.Size = new System.Drawing.Size(80, 60);
       this.m_supplyTempIndicator.TabIndex = 96;
       this.m_supplyTempIndicator.Title = "Supply";
-      this.m_supplyTempIndicator.Units = LORRIRIA.Units.F;
+      this.m_supplyTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_headerTempIndicator
       // 
@@ -189,7 +189,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_headerTempIndicator.TabIndex = 95;
       this.m_headerTempIndicator.Title = "Header";
       this.m_headerTempIndicator.TitleSuffix = " ¹";
-      this.m_headerTempIndicator.Units = LORRIRIA.Units.F;
+      this.m_headerTempIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_softwareOperatorLabel
       // 
@@ -338,7 +338,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_modulationIndicator.TabIndex = 80;
       this.m_modulationIndicator.Title = "Modulation";
       this.m_modulationIndicator.TitleSuffix = " ¹";
-      this.m_modulationIndicator.Units = LORRIRIA.Units.F;
+      this.m_modulationIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_setpointIndicator
       // 
@@ -351,14 +351,14 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_setpointIndicator.TabIndex = 78;
       this.m_setpointIndicator.Title = "Setpoint";
       this.m_setpointIndicator.TitleSuffix = " ¹";
-      this.m_setpointIndicator.Units = LORRIRIA.Units.F;
+      this.m_setpointIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
       // 
       // m_boilersGroupBox
       // 
       this.m_boilersGroupBox.BackColor = System.Drawing.Color.Transparent;
       this.m_boilersGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
       this.m_boilersGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-      this.m_boilersGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+      this.m_boilersGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
       this.m_boilersGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
       this.m_boilersGroupBox.Controls.Add(this.m_boilerButtons);
       this.m_boilersGroupBox.CornerRadius = 10F;

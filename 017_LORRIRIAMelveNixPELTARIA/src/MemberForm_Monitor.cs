@@ -24,7 +24,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     /// </summary>
     private static class DesignUnits
     {
-      public static Units Temperature = Units.F;
+      public static Units Temperature = Units.DegreesFahrenheit;
     }
 
     private double GetDisplayTemp(ModbusDataPoint pt)
@@ -51,8 +51,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
         m_tempUnits = unitsList[UnitsCategory.Temperature];
       }
 
-      double minTemp = UnitsTool.Convert(-50.0, Units.F, m_tempUnits);
-      double maxTemp = UnitsTool.Convert(300.0, Units.F, m_tempUnits);
+      double minTemp = UnitsTool.Convert(-50.0, Units.DegreesFahrenheit, m_tempUnits);
+      double maxTemp = UnitsTool.Convert(300.0, Units.DegreesFahrenheit, m_tempUnits);
       minTemp = MathTool.RoundDownToInterval(minTemp, 10.0);
       maxTemp = MathTool.RoundUpToInterval(maxTemp, 10.0);
       minTemp = Math.Round(minTemp, 0);

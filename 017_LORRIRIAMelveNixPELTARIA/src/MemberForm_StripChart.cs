@@ -20,7 +20,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             public const double DefaultMaxTemperature = 250;
             public const double TemperatureMargin = 10;
             public const double TemperatureInterval = 50;
-            public static Units DesignTemperature = Units.Fahrenheit;
+            public static Units DesignTemperature = Units.DegreesFahrenheit;
 
             public static class ChartAreas
             {

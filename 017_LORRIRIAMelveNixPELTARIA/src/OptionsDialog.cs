@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 
-using LORRIRIA.Collections;
 using LORRIRIA.Controls;
 using LORRIRIA;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Dundas.Gauges.WinControl;
 using LORRIRIA.Controls;
-using LORRIRIA.Collections;
 
 namespace LORRIRIA.MelveNix.PELTARIA
 {

@@ -13,10 +13,9 @@ using LORRIRIA;
 using LORRIRIA.Controls;
 using LORRIRIA.MelveNix;
 using LORRIRIA.MelveNix.PELTARIA;
-using LORRIRIA.MelveNix.PELTARIA.Packets.ReadDataLog;
+using LORRIRIA.MelveNix.PELTARIA.Packets;
 using LORRIRIA.Modbus;
 using LORRIRIA.Modbus.Packets;
-using LORRIRIA.Windows.Forms;
 
 namespace LORRIRIA.MelveNix.PELTARIA
 {
@@ -647,16 +646,16 @@ namespace LORRIRIA.MelveNix.PELTARIA
       // constants.
       m_listView.Columns.Clear();
 
-      this.AddListViewColumn("Time Stamp",              Units.NONE);
-      this.AddListViewColumn("Entry Type",              Units.NONE);
-      this.AddListViewColumn("Description",             Units.NONE);
-      this.AddListViewColumn("Water Setpoint",          Units.DEG_FAHRENHEIT);
-      this.AddListViewColumn("Outside Air Temperature", Units.DEG_FAHRENHEIT);
-      this.AddListViewColumn("Supply Temperature",      Units.DEG_FAHRENHEIT);
-      this.AddListViewColumn("Return Temperature",      Units.DEG_FAHRENHEIT);
-      this.AddListViewColumn("Modulation",              Units.PERCENT);
-      this.AddListViewColumn("Boilers Running",         Units.NONE);
-      this.AddListViewColumn("Relays",                  Units.NONE);
+      this.AddListViewColumn("Time Stamp",              Units.None);
+      this.AddListViewColumn("Entry Type",              Units.None);
+      this.AddListViewColumn("Description",             Units.None);
+      this.AddListViewColumn("Water Setpoint",          Units.DegreesFahrenheit);
+      this.AddListViewColumn("Outside Air Temperature", Units.DegreesFahrenheit);
+      this.AddListViewColumn("Supply Temperature",      Units.DegreesFahrenheit);
+      this.AddListViewColumn("Return Temperature",      Units.DegreesFahrenheit);
+      this.AddListViewColumn("Modulation",              Units.Percent);
+      this.AddListViewColumn("Boilers Running",         Units.None);
+      this.AddListViewColumn("Relays",                  Units.None);
 
       foreach (ColumnHeader ch in m_listView.Columns)
         ch.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
@@ -667,34 +666,34 @@ namespace LORRIRIA.MelveNix.PELTARIA
     private static class Fields
     {
       public const string TimeStamp = "Time Stamp";
-      public const Units  TimeStampUnits = Units.NONE;
+      public const Units  TimeStampUnits = Units.None;
 
       public const string EntryType = "Entry Type";
-      public const Units  EntryTypeUnits = Units.NONE;
+      public const Units  EntryTypeUnits = Units.None;
 
       public const string Description = "Description";
-      public const Units  DescriptionUnits = Units.NONE;
+      public const Units  DescriptionUnits = Units.None;
 
       public const string WaterSetpoint = "Water Setpoint";
-      public const Units  WaterSetpointUnits = Units.DEG_FAHRENHEIT;
+      public const Units  WaterSetpointUnits = Units.DegreesFahrenheit;
 
       public const string OutsideAirTemp = "Outside Air Temperature";
-      public const Units  OutsideAirTempUnits = Units.DEG_FAHRENHEIT;
+      public const Units  OutsideAirTempUnits = Units.DegreesFahrenheit;
 
       public const string SupplyTemp = "Supply Temperature";
-      public const Units  SupplyTempUnits = Units.DEG_FAHRENHEIT;
+      public const Units  SupplyTempUnits = Units.DegreesFahrenheit;
 
       public const string ReturnTemp = "Return Temperature";
-      public const Units  ReturnTempUnits = Units.DEG_FAHRENHEIT;
+      public const Units  ReturnTempUnits = Units.DegreesFahrenheit;
 
       public const string Modulation ="Modulation";
-      public const Units  ModulationUnits = Units.PERCENT;
+      public const Units  ModulationUnits = Units.Percent;
 
       public const string Boilers = "Boilers Running";
-      public const Units  BoilerUnits = Units.NONE;
+      public const Units  BoilerUnits = Units.None;
 
       public const string Relays = "Relays";
-      public const Units  RelayUnits = Units.NONE;
+      public const Units  RelayUnits = Units.None;
     }
     
     //------------------------------------------------------------------
@@ -710,7 +709,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
       m_file = new MelveNixDataFile();
       m_file.Title = title;
-      m_file.Columns.Add(Fields.TimeStamp,              MelveNixDbType.DateTime,   MelveNixDataFile.DataValueType.Value, Fields.TimeStampUnits);
+      m_file.Columns.Add(Fields.TimeStamp,              MelveNixDbType.DateTime,   MelveNixDataFile.DataValueType.Independent, Fields.TimeStampUnits);
       m_file.Columns.Add(Fields.EntryType,              MelveNixDbType.Text, Fields.EntryTypeUnits);
       m_file.Columns.Add(Fields.Description,            MelveNixDbType.Text, Fields.DescriptionUnits);
       m_file.Columns.Add(Fields.WaterSetpoint,          MelveNixDbType.Float, Fields.WaterSetpointUnits);

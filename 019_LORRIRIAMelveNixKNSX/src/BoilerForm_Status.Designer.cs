@@ -101,7 +101,7 @@ namespace LORRIRIA.MelveNix.KNSX
           this.m_stageGroupPanel.BackColor = System.Drawing.Color.Transparent;
           this.m_stageGroupPanel.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
           this.m_stageGroupPanel.BackGradientStartColor = System.Drawing.SystemColors.Control;
-          this.m_stageGroupPanel.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+          this.m_stageGroupPanel.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
           this.m_stageGroupPanel.BorderColor = System.Drawing.Color.DimGray;
           this.m_stageGroupPanel.Controls.Add(this.m_t4Label);
           this.m_stageGroupPanel.Controls.Add(this.m_t4Led);
@@ -319,7 +319,7 @@ namespace LORRIRIA.MelveNix.KNSX
           this.m_ignitionGroupPanel.BackColor = System.Drawing.Color.Transparent;
           this.m_ignitionGroupPanel.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
           this.m_ignitionGroupPanel.BackGradientStartColor = System.Drawing.SystemColors.Control;
-          this.m_ignitionGroupPanel.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+          this.m_ignitionGroupPanel.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
           this.m_ignitionGroupPanel.BorderColor = System.Drawing.Color.DimGray;
           this.m_ignitionGroupPanel.Controls.Add(this.m_airProveLabel);
           this.m_ignitionGroupPanel.Controls.Add(this.m_airPressureSwitchLed);
@@ -530,7 +530,7 @@ namespace LORRIRIA.MelveNix.KNSX
           this.m_interlocksGroupPanel.BackColor = System.Drawing.Color.Transparent;
           this.m_interlocksGroupPanel.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
           this.m_interlocksGroupPanel.BackGradientStartColor = System.Drawing.SystemColors.Control;
-          this.m_interlocksGroupPanel.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+          this.m_interlocksGroupPanel.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
           this.m_interlocksGroupPanel.BorderColor = System.Drawing.Color.DimGray;
           this.m_interlocksGroupPanel.Controls.Add(this.m_operatorLabel);
           this.m_interlocksGroupPanel.Controls.Add(this.m_operatorLed);

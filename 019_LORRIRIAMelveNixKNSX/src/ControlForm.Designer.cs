@@ -123,7 +123,7 @@ namespace LORRIRIA.MelveNix.KNSX
             // m_backPanel
             // 
             this.m_backPanel.BackColor = System.Drawing.Color.White;
-            this.m_backPanel.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+            this.m_backPanel.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
             this.m_backPanel.Controls.Add(this.m_oarGroupBox);
             this.m_backPanel.Controls.Add(this.m_heatGroupBox);
             this.m_backPanel.Controls.Add(this.m_clockGroupBox);
@@ -140,7 +140,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_oarGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_oarGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_oarGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_oarGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+            this.m_oarGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
             this.m_oarGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_oarGroupBox.Controls.Add(this.m_oarSetpointLabel);
             this.m_oarGroupBox.Controls.Add(this.m_oarSetpointTempKnob);
@@ -365,7 +365,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_heatGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_heatGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_heatGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_heatGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+            this.m_heatGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
             this.m_heatGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_heatGroupBox.Controls.Add(this.m_heatSetpointLabel);
             this.m_heatGroupBox.Controls.Add(this.m_heatOffCheckBox);
@@ -441,7 +441,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_clockGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_clockGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_clockGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_clockGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.Vertical;
+            this.m_clockGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.TopBottom;
             this.m_clockGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_clockGroupBox.Controls.Add(this.m_clockSyncButton);
             this.m_clockGroupBox.Controls.Add(this.m_clockCancelButton);

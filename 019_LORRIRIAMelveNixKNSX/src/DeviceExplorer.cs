@@ -1,7 +1,6 @@
 namespace LORRIRIA.MelveNix.KNSX
 {
     //==========================================================================
-    using LORRIRIA.Classes;
     using LORRIRIA.Controls;
     using LORRIRIA.Modbus;
     using System;

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using LORRIRIA.Net;
-using LORRIRIA.Threading;
-using LORRIRIA.Forms;
 using LORRIRIA.Modbus;
 using LORRIRIA.Modbus.Packets;
 

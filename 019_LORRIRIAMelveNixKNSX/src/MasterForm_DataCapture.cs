@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using LORRIRIA;
-using LORRIRIA.Classes;
 using LORRIRIA.Controls;
 using LORRIRIA.Modbus;
 
@@ -63,7 +62,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
 		private string m_filePath;
 		private MelveNixDataFile m_file;
-		private MelveNixDataFileWriter m_writer;
+		private MelveNixDataFile.DataWriter m_writer;
 
 		public MasterForm_DataCapture()
 		{
@@ -73,7 +72,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			m_lastUpdateTime = DateTime.MinValue;
 
 			// Initialize file path variables.
-			string fileName = Path.ChangeExtension("KN Boiler Data Capture.xxx", MelveNixDataFile.DefaultFileExtension);
+			string fileName = Path.ChangeExtension("KN Boiler Data Capture.xxx", MelveNixDataFile.FileDialog.Extension);
 			m_filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), fileName);
 			UpdateFilePathTextBox();
 
@@ -129,7 +128,7 @@ namespace LORRIRIA.MelveNix.KNSX
 		{
 			// Create save file dialog.
 			SaveFileDialog dlg = new SaveFileDialog();
-			MelveNixDataFile.InitializeDialog(dlg, true, false);
+			MelveNixDataFile.FileDialog.Initialize(dlg, true, false);
 			if (File.Exists(m_filePath)) dlg.InitialDirectory = Path.GetDirectoryName(m_filePath);
 
 			// Show dialog.
@@ -303,7 +302,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
 			// Create and save file.
 			m_file.New();
-			m_file.SaveAs(m_filePath);
+			m_file.Save(m_filePath);
 
 			// Create the writer.
 			m_writer = m_file.CreateWriter();
@@ -963,7 +962,7 @@ namespace LORRIRIA.MelveNix.KNSX
 				// Keeps a 10% margin below the file's size limit: a 950,000-byte file against a
 				// 1,000,000 limit gives 1,045,000 and stops. If both checks trip, this message
 				// wins because it is assigned last.
-				if (1.1 * fileInfo.Length > m_file.MaxFileSize) message = "file size";
+				if (1.1 * fileInfo.Length > MelveNixDataFile.Constants.MaxFileSize) message = "file size";
 
 				// Check if automatic capture needs to be stopped.
 				if (!string.IsNullOrEmpty(message))

@@ -66,7 +66,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_controlGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_controlGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_controlGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_controlGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.Diagonal;
+            this.m_controlGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalRight;
             this.m_controlGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_controlGroupBox.Controls.Add(this.m_softwareOperatorLabel);
             this.m_controlGroupBox.Controls.Add(this.m_softwareOperatorLed);
@@ -275,7 +275,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_tempsGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_tempsGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_tempsGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_tempsGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.Diagonal;
+            this.m_tempsGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalRight;
             this.m_tempsGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_tempsGroupBox.Controls.Add(this.m_outsideThermometer);
             this.m_tempsGroupBox.Controls.Add(this.m_returnThermometer);

@@ -4,11 +4,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using LORRIRIA;
-using LORRIRIA.Devices;
 using LORRIRIA.Modbus;
 using LORRIRIA.Controls;
-using LORRIRIA.Forms;
-using LORRIRIA.Classes;
 using LORRIRIA.MelveNix;
 using Dundas.Charting.WinControl;
 

@@ -44,7 +44,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.lorririaGroupBox2.BackColor = System.Drawing.Color.Transparent;
             this.lorririaGroupBox2.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.lorririaGroupBox2.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.lorririaGroupBox2.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+            this.lorririaGroupBox2.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
             this.lorririaGroupBox2.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.lorririaGroupBox2.Controls.Add(this.m_footnote1Label);
             this.lorririaGroupBox2.Controls.Add(this.m_deltaTempIndicator);
@@ -365,7 +365,7 @@ namespace LORRIRIA.MelveNix.KNSX
             this.m_boilersGroupBox.BackColor = System.Drawing.Color.Transparent;
             this.m_boilersGroupBox.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
             this.m_boilersGroupBox.BackGradientStartColor = System.Drawing.SystemColors.Control;
-            this.m_boilersGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.BackwardDiagonal;
+            this.m_boilersGroupBox.BackGradientType = LORRIRIA.Controls.GradientType.DiagonalLeft;
             this.m_boilersGroupBox.BorderColor = System.Drawing.SystemColors.ControlDarkDark;
             this.m_boilersGroupBox.Controls.Add(this.m_boilerButtons);
             this.m_boilersGroupBox.CornerRadius = 10F;

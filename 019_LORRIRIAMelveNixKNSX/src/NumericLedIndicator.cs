@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Dundas.Gauges.WinControl;
 using LORRIRIA;
-using LORRIRIA.Classes;
 
 namespace LORRIRIA.MelveNix.KNSX
 {

@@ -313,10 +313,10 @@ namespace LORRIRIA.MelveNix.KNSX
             m_gaugeContainer.BackColor = Color.Transparent;
             m_gaugeContainer.BackFrame.BackColor = Color.Empty;
             m_gaugeContainer.BackFrame.BackGradientEndColor = Color.Empty;
-            m_gaugeContainer.BackFrame.BackGradientType = GradientType.None;
+            m_gaugeContainer.BackFrame.BackGradientType = Dundas.Gauges.WinControl.GradientType.None;
             m_gaugeContainer.BackFrame.FrameColor = Color.Empty;
             m_gaugeContainer.BackFrame.FrameGradientEndColor = Color.Empty;
-            m_gaugeContainer.BackFrame.FrameGradientType = GradientType.None;
+            m_gaugeContainer.BackFrame.FrameGradientType = Dundas.Gauges.WinControl.GradientType.None;
             m_gaugeContainer.BackFrame.FrameShape = BackFrameShape.Rectangular;
             m_gaugeContainer.BackFrame.FrameStyle = BackFrameStyle.Simple;
             m_gaugeContainer.BackFrame.FrameWidth = 0F;
@@ -324,10 +324,10 @@ namespace LORRIRIA.MelveNix.KNSX
             m_gaugeContainer.InternalBackgroundPaint = false;
             temperatureGauge.BackFrame.BackColor = SystemColors.ControlLightLight;
             temperatureGauge.BackFrame.BackGradientEndColor = SystemColors.ControlLightLight;
-            temperatureGauge.BackFrame.BackGradientType = GradientType.VerticalCenter;
+            temperatureGauge.BackFrame.BackGradientType = Dundas.Gauges.WinControl.GradientType.VerticalCenter;
             temperatureGauge.BackFrame.FrameColor = Color.Transparent;
             temperatureGauge.BackFrame.FrameGradientEndColor = Color.Transparent;
-            temperatureGauge.BackFrame.FrameGradientType = GradientType.None;
+            temperatureGauge.BackFrame.FrameGradientType = Dundas.Gauges.WinControl.GradientType.None;
             temperatureGauge.BackFrame.FrameShape = BackFrameShape.Rectangular;
             temperatureGauge.BackFrame.FrameStyle = BackFrameStyle.Simple;
             temperatureGauge.BackFrame.FrameWidth = 0F;
@@ -335,7 +335,7 @@ namespace LORRIRIA.MelveNix.KNSX
             temperatureGauge.Location.Y = 0F;
             temperatureGauge.Name = "TemperatureGuage";
             temperaturePointer.BorderColor = Color.DarkGray;
-            temperaturePointer.FillGradientType = GradientType.LeftRight;
+            temperaturePointer.FillGradientType = Dundas.Gauges.WinControl.GradientType.LeftRight;
             temperaturePointer.Name = DEFAULT_TITLE;
             temperaturePointer.Placement = Placement.Outside;
             temperaturePointer.ScaleName = "TemperatureScale";
@@ -370,7 +370,7 @@ namespace LORRIRIA.MelveNix.KNSX
             temperatureScale.EndMargin = 5F;
             temperatureScale.FillColor = SystemColors.ControlDark;
             temperatureScale.FillGradientEndColor = SystemColors.ControlLight;
-            temperatureScale.FillGradientType = GradientType.VerticalCenter;
+            temperatureScale.FillGradientType = Dundas.Gauges.WinControl.GradientType.VerticalCenter;
             temperatureScale.LabelStyle.DistanceFromScale = 5F;
             temperatureScale.LabelStyle.Font = new Font("Microsoft Sans Serif", 12F);
             temperatureScale.MajorTickMark.BorderColor = Color.Black;
@@ -401,7 +401,7 @@ namespace LORRIRIA.MelveNix.KNSX
             m_gaugeContainer.Name = "m_gaugeContainer";
             numericIndicator.BackColor = SystemColors.ControlText;
             numericIndicator.BackGradientEndColor = SystemColors.ControlDarkDark;
-            numericIndicator.BackGradientType = GradientType.TopBottom;
+            numericIndicator.BackGradientType = Dundas.Gauges.WinControl.GradientType.TopBottom;
             numericIndicator.BorderColor = Color.Black;
             numericIndicator.DecimalColor = Color.Lime;
             numericIndicator.Decimals = 0;

@@ -132,7 +132,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
 		private MelveNixDataFile m_file;
 
-		private MelveNixDataFileWriter m_writer;
+		private MelveNixDataFile.DataWriter m_writer;
 
 		private DateTime m_lastEntryRequestTime;
 
@@ -277,7 +277,7 @@ namespace LORRIRIA.MelveNix.KNSX
 		private void SaveFile()
 		{
 			SaveFileDialog dialog = new SaveFileDialog();
-			MelveNixDataFile.InitializeDialog(dialog, true, true);
+			MelveNixDataFile.FileDialog.Initialize(dialog, true, true);
 			dialog.FileName = m_filename;
 
 			DialogResult result = dialog.ShowDialog(this);
@@ -296,12 +296,12 @@ namespace LORRIRIA.MelveNix.KNSX
 				File.Delete(filepath);
 				if (String.Compare(ext, "csv", true) == 0)
 				{
-					m_file.Export(filepath, MelveNixDataFileExportFormat.CSV);
+					m_file.Export(filepath, MelveNixDataFile.ExportFormat.CSV);
 				}
 				else
 				{
-					filepath = Path.ChangeExtension(filepath, MelveNixDataFile.DefaultFileExtension);
-					m_file.SaveAs(filepath);
+					filepath = Path.ChangeExtension(filepath, MelveNixDataFile.FileDialog.Extension);
+					m_file.Save(filepath);
 				}
 
 				m_filename = filepath;
@@ -806,7 +806,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			m_file = new MelveNixDataFile();
 			m_file.Title = name;
 
-			m_file.Columns.Add(Fields.TimeStamp, MelveNixDbType.DateTime, MelveNixDataFileVariableType.RealTime, Fields.TimeStampUnits);
+			m_file.Columns.Add(Fields.TimeStamp, MelveNixDbType.DateTime, MelveNixDataFile.DataValueType.Independent, Fields.TimeStampUnits);
 			m_file.Columns.Add(Fields.EntryType, MelveNixDbType.Text, Fields.EntryTypeUnits);
 			m_file.Columns.Add(Fields.Description, MelveNixDbType.Text, Fields.DescriptionUnits);
 			m_file.Columns.Add(Fields.WaterSetpoint, MelveNixDbType.Integer, Fields.WaterSetpointUnits);

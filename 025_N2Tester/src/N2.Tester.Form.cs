@@ -525,6 +525,8 @@ namespace N2.Tester
             // Update the label with the new list of addresses.
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
+                // The data point index is keyed by address, so it is rebuilt for the new addresses.
+                PopulateDataPointInfoList();
                 UpdateAddressListLabel();
             }
         }
@@ -869,6 +871,7 @@ namespace N2.Tester
                     m_deviceInfoList[i].Address = byteList[i];
                 }
 
+                PopulateDataPointInfoList();
                 UpdateAddressListLabel();
             }
         }

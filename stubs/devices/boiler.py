@@ -6,7 +6,8 @@ MelveNixControlPro, the product libraries and CalvoTra's Modbus tester talk to).
     ADDRESS  slave address 1-247;  PRODUCT  KNSX (a master with three members) or PELTARIA (one boiler).
     Default: 1:KNSX.  Example: standin.py boiler /dev/ttyUSB10 1:KNSX 2:KNSX 3:PELTARIA
     modem    first answer AT commands as a Hayes modem does (echo, OK, CONNECT after ATD, ATE0/1, ATH, +++),
-             and pass Modbus only while connected.
+             and pass Modbus only while connected; an AT line after the port was reopened hangs up and
+             is answered as a command (a pseudo-terminal shows no DTR drop).
 
 Layouts are those the C# code reads (CRC16, low byte first):
   3 / 4   read holding / input registers of the DataPointInfoList map (017/019): holding 40001-40017
@@ -17,7 +18,8 @@ Layouts are those the C# code reads (CRC16, low byte first):
   0x65 3  data log: [3, first/next, state 6] -> 42 bytes (019/017/020 ReadDataLog)
   0x65 4  settings: [4, ver, 0, start word, length, 10 reserved] -> [4, ver, slave, start, length, error,
           64 data, 10 reserved] over 512 bytes (8 blocks of 64)  (019 ReadSetting)
-  other   exception 01 (illegal function); a register outside the map: exception 02.
+  other   exception 01 (illegal function); a register outside the map: exception 02; a frame whose CRC
+          never matches is dropped after 0.3 s, and an unknown slave address gets no answer.
 """
 import time
 
@@ -158,12 +160,16 @@ class Bus:
 
     def receive(self, data):
         self.last = time.time()
-        if not self.connected:
-            return self.command(data)
-        if self.modem and data == b"+++":
+        if self.modem and self.connected and data == b"+++":
             self.connected = False
             return b"\r\nOK\r\n"
         self.buffer += data
+        if self.modem and self.buffer.startswith(b"AT"):
+            # A command after the program closed and reopened the port: a modem hangs up when DTR
+            # drops, which a pseudo-terminal cannot show.
+            self.connected = False
+        if not self.connected:
+            return self.command(data)
         out = b""
         while len(self.buffer) >= 4:
             n = next((n for n in range(4, len(self.buffer) + 1)
@@ -199,7 +205,6 @@ class Bus:
 
     def command(self, data):
         out = data if self.echo else b""
-        self.buffer += data
         while b"\r" in self.buffer:
             line, self.buffer = self.buffer.split(b"\r", 1)
             line = line.strip().upper()

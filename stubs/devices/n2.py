@@ -179,11 +179,13 @@ class Device:
                 return ""
             raise N2Error(UNDEFINED)
         if command in ("1", "2"):                    # Read / Write: region nibble, object, attribute
-            region, number, attr = int(data[1], 16), int(data[2:4], 16), int(data[4:6], 16)
+            region, number = int(data[1], 16), int(data[2:4], 16)
             point = self.point(region, number)
             if command == "1":
-                return self.read(point, attr)
-            return self.write(point, number, attr, data[6:])
+                return self.read(point, int(data[4:6], 16))
+            if point.region not in ATTRS:            # an internal write has no attribute
+                return self.write(point, number, 2, data[4:])
+            return self.write(point, number, int(data[4:6], 16), data[6:])
         if command == "7":                           # General: override, release, attributes
             sub, region, number = data[1], int(data[2:4], 16), int(data[4:6], 16)
             point = self.point(region, number)

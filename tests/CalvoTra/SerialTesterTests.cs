@@ -66,7 +66,10 @@ namespace Tests.CalvoTra
 			{
 				Click("m_refreshPortsTSButton");
 				Select("m_portNameTSComboBox", portName);
+				// A failed open shows an error box; close it so the test fails instead of hanging.
+				System.Windows.Forms.Timer guard = WhenDialogShows(this, f => f.Close());
 				Click("m_openTSButton");
+				guard.Stop();
 				Assert.True(Port.IsOpen);
 			}
 
@@ -283,7 +286,7 @@ namespace Tests.CalvoTra
 		}
 
 		/// <summary>Runs act on the next modal dialog the host opens (a timer ticks inside its loop).</summary>
-		static void WhenDialogShows(Host host, Action<Form> act)
+		static System.Windows.Forms.Timer WhenDialogShows(Host host, Action<Form> act)
 		{
 			System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
 			timer.Tick += (s, e) =>
@@ -294,6 +297,7 @@ namespace Tests.CalvoTra
 				act(dialog);
 			};
 			timer.Start();
+			return timer;
 		}
 
 		/// <summary>Types the file name into Mono's file dialog and presses its Save button.</summary>

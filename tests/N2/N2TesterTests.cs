@@ -178,7 +178,13 @@ namespace Tests.N2
 		[Fact]
 		public void PollLogsChangesOfState()
 		{
-			Open("MelveNix Boiler", "100", "cos=1");
+			Modal(() => Get<ToolStripButton>("m_editAddressesTSButton").PerformClick(), dialog =>
+			{
+				((DataGridView)Get(dialog, "m_grid")).Rows[0].Cells[1].Value = "120";
+				((Button)Get(dialog, "m_okButton")).PerformClick();
+				return true;
+			});
+			Open("MelveNix Boiler", "120", "cos=1");
 			ListBox log = Get<ListBox>("m_listBox");
 			Until(() => log.Items.Cast<string>().Any(i => i.StartsWith("COS on 'Boiler - Flame Detected'")), 20000);
 		}
@@ -189,7 +195,7 @@ namespace Tests.N2
 			Open("MelveNix Boiler", "100");
 			Until(() => Identified(0));
 			Assert.StartsWith("140 ", Read("Return Temperature"));
-			Assert.StartsWith("2 ", Read("Operating Mode"));
+			Assert.StartsWith("1 ", Read("Operating Mode"));
 
 			DataGridViewRow row = Select("Supply Temperature");
 			Get<ToolStripMenuItem>("m_gridMonitorMenuItem").PerformClick();

@@ -1,4 +1,3 @@
-using Controls;
 
 namespace LORRIRIA.MelveNix.KNSX.Settings {
   // -------------------------------------------------

@@ -1,4 +1,3 @@
-using Controls;
 using System.ComponentModel;
 
 namespace LORRIRIA.MelveNix.KNSX.Settings {

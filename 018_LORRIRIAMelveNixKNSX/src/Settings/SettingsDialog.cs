@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using LORRIRIA.Controls;
 using LORRIRIA.Modbus;
 using LORRIRIA.Modbus.Packets;
 using LORRIRIA.MelveNix.KNSX.Packets;

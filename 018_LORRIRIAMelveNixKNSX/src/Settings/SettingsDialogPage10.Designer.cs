@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using LORRIRIA.Modbus;
-using LORRIRIA.Modbus.Host;
 
 namespace LORRIRIA.MelveNix.KNSX.Settings
 {

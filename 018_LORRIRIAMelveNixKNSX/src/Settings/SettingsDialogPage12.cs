@@ -1,6 +1,5 @@
 using LORRIRIA;
 using LORRIRIA.Controls;
-using LORRIRIA.MelveNix.Controls;
 
 namespace LORRIRIA.MelveNix.KNSX.Settings
 {

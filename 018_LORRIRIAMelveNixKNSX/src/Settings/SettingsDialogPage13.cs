@@ -8,7 +8,6 @@ using LORRIRIA.MelveNix;
 using LORRIRIA.Modbus;
 
 using LORRIRIA;
-using LORRIRIA.Classes;
 
 namespace LORRIRIA.MelveNix.KNSX.Settings
 {

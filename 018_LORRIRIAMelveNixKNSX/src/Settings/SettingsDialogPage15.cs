@@ -1,6 +1,5 @@
 using System;
 using LORRIRIA.Controls;
-using LORRIRIA.Settings;
 
 namespace LORRIRIA.MelveNix.KNSX.Settings
 {

@@ -899,7 +899,7 @@ namespace LORRIRIA.MelveNix.KNSX.Packets
 				// fill.
 				if ( rxqueue.Count < RESPONSE_DATALENGTH )
 				{
-					base.SetError(Modbus.ModbusError.MODBUSUI_WAIT_TIMEOUT);
+					base.SetError(Modbus.ModbusError.ResponseTimeout);
 				}
 				else
 				{

@@ -141,7 +141,7 @@ internal static class WriteSetting
             // which keeps the dequeue loop from running past the queue.
             if (rxqueue.Count < RESPONSE_DATALENGTH)
             {
-                SetError(ModbusError.InvalidPacketLength);
+                SetError(ModbusError.ResponseTimeout);
                 return !HasErrors;
             }
 

@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using LORRIRIA.MelveNix;
+using MelveNixControlPro;
+using Xunit;
+
+namespace Tests.MelveNix
+{
+	public class StartTests
+	{
+		[Fact]
+		public void StartsWithSplashAndTitle()
+		{
+			Ui.Set(typeof(Program), "m_showSplash", true);
+			Ui.Call(typeof(Program), "ProcessCommandLine", (object)new[] { "MelveNixControlPro.exe" });
+			Assert.True(Program.ShowSplash);
+			bool splash = false;
+			Ui.OnShown<SplashForm>(f => splash = true);
+			using (MainForm form = new MainForm())
+			{
+				form.WindowState = FormWindowState.Normal;
+				form.Show();	// OnShown shows the splash modally until its timer closes it
+				Assert.True(Ui.WaitFor(() => splash, 5000));
+				Assert.Matches(new Regex(@"^\S+ v\d+\.\d\d (ALPHA|BETA|) ?\(x(64|32)\)$"), form.Text);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void CommandLineSkipsSplashAndOpensDataFile()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "melvenix-start.hdf");
+			File.WriteAllText(path, "not a Jet database");
+			Ui.Call(typeof(Program), "ProcessCommandLine", (object)new[] { "MelveNixControlPro.exe", "/NoSplash", path });
+			Assert.False(Program.ShowSplash);
+			Assert.Equal(path, Program.OpenFile);
+
+			string error = null;
+			Ui.OnShown<Form>(f => { error = f.Text; f.Close(); }, f => f.Text.EndsWith("Error"));
+			using (MainForm form = new MainForm())
+			{
+				form.Show();
+				Assert.True(Ui.WaitFor(() => error != null, 10000));
+				Assert.Empty(form.MdiChildren);
+				form.Close();
+			}
+			Ui.Set(typeof(Program), "m_showSplash", true);
+			Ui.Set(typeof(Program), "m_openFile", "");
+		}
+	}
+}
