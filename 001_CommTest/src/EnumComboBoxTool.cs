@@ -20,14 +20,6 @@ namespace CommTest {
         /// Use the description of each enumerant value.
         /// </summary>
         Description,
-        /// <summary>
-        /// Use the data of each enumerant value: its integer value, as IntegerValue.
-        /// </summary>
-        Data,
-        /// <summary>
-        /// Use the description of each enumerant value's data, as Description.
-        /// </summary>
-        DescriptionData,
     }
     /// <summary>
     /// A combo-box item holding an enumerant value and the text shown for it.
@@ -80,8 +72,8 @@ namespace CommTest {
                     // enum of another type throws ArgumentException.
                     if(value.CompareTo(selectedValue) == 0) cbxIndexSelected = cbx.Items.Count;
                     // Underlying values outside the int range throw OverflowException.
-                    if(textSource == EnumTextSource.IntegerValue || textSource == EnumTextSource.Data) text = System.Convert.ToInt32(value).ToString();
-                    if(textSource == EnumTextSource.Description || textSource == EnumTextSource.DescriptionData) text = EnumTool.GetDescription(value);
+                    if(textSource == EnumTextSource.IntegerValue) text = System.Convert.ToInt32(value).ToString();
+                    if(textSource == EnumTextSource.Description) text = EnumTool.GetDescription(value);
 
                     // subsequently, text is the text displayed in the combo box and value is the integer corresponding to the enumerant
                     cbx.Items.Add(new EnumComboBoxItem(value, text));
@@ -118,8 +110,8 @@ namespace CommTest {
                     // A null selectedValue never matches, so the first item is selected. An enum
                     // of another type throws.
                     if(value.CompareTo(selectedValue) == 0) cbxIndexSelected = cbx.Items.Count;
-                    if(textSource == EnumTextSource.IntegerValue || textSource == EnumTextSource.Data) text = System.Convert.ToInt32(value).ToString();
-                    if(textSource == EnumTextSource.Description || textSource == EnumTextSource.DescriptionData) text = EnumTool.GetDescription(value);
+                    if(textSource == EnumTextSource.IntegerValue) text = System.Convert.ToInt32(value).ToString();
+                    if(textSource == EnumTextSource.Description) text = EnumTool.GetDescription(value);
 
                     // subsequently, text is the text displayed in the combo box and value is the integer corresponding to the enumerant
                     cbx.Items.Add(new EnumComboBoxItem(value, text));

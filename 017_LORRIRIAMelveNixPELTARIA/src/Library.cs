@@ -9,7 +9,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 	internal class Library : MelveNixLibrary
 	{
 		public Library()
-			: base(MelveNixProductFamily.KNSL)
+			: base(MelveNixProductFamily.PELTARIA)
 		{
 		}
 

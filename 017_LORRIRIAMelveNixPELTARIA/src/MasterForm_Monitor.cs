@@ -107,14 +107,14 @@ namespace LORRIRIA.MelveNix.PELTARIA
       Bits bit2 = new Bits(ch[MelveNixDataPointInfoList.BoilerNStatus2(Boilers.Master)].AsUInt16);
 
       // running
-      m_runningLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.FlameProven);
+      m_runningLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.Running);
       // local pump
-      m_localPumpLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.LocalPumpRun);
+      m_localPumpLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.LocalPump);
       // fault lockout
-      m_alarmLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.FaultLockout);
+      m_alarmLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.Alarm);
       // fault shutdown
-      m_failureLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.FaultShutdown);
-      m_damperLed.Value = bit1.GetInteger((byte)BoilerStatus1Bit.DamperState);
+      m_failureLed.Value = bit2.GetInteger((byte)BoilerStatus2Bit.Failed);
+      m_damperLed.Value = bit1.GetInteger((byte)BoilerStatus1Bit.CombustAirDamper);
 
       // A sensor flagged not available greys out its thermometer instead of hiding it; its reading
       // is still written above.

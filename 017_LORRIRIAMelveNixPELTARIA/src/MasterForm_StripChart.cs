@@ -742,7 +742,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			// m_chart
 			//
 			this.m_chart.BackGradientEndColor = System.Drawing.Color.WhiteSmoke;
-			this.m_chart.BackGradientType = GradientType.TopBottom;
+			this.m_chart.BackGradientType = Dundas.Charting.WinControl.GradientType.TopBottom;
 			chartArea1.AlignWithChartArea = "Firing";
 			chartArea1.AxisX.Enabled = AxisEnabled.True;
 			chartArea1.AxisX.LabelsAutoFit = false;
@@ -818,7 +818,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			chartArea1.AxisY2.TitleFont = new System.Drawing.Font("Tahoma", 8F);
 			chartArea1.BackColor = System.Drawing.Color.PaleGoldenrod;
 			chartArea1.BackGradientEndColor = System.Drawing.Color.Beige;
-			chartArea1.BackGradientType = GradientType.DiagonalLeft;
+			chartArea1.BackGradientType = Dundas.Charting.WinControl.GradientType.DiagonalLeft;
 			chartArea1.EquallySizedAxesFont = true;
 			chartArea1.Name = "Temperature";
 			chartArea1.Position.Auto = false;
@@ -899,7 +899,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			chartArea2.AxisY2.TitleFont = new System.Drawing.Font("Tahoma", 8F);
 			chartArea2.BackColor = System.Drawing.Color.PaleGoldenrod;
 			chartArea2.BackGradientEndColor = System.Drawing.Color.Beige;
-			chartArea2.BackGradientType = GradientType.DiagonalLeft;
+			chartArea2.BackGradientType = Dundas.Charting.WinControl.GradientType.DiagonalLeft;
 			chartArea2.EquallySizedAxesFont = true;
 			chartArea2.Name = "Firing";
 			chartArea2.Position.Auto = false;
@@ -913,7 +913,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			this.m_chart.Dock = System.Windows.Forms.DockStyle.Fill;
 			legend1.AutoFitText = false;
 			legend1.BackColor = System.Drawing.Color.WhiteSmoke;
-			legend1.BackGradientType = GradientType.DiagonalLeft;
+			legend1.BackGradientType = Dundas.Charting.WinControl.GradientType.DiagonalLeft;
 			legend1.BorderColor = System.Drawing.Color.Black;
 			legend1.Name = "Default";
 			legend1.Position.Auto = false;

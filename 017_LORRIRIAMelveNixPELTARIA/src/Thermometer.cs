@@ -411,7 +411,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			set
 			{
 				// Units outside the temperature category are ignored without error.
-				if ( UnitsTool.GetCategory( value ) != UnitCategory.Temperature )
+				if ( UnitsTool.GetCategory( value ) != UnitsCategory.Temperature )
 				{
 					return;
 				}

@@ -266,7 +266,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       StringBuilder sb = new StringBuilder(THREAD_SLEEP);
       bool first = true;
       for (int i = 1, j = start; i <= length; ++i, ++j)
-        if (bits[j] == true)
+        if (bits[(byte)j] == true)
         {
           if (first == false)
             sb.Append(',');

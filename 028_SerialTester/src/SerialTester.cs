@@ -263,16 +263,16 @@ namespace Serial.Tester
             // Configure the Port Settings Combo Boxes.
             EnumComboBoxTool.Populate(
                 m_baudRateTSComboBox, typeof(BaudRate),
-                EnumTextSource.Data, BaudRate.BR19200 );
+                EnumTextSource.IntegerValue, BaudRate.BR19200 );
             EnumComboBoxTool.Populate(
                 m_dataBitsTSComboBox, typeof( DataBits ),
-                EnumTextSource.Data, DataBits.DB8 );
+                EnumTextSource.IntegerValue, DataBits.DB8 );
             EnumComboBoxTool.Populate(
                 /* combo box */ m_parityTSComboBox, typeof( Parity ),
                 /* data source */ EnumTextSource.Name, /* default value */ Parity.None );
             EnumComboBoxTool.Populate(
                 m_stopBitsTSComboBox, typeof( StopBits ),
-                EnumTextSource.DescriptionData, StopBits.One );
+                EnumTextSource.Description, StopBits.One );
             EnumComboBoxTool.Populate(
                 m_rxDataFormatComboBox, typeof( DataFormat ),
                 EnumTextSource.Name, DataFormat.Hex );

@@ -559,7 +559,7 @@ namespace LORRIRIA.MelveNix.PELTARIA.Packets {
 				// Set the slave and function code for this request
 				//		
 				SetSlaveAddress(slave);
-				SetFunctionCode((byte)ModbusClient.FunctionCode.HTSubFunctions);
+				SetFunctionCode(0x65);
 
 				
 				// The sub-function code 0x03 comes first, then the command byte that selects the
@@ -585,7 +585,7 @@ namespace LORRIRIA.MelveNix.PELTARIA.Packets {
 				// Set the slave and function code for this request
 				//		
 				SetSlaveAddress(slave);
-				SetFunctionCode((byte)ModbusClient.FunctionCode.HTSubFunctions);
+				SetFunctionCode(0x65);
 
 				AppendData(0x03);
 				AppendData(ReadDataLog.COMMAND_READNEXT);
@@ -637,7 +637,7 @@ namespace LORRIRIA.MelveNix.PELTARIA.Packets {
 				// bytes are consumed. The previous entry, flags and state stay as they were, and
 				// the method returns false.
 				if (rxqueue.Count < RESPONSE_DATALENGTH) {
-					SetError(ModbusError.InvalidResponse);
+					SetError(ModbusError.ResponseTimeout);
 				} else {
 
 					//
