@@ -1,3 +1,5 @@
+using LORRIRIA.MelveNix.KNSX;
+
 namespace LORRIRIA.MelveNix.FIII
 {
     partial class MasterForm
@@ -20,17 +22,17 @@ namespace LORRIRIA.MelveNix.FIII
             this.m_updateTimer = new System.Windows.Forms.Timer(this.components);
             this.m_tabControl = new System.Windows.Forms.TabControl();
             this.m_systemTabPage = new System.Windows.Forms.TabPage();
-            this.m_systemControl = new LORRIRIA.MelveNix.FIII.MasterForm_System();
+            this.m_systemControl = new LORRIRIA.MelveNix.KNSX.MasterForm_System();
             this.m_masterTabPage = new System.Windows.Forms.TabPage();
-            this.m_masterControl = new LORRIRIA.MelveNix.FIII.MasterForm_Monitor();
+            this.m_masterControl = new LORRIRIA.MelveNix.KNSX.MasterForm_Monitor();
             this.m_statusTabPage = new System.Windows.Forms.TabPage();
-            this.m_statusControl = new LORRIRIA.MelveNix.FIII.BoilerForm_Status();
+            this.m_statusControl = new LORRIRIA.MelveNix.KNSX.BoilerForm_Status();
             this.m_stripChartTabPage = new System.Windows.Forms.TabPage();
-            this.m_stripChartControl = new LORRIRIA.MelveNix.FIII.MasterForm_StripChart();
+            this.m_stripChartControl = new LORRIRIA.MelveNix.KNSX.MasterForm_StripChart();
             this.m_runtimeTabPage = new System.Windows.Forms.TabPage();
-            this.m_runtimeControl = new LORRIRIA.MelveNix.FIII.MasterForm_Runtime();
+            this.m_runtimeControl = new LORRIRIA.MelveNix.KNSX.MasterForm_Runtime();
             this.m_dataCaptureTabPage = new System.Windows.Forms.TabPage();
-            this.m_dataCaptureControl = new LORRIRIA.MelveNix.FIII.MasterForm_DataCapture();
+            this.m_dataCaptureControl = new LORRIRIA.MelveNix.KNSX.MasterForm_DataCapture();
             this.m_tabImageList = new System.Windows.Forms.ImageList(this.components);
             this.m_helpProvider = new System.Windows.Forms.HelpProvider();
             this.m_menuStrip = new System.Windows.Forms.MenuStrip();

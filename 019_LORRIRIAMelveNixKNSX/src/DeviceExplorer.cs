@@ -216,7 +216,6 @@ namespace LORRIRIA.MelveNix.KNSX
             m_contextSettingsMenuItem.Size    = new Size(150, 22);
             m_contextSettingsMenuItem.Tag     = "Settings";
             m_contextSettingsMenuItem.Text    = "&Settings...";
-            m_contextSettingsMenuItem.Visible = false;
             m_contextSettingsMenuItem.Click  += new EventHandler(OnMenuItem_Click);
 
             // m_contextUploadLogMenuItem
@@ -313,7 +312,6 @@ namespace LORRIRIA.MelveNix.KNSX
             m_settingsMenuItem.Size    = new Size(152, 22);
             m_settingsMenuItem.Tag     = "Settings";
             m_settingsMenuItem.Text    = "&Settings...";
-            m_settingsMenuItem.Visible = false;
             m_settingsMenuItem.Click  += new EventHandler(OnMenuItem_Click);
 
             // m_uploadLogMenuItem
@@ -488,8 +486,11 @@ namespace LORRIRIA.MelveNix.KNSX
                     OpenControlForm();
                     break;
 
-                // Settings items are created hidden, and this case deliberately does nothing.
                 case MenuItem.Settings:
+                    {
+                        Settings.SettingsDialog dialog = new Settings.SettingsDialog(dataChannel.Port, dataChannel.ModbusAddress);
+                        dialog.ShowDialog(FindForm());
+                    }
                     break;
 
                 case MenuItem.Options:

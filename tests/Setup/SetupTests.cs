@@ -66,7 +66,7 @@ namespace Tests
 			using (X11 x = new X11("OEMSetup.exe", "\"" + config + "\""))
 			{
 				x.Click("Cancel");
-				Assert.Equal(0, x.ExitCode(pressReturn: false));
+				Assert.Equal(0, x.ExitCode(pressOk: false));
 			}
 			Assert.Equal("", Lines());
 		}
@@ -82,7 +82,7 @@ namespace Tests
 				"<launchExeList><launchExeName>{1}</launchExeName></launchExeList>", Path.GetFileName(sleeper), Script(Path.Combine(m_dir, "a.sh"))));
 			using (X11 x = new X11("OEMSetup.exe", "\"" + config + "\""))
 			{
-				Assert.Equal(0, x.ExitCode(pressReturn: false));
+				Assert.Equal(0, x.ExitCode(pressOk: false));
 				Assert.True(running.HasExited, "the launch list ran before the named program ended");
 			}
 			Assert.Equal("a.sh |", Lines());

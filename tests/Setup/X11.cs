@@ -23,7 +23,6 @@ namespace Tests
 		}
 
 		[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
-		[DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
 		[DllImport("libX11.so.6")] static extern IntPtr XDefaultRootWindow(IntPtr display);
 		[DllImport("libX11.so.6")] static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out uint count);
 		[DllImport("libX11.so.6")] static extern int XFetchName(IntPtr display, IntPtr w, out IntPtr name);
@@ -39,6 +38,7 @@ namespace Tests
 
 		public const uint Return = 0xff0d, Tab = 0xff09, Escape = 0xff1b;
 
+		static IntPtr s_display;
 		IntPtr m_display;
 
 		public Process Process { get; private set; }
@@ -46,9 +46,12 @@ namespace Tests
 		/// <summary>Starts bin/&lt;exe&gt; (or the exe at that path) with MONO_IOMAP=all and the pty shim.</summary>
 		public X11(string exe, string args, string workingDirectory = null)
 		{
-			m_display = XOpenDisplay(IntPtr.Zero);
-			if (m_display == IntPtr.Zero)
+			// One connection for all the tests; Xvfb now and then refuses a new one.
+			for (int i = 0; s_display == IntPtr.Zero && i < 20; i++, Thread.Sleep(250))
+				s_display = XOpenDisplay(IntPtr.Zero);
+			if (s_display == IntPtr.Zero)
 				throw new InvalidOperationException("no X display (run the tests under xvfb-run)");
+			m_display = s_display;
 			string bin = Path.Combine(StandIn.Root, "bin");
 			string path = Path.IsPathRooted(exe) ? exe : Path.Combine(bin, exe);
 			ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" {1}", path, args));
@@ -128,17 +131,17 @@ namespace Tests
 			XFlush(m_display);
 		}
 
-		/// <summary>Waits for the program to end, pressing Return every half second (closing each message
-		/// box it shows); returns its exit code, or throws when it has not ended within timeout ms.</summary>
-		public int ExitCode(int timeout = 30000, bool pressReturn = true)
+		/// <summary>Waits for the program to end, every half second clicking the OK of a message box it shows;
+		/// returns its exit code, or throws when it has not ended within timeout ms.</summary>
+		public int ExitCode(int timeout = 30000, bool pressOk = true)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
 			while (!Process.WaitForExit(500))
 			{
 				if (watch.ElapsedMilliseconds > timeout)
 					throw new TimeoutException("the program did not end");
-				if (pressReturn)
-					Key(Return);
+				if (pressOk && Find("OK", 0) != null)
+					Click("OK", 0);
 			}
 			return Process.ExitCode;
 		}
@@ -150,9 +153,6 @@ namespace Tests
 				Process.Kill();
 				Process.WaitForExit(3000);
 			}
-			if (m_display != IntPtr.Zero)
-				XCloseDisplay(m_display);
-			m_display = IntPtr.Zero;
 		}
 	}
 }

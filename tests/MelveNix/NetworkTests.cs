@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using LORRIRIA;
+using LORRIRIA.MelveNix;
+using LORRIRIA.Modbus;
+using MelveNixControlPro;
+using Xunit;
+
+namespace Tests.MelveNix
+{
+	/// <summary>
+	/// Network > Connect, discovery, the debug window and Disconnect against the boiler stand-in on /dev/ttyUSB13.
+	/// </summary>
+	public class NetworkTests
+	{
+		/// <summary>
+		/// Network > Connect as the menu runs it: the Connect dialog is answered with the stand-in's
+		/// port, no parity (a pseudo-terminal has none) and search-all addressing.
+		/// </summary>
+		public static MainForm Connect(string portName, Action<ConnectDialog> more = null)
+		{
+			Ui.Set(typeof(Program), "m_showSplash", false);
+			MainForm form = new MainForm();
+			form.Show();
+			bool listed = false;
+			Ui.OnShown<ConnectDialog>(dlg =>
+			{
+				ComboBox ports = Ui.Get<ComboBox>(dlg, "m_portComboBox");
+				object item = ports.Items.Cast<object>().FirstOrDefault(i => i.ToString().Contains(portName));
+				listed = item != null;
+				ports.SelectedItem = item;
+				ComboBoxTool.SetSelectedValue(Ui.Get<ComboBox>(dlg, "m_parityComboBox"), ModbusParity.None, 0);
+				Ui.Get<CheckBox>(dlg, "m_addressCheckBox").Checked = false;
+				if (more != null) more(dlg);
+				Ui.Click(dlg, "m_okButton");
+			});
+			Ui.Call(form, "ExecuteMenuItem", MainMenuItemID.NetworkConnect);
+			Assert.True(listed);
+			return form;
+		}
+
+		[Fact]
+		public void ConnectOpensPortAndDisconnectClosesIt()
+		{
+			using (StandIn standIn = new StandIn("boiler", 13))
+			using (MainForm form = Connect(standIn.PortName))
+			{
+				MelveNixPort port = Ui.Get<MelveNixPort>(form, "m_port");
+				Assert.True(port.IsOpen);
+				Assert.Equal(standIn.PortName, Program.Settings.NetworkPortName);
+				Assert.Equal(ModbusParity.None.ToString(), Program.Settings.NetworkParity);
+				Assert.Equal(0, Program.Settings.NetworkAddress);
+
+				Ui.Call(form, "ExecuteMenuItem", MainMenuItemID.NetworkDisconnect);
+				Assert.False(port.IsOpen);
+				Assert.Null(Ui.Get<NetworkExplorer>(form, "m_networkExplorer").Port);
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void DiscoveryListsDevicesAndMarksLostOne()
+		{
+			StandIn standIn = new StandIn("boiler", 14, "1:KNSX", "2:PELTARIA");
+			using (MainForm form = Connect(standIn.PortName))
+			{
+				NetworkExplorer explorer = Ui.Get<NetworkExplorer>(form, "m_networkExplorer");
+				TreeNode network = Ui.Get<TreeView>(explorer, "m_treeView").Nodes[0];
+				Func<int, TreeNode> device = a => network.Nodes.Find("Device" + a, false).FirstOrDefault();
+				try
+				{
+					Assert.True(Ui.WaitFor(() => explorer.DeviceCount == 2, 60000));
+					Assert.Equal("1: CYSATOR - KNSX", device(1).Text);
+					Assert.Equal("2: Daldavan - PELTARIA", device(2).Text);
+					Assert.Equal(new[] { "Address = 2", "Vendor = Daldavan", "Product = PELTARIA", "Version = 1.10" },
+						device(2).Nodes.Cast<TreeNode>().Select(n => n.Text));
+				}
+				finally
+				{
+					standIn.Dispose();
+				}
+				// Silent for 10 s, a device is check-pinged; an unanswered check marks it with the error image.
+				Assert.True(Ui.WaitFor(() => device(1) != null && device(1).ImageIndex == 4, 40000));
+				form.Close();
+			}
+		}
+
+		[Fact]
+		public void DebugWindowShowsTraffic()
+		{
+			using (StandIn standIn = new StandIn("boiler", 15))
+			using (MainForm form = Connect(standIn.PortName))
+			{
+				Ui.Call(form, "OnModbusDebugTSMenuItem_Click", form, EventArgs.Empty);
+				ModbusDebugWindow window = Application.OpenForms.OfType<ModbusDebugWindow>().Single();
+				ListBox lines = window.Controls.OfType<ListBox>().Single();
+				Func<string, bool> seen = s => lines.Items.Cast<string>().Any(l => l.Contains(s));
+				Assert.True(Ui.WaitFor(() => seen("TX: ") && seen("RX: "), 20000));
+
+				window.Close();
+				Assert.Null(Ui.Get<MelveNixPort>(form, "m_port").DebugWindow);
+				form.Close();
+			}
+		}
+	}
+}
