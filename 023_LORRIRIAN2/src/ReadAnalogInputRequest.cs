@@ -74,7 +74,7 @@ namespace LORRIRIA.N2
 			m_objectNumber = reader.ReadUInt8();
 
 			// Read the attribute.
-			int filterAttribute = reader.ReadUInt8();
+			byte filterAttribute = reader.ReadUInt8();
 
 			// Validator
 			if (!Enum.IsDefined(typeof(AnalogInputAttribute), filterAttribute))

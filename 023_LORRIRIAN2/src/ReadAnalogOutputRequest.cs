@@ -104,7 +104,7 @@ namespace LORRIRIA.N2
             // read the object number
             m_objectNumber = reader.ReadUInt8();
             // read the attribute
-            int attribute = reader.ReadUInt8();
+            byte attribute = reader.ReadUInt8();
             // validate the attribute
             bool validAttribute = Enum.IsDefined(typeof(AnalogOutputAttribute), attribute);
             // Attribute bytes outside the enum are rejected here, so m_attribute always holds a

@@ -99,13 +99,11 @@ namespace LORRIRIA.N2
 
             // Read the attribute
 
-            int attribute = reader.ReadUInt8();
+            byte attribute = reader.ReadUInt8();
 
             if (!Enum.IsDefined(typeof(BinaryInputAttribute), attribute))
                 return N2Error.InvalidData;
 
-            // Enum.IsDefined needs the value to match the enum's underlying type; the cast to byte
-            // assumes BinaryInputAttribute is byte-based.
             m_attribute = (BinaryInputAttribute)(byte)attribute;
 
             // Read and validate the checksum

@@ -120,10 +120,8 @@ namespace LORRIRIA.N2
                 
             m_objectNumber = reader.ReadUInt8();
                 
-            int attribute = reader.ReadUInt8();
+            byte attribute = reader.ReadUInt8();
                 
-            // The attribute byte is read as an int so Enum.IsDefined checks it against the enum's
-            // defined values before the cast.
             if (!Enum.IsDefined(typeof(BinaryOutputAttribute), attribute))
             {
                 return N2Error.InvalidData;

@@ -133,9 +133,7 @@ namespace LORRIRIA.N2
                 return N2Error.InvalidData;
             m_region = (N2Region)region;
             m_objectNumber = reader.ReadUInt8();
-            // Read as int so IsDefined is given a value of the enum's underlying type rather than
-            // a byte.
-            int attribute = reader.ReadUInt8();
+            byte attribute = reader.ReadUInt8();
             if (!Enum.IsDefined(typeof(InternalParameterAttribute), attribute))
                 return N2Error.InvalidData;
             m_attribute = (InternalParameterAttribute)attribute;

@@ -166,7 +166,7 @@ namespace LORRIRIA.N2 {
             if ( region != (byte)N2Region.AnalogInput ) return N2Error.InvalidData;
 
             m_objectNumber = reader.ReadUInt8();
-            int attribute = reader.ReadUInt8();
+            byte attribute = reader.ReadUInt8();
             // The raw byte is checked against the enum before the cast so an unknown attribute
             // gives InvalidData instead of a stray enum value.
             if ( !Enum.IsDefined(typeof(AnalogInputAttribute), attribute) ) return N2Error.InvalidData;

@@ -206,7 +206,7 @@ namespace LORRIRIA.N2
 
             // Read the attribute
 
-            int attribute = reader.ReadUInt8();
+            byte attribute = reader.ReadUInt8();
 
             if (!Enum.IsDefined(typeof(BinaryInputAttribute), attribute))
                 return N2Error.InvalidData;

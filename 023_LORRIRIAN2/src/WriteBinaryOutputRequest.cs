@@ -220,8 +220,7 @@ namespace LORRIRIA.N2
                 
             m_objectNumber = reader.ReadUInt8();
                 
-            // The attribute byte is read as an int so Enum.IsDefined can check it before the cast.
-            int attribute = reader.ReadUInt8();
+            byte attribute = reader.ReadUInt8();
                 
             if (!Enum.IsDefined(typeof(BinaryOutputAttribute), attribute))
             {

@@ -201,9 +201,6 @@ namespace Tests.N2
 			Get<ToolStripMenuItem>("m_gridMonitorMenuItem").PerformClick();
 			Assert.Equal(true, row.Cells[4].Value);
 			Until(() => "120".Equals(row.Cells[5].Value));
-			Get<ListBox>("m_listBox").Items.Add("hello");
-			for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(20); }
-			Process.Start("convert", "x:root /tmp/n2.png").WaitForExit();
 		}
 
 		[Fact]

@@ -36,7 +36,7 @@ namespace Tests
 		[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
 
-		public const uint Return = 0xff0d, Tab = 0xff09, Escape = 0xff1b;
+		public const uint Return = 0xff0d, Tab = 0xff09, Escape = 0xff1b, Home = 0xff50, Down = 0xff54;
 
 		static IntPtr s_display;
 		IntPtr m_display;
@@ -116,7 +116,13 @@ namespace Tests
 			Window? w = Find(text, timeout);
 			if (w == null)
 				throw new InvalidOperationException("no window: " + text);
-			XTestFakeMotionEvent(m_display, -1, w.Value.X + w.Value.Width / 2, w.Value.Y + w.Value.Height / 2, UIntPtr.Zero);
+			Click(w.Value.X + w.Value.Width / 2, w.Value.Y + w.Value.Height / 2);
+		}
+
+		/// <summary>Clicks a point of the screen.</summary>
+		public void Click(int x, int y)
+		{
+			XTestFakeMotionEvent(m_display, -1, x, y, UIntPtr.Zero);
 			XTestFakeButtonEvent(m_display, 1, true, UIntPtr.Zero);
 			XTestFakeButtonEvent(m_display, 1, false, UIntPtr.Zero);
 			XFlush(m_display);
