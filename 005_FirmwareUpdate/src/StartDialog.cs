@@ -73,19 +73,19 @@ namespace FirmwareUpdate
 
 				while( !m_port.CheckForStart() );
 
-				DialogResult = System.Windows.Forms.DialogResult.OK;
+				m_result = System.Windows.Forms.DialogResult.OK;
 			}
 			catch( System.Threading.ThreadAbortException )
 			{
 				// aborted
-				DialogResult = System.Windows.Forms.DialogResult.Cancel;
+				m_result = System.Windows.Forms.DialogResult.Cancel;
 				// Without this the abort is rethrown at the end of the catch, and the port-close
 				// step below would never run.
 				System.Threading.Thread.ResetAbort();
 			}
 			catch( System.Exception )
 			{
-				DialogResult = System.Windows.Forms.DialogResult.Abort;
+				m_result = System.Windows.Forms.DialogResult.Abort;
 			}
 
 			if( !wasOpen )
@@ -121,6 +121,9 @@ namespace FirmwareUpdate
 				return;
 
 			StopWaitThread();
+			// The wait thread's result is set here, on the dialog's own thread: Mono runs the closing
+			// events at once when DialogResult is set, so set from the wait thread they would abort it.
+			DialogResult = m_result;
 			Close();
 		}
 
@@ -198,6 +201,8 @@ namespace FirmwareUpdate
 		private FirmwarePort m_port;
 
 		private System.Threading.Thread m_waitThread;
+
+		private System.Windows.Forms.DialogResult m_result;
 
 		private System.Windows.Forms.Button m_cancelButton;
 		private System.Windows.Forms.Label m_textLabel;

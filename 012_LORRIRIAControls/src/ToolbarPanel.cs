@@ -109,10 +109,13 @@ namespace LORRIRIA.Controls
 				e.Graphics.DrawImage(m_tabImage, m_tabImagePadding.Left, top, m_tabImage.Width, m_tabImage.Height);
 				top += m_tabImage.Height + m_tabImagePadding.Bottom;
 			}
-			using (StringFormat format = new StringFormat(StringFormatFlags.DirectionVertical))
 			using (Brush brush = new SolidBrush(this.ForeColor))
 			{
-				e.Graphics.DrawString(m_tabText, this.Font, brush, new RectangleF(0, top, this.Width, this.Height - top), format);
+				// Turned a quarter to the right about the tab's top left corner below the image.
+				e.Graphics.TranslateTransform(this.Width - (this.Width - this.Font.Height) / 2, top);
+				e.Graphics.RotateTransform(90);
+				e.Graphics.DrawString(m_tabText, this.Font, brush, 0, 0);
+				e.Graphics.ResetTransform();
 			}
 		}
 

@@ -40,13 +40,15 @@ BOOL HideCaret(HWND hWnd) { if (!caret_owner || (hWnd && hWnd != caret_owner)) r
 BOOL ShowCaret(HWND hWnd)
 { if (!caret_owner || (hWnd && hWnd != caret_owner) || caret_hidden == 0) return FALSE; caret_hidden--; return TRUE; }
 
-/* GetComboBoxInfo: Mono draws its combo boxes itself and keeps their parts from native code, so only
-   the handle is filled in and the call fails, as it does for a window that is no combo box. */
+/* GetComboBoxInfo: Mono draws its combo boxes itself and keeps their parts from native code. What is
+   known is filled in: the handle, and the drop-down button's width, that of a vertical scroll bar
+   (SM_CXVSCROLL, 17 at 96 DPI); the rest stays 0 and the call reports failure. */
 BOOL GetComboBoxInfo(HWND hWnd, COMBOBOXINFO *info)
 {
 	DWORD size = info->cbSize;
 	memset(&info->rcItem, 0, sizeof(*info) - sizeof(info->cbSize));
 	info->cbSize = size;
+	info->rcButton.right = 17;
 	info->hwndCombo = hWnd;
 	return FALSE;
 }

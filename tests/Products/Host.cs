@@ -37,11 +37,15 @@ namespace Tests.Products
 				Get<CheckBox>(dlg, "m_addressCheckBox").Checked = false;
 				Get<Button>(dlg, "m_okButton").PerformClick();
 			});
+			Console.Error.WriteLine("T connect");
 			Call(Form, "ExecuteMenuItem", MainMenuItemID.NetworkConnect);
+			Console.Error.WriteLine("T connected");
 			TreeView tree = Get<TreeView>(Get<NetworkExplorer>(Form, "m_networkExplorer"), "m_treeView");
 			TreeNode device = null;
 			Assert.True(WaitFor(() => (device = tree.Nodes[0].Nodes.Find("Device" + address, false).FirstOrDefault()) != null, 60000));
+			Console.Error.WriteLine("T select");
 			tree.SelectedNode = device;
+			Console.Error.WriteLine("T selected");
 			Assert.True(WaitFor(() => Explorer != null, 10000));
 		}
 
