@@ -38,6 +38,7 @@ namespace Tests.Products
 				Get<Button>(dlg, "m_okButton").PerformClick();
 			});
 			Console.Error.WriteLine("T connect");
+			OnShown<Form>(f => { Console.Error.WriteLine("FORM " + f.GetType().FullName + " " + f.Text + " / " + string.Join(" | ", f.Controls.Cast<Control>().Select(c => c.Text))); }, f => f.GetType().Name != "ConnectDialog" && f != Form);
 			Call(Form, "ExecuteMenuItem", MainMenuItemID.NetworkConnect);
 			Console.Error.WriteLine("T connected");
 			TreeView tree = Get<TreeView>(Get<NetworkExplorer>(Form, "m_networkExplorer"), "m_treeView");
