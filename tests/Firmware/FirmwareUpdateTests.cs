@@ -18,7 +18,7 @@ namespace Tests
 
 		public void Dispose()
 		{
-			foreach (string path in m_cleanup)
+			foreach (string path in m_cleanup.Concat(new[] { ErrorLog }))
 				File.Delete(path);
 			try { Directory.Delete(m_dir, true); } catch { }
 		}
@@ -95,7 +95,7 @@ namespace Tests
 			x.Click(menu.X + 40, menu.Y + 12);
 		}
 
-		/// <summary>A script at bin/&lt;name&gt; that notes it ran; removed with the test folder's end.</summary>
+		/// <summary>A script at bin/&lt;name&gt; that notes it ran; Dispose removes it.</summary>
 		string Launchable(string name)
 		{
 			string path = Path.Combine(StandIn.Root, "bin", name);
@@ -224,7 +224,6 @@ namespace Tests
 					Assert.NotNull(x.Find("Update Failed: " + run[1]));
 					Assert.Contains("Update Failed: " + run[1], File.ReadAllText(ErrorLog));
 				}
-			File.Delete(ErrorLog);
 		}
 
 		[Fact]

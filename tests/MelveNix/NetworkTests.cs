@@ -22,6 +22,8 @@ namespace Tests.MelveNix
 		{
 			Ui.Set(typeof(Program), "m_showSplash", false);
 			MainForm form = new MainForm();
+			// The product libraries are built into bin/, beside the program (not beside the test runner).
+			Ui.Get<MelveNixLibraryManager>(form, "m_libraryManager").DefaultDirectory = System.IO.Path.Combine(StandIn.Root, "bin");
 			form.Show();
 			bool listed = false;
 			Ui.OnShown<ConnectDialog>(dlg =>

@@ -26,6 +26,8 @@ namespace Tests.Products
 		public Host(int tty, byte address, params string[] devices)
 		{
 			StandIn = new StandIn("boiler", tty, devices);
+			// The main window loads product libraries from the current directory, as when started in bin/.
+			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			Set(typeof(Program), "m_showSplash", false);
 			Form = new MainForm();
 			Form.Show();
@@ -38,7 +40,7 @@ namespace Tests.Products
 				Get<Button>(dlg, "m_okButton").PerformClick();
 			});
 			Console.Error.WriteLine("T connect");
-			OnShown<Form>(f => { Console.Error.WriteLine("FORM " + f.GetType().FullName + " " + f.Text + " / " + string.Join(" | ", f.Controls.Cast<Control>().Select(c => c.Text))); }, f => f.GetType().Name != "ConnectDialog" && f != Form);
+			OnShown<Form>(f => { Console.Error.WriteLine("FORM " + f.GetType().FullName + " " + f.Text + " / " + string.Join(" | ", f.GetType().GetFields(Any).Select(x => x.Name + "=" + x.GetValue(f)))); }, f => f.GetType().Name != "ConnectDialog" && f != Form);
 			Call(Form, "ExecuteMenuItem", MainMenuItemID.NetworkConnect);
 			Console.Error.WriteLine("T connected");
 			TreeView tree = Get<TreeView>(Get<NetworkExplorer>(Form, "m_networkExplorer"), "m_treeView");
