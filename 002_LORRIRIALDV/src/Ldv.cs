@@ -6,6 +6,194 @@ using System.Runtime.InteropServices;
 
 namespace LORRIRIA.LDV
 {
+#if false // repeats LDVCode.cs, the codes LDVPort uses; left out of the build (README.md)
+    /// <summary>
+    /// Valid codes returned by LDV functions to return status.
+    /// </summary>
+    public enum LDVCode
+    {
+        /// <summary>
+        /// Function was successfull.
+        /// </summary>
+        LDV_OK = 0,
+        /// <summary>
+        /// Bad node ID was passed to driver.
+        /// </summary>
+        LDV_BAD_NODE_ID,
+        /// <summary>
+        /// Buffer is too small to hold resulting data.
+        /// </summary>
+        LDV_BUFFER_TOO_SMALL,
+        /// <summary>
+        /// Not enough memory to perform the operation attempted
+        /// be the driver.
+        /// </summary>
+        LDV_NOT_ENOUGH_MEMORY,
+        /// <summary>
+        /// Unable to load a driver that matches the driver
+        /// ID provided to ldv_open.
+        /// </summary>
+        LDV_DRIVER_NOT_FOUND,
+        /// <summary>
+        /// A parameter that was passed into one of the LDV functions
+        /// is invalid.
+        /// </summary>
+        LDV_INVALID_PARAMETER,
+        /// <summary>
+        /// The system is out of resources to complete the operation
+        /// attempted by the driver.
+        /// </summary>
+        LDV_OUT_OF_RESOURCES,
+        /// <summary>
+        /// The operation could not be completed due to time
+        /// constraints.
+        /// </summary>
+        LDV_TIMED_OUT,
+        /// <summary>
+        /// The version of the driver that is currently loaded is
+        /// not supported.
+        /// </summary>
+        LDV_DRIVER_VERSION_ERROR,
+        /// <summary>
+        /// There are too many read calls in the queue, no more read
+        /// calls can be made until one completes (not applicable to
+        /// Windows platforms).
+        /// </summary>
+        LDV_TOO_MANY_READS,
+        /// <summary>
+        /// The driver can not lock the memory provided by the user
+        /// to the driver.  The memory is for data generated as a
+        /// result of driver action.
+        /// </summary>
+        LDV_NO_LOCK,
+        /// <summary>
+        /// An error has occured that is not one of the above error
+        /// codes and should not occur.
+        /// </summary>
+        LDV_UNKNOWN_ERROR,
+        /// <summary>
+        /// One of the required arguments was null.
+        /// </summary>
+        LDVARGUMENTNULL = 20000,
+        /// <summary>
+        /// One of the arguments was out of range.
+        /// </summary>
+        LDVARGUMENTOUTOFRANGE,
+        /// <summary>
+        /// Buffer is read only.
+        /// </summary>
+        LDVBUFFERREADONLY,
+        /// <summary>
+        /// Invalid data.
+        /// </summary>
+        LDVINVALIDDATA,
+        /// <summary>
+        /// Invalid format.
+        /// </summary>
+        LDVINVALIDFORMAT,
+        /// <summary>
+        /// Object has is not completely loaded.
+        /// </summary>
+        LDVNOTCOMPLETELYLOADED,
+        /// <summary>
+        /// Not implemented.
+        /// </summary>
+        LDVNOTIMPLEMENTED,
+        /// <summary>
+        /// Stream is not readable.
+        /// </summary>
+        LDVSTREAMNOTREADABLE,
+        /// <summary>
+        /// Stream is not writable.
+        /// </summary>
+        LDVSTREAMNOTWRITABLE,
+        /// <summary>
+        /// Stream is not long enough.
+        /// </summary>
+        LDVSTREAMNOTBIGENOUGH,
+        /// <summary>
+        /// LDV Library is not properly Licensed.
+        /// </summary>
+        LDVNOTLICENSED,
+        /// <summary>
+        /// Invalid ExplicitMsg
+        /// </summary>
+        LDVINVALIDEXPLICITMSG,
+        /// <summary>
+        /// Invalid ExplicitMsgHeader
+        /// </summary>
+        LDVINVALIDEXPLICITMSGHEADER,
+        /// <summary>
+        /// Invalid NetVarHeader
+        /// </summary>
+        LDVINVALIDNETVARHEADER,
+        /// <summary>
+        /// Invalid NIHeader
+        /// </summary>
+        LDVINVALIDNIHEADER,
+        /// <summary>
+        /// Invalid UnprocessedNvMsg
+        /// </summary>
+        LDVINVALIDUNPROCESSEDNVMSG,
+        /// <summary>
+        /// Invalid ReceiveBroadcastAddress
+        /// </summary>
+        LDVINVALIDRECEIVEBROADCASTADDRESS,
+        /// <summary>
+        /// Invalid ReceiveGroupAddress
+        /// </summary>
+        LDVINVALIDRECEIVEGROUPADDRESS,
+        /// <summary>
+        /// Invalid ReceiveNeuronIDAddress
+        /// </summary>
+        LDVINVALIDRECEIVENEURONIDADDRESS,
+        /// <summary>
+        /// Invalid ReceiveSubnetNodeAddress
+        /// </summary>
+        LDVINVALIDRECEIVESUBNETNODEADDRESS,
+        /// <summary>
+        /// Invalid ResponseGroupAddress
+        /// </summary>
+        LDVINVALIDRESPONSEGROUPADDRESS,
+        /// <summary>
+        /// Invalid ResponseSubnetNodeAddress
+        /// </summary>
+        LDVINVALIDRESPONSESUBNETNODEADDRESS,
+        /// <summary>
+        /// Invalid SendBroadcastAddress
+        /// </summary>
+        LDVINVALIDSENDBROADCASTADDRESS,
+        /// <summary>
+        /// Invalid SendGroupAddress
+        /// </summary>
+        LDVINVALIDSENDGROUPADDRESS,
+        /// <summary>
+        /// Invalid SendSubnetNodeAddress
+        /// </summary>
+        LDVINVALIDSENDSUBNETNODEADDRESS,
+        /// <summary>
+        /// Invalid SendNeuronIDAddress
+        /// </summary>
+        LDVINVALIDSENDNEURONIDADDRESS,
+        /// <summary>
+        /// Invalid SendLocalAddress
+        /// </summary>
+        LDVINVALIDSENDLOCALADDRESS,
+        /// <summary>
+        /// Invalid SendImplicitAddress
+        /// </summary>
+        LDVINVALIDSENDIMPLICITADDRESS,
+        /// <summary>
+        /// SIData has errors.
+        /// </summary>
+        LDVSIDATAHASERRORS,
+        /// <summary>
+        /// SIData is already complete.
+        /// </summary>
+        LDVSIDATAALREADYCOMPLETE,
+    }
+#endif
+
     /// <summary>
     /// Encapsulates the functions in Ldv32.dll which wrap the LDV library.
     /// </summary>
@@ -235,6 +423,63 @@ namespace LORRIRIA.LDV
         [Description("Unknow.")]
         Unknown_B = 0xB,
     }
+
+#if false // repeats NetAddressType.cs, the one the NetAddress code uses; left out of the build (README.md)
+    /// <summary>
+    /// Describes the Network Address type used for <see cref="LORRIRIA.LDV.NetAddress"/>.
+    /// </summary>
+    public enum NetAddressType
+    {
+        /// <summary>
+        /// Address used for an empty <see cref="LORRIRIA.LDV.NetAddress"/>.
+        /// </summary>
+        Empty,
+        /// <summary>
+        /// Address used for an invalic <see cref="LORRIRIA.LDV.NetAddress"/>.
+        /// </summary>
+        None,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.ReceiveBroacastAddress"/>.
+        /// </summary>
+        ReceiveBroadcast,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.ReceiveGroupAddress"/>.
+        /// </summary>
+        ReceiveGroup,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.ReceiveNeuronIDAddress"/>.
+        /// </summary>
+        ReceiveNeuronID,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.ReceiveSubnetNodeAddress"/>.
+        /// </summary>
+        ReceiveSubnetNode,
+        /// <summary>
+        /// Warning: Not currently used or implemented.
+        /// </summary>
+        ResponseSubnetNode,
+        /// <summary>
+        /// Warning: Not currently used or implemented.
+        /// </summary>
+        ResponseGroup,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.SendBroadcastAddress"/>.
+        /// </summary>
+        SendBroadcast,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.SendGroupAddress"/>.
+        /// </summary>
+        SendGroup,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.SendNeuronIDAddress"/>.
+        /// </summary>
+        SendNeuronID,
+        /// <summary>
+        /// Address used for a <see cref="LORRIRIA.LDV.SendSubnetNodeAddress"/>.
+        /// </summary>
+        SendSubnetNode,
+    }
+#endif
 
     /// <summary>
     /// Extremely simple management object that is used to load for all LDV Library classes.  Currently our

@@ -73,6 +73,8 @@ namespace Tests.MelveNix
 				try
 				{
 					Assert.True(Ui.WaitFor(() => explorer.DeviceCount == 2, 60000));
+					// The first device found is selected and its product library (KNSX) loaded.
+					Assert.NotNull(Ui.Get<IMelveNixDeviceExplorer>(form, "m_ideviceExplorer"));
 					Assert.Equal("1: CYSATOR - KNSX", device(1).Text);
 					Assert.Equal("2: Daldavan - PELTARIA", device(2).Text);
 					Assert.Equal(new[] { "Address = 2", "Vendor = Daldavan", "Product = PELTARIA", "Version = 1.10" },

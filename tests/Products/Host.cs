@@ -27,7 +27,7 @@ namespace Tests.Products
 		{
 			StandIn = new StandIn("boiler", tty, devices);
 			// The main window loads product libraries from the current directory, as when started in bin/.
-			Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+			Environment.CurrentDirectory = System.IO.Path.GetDirectoryName(typeof(Host).Assembly.Location);
 			Set(typeof(Program), "m_showSplash", false);
 			Form = new MainForm();
 			Form.Show();
