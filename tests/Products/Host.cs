@@ -26,10 +26,10 @@ namespace Tests.Products
 		public Host(int tty, byte address, params string[] devices)
 		{
 			StandIn = new StandIn("boiler", tty, devices);
-			// The main window loads product libraries from the current directory, as when started in bin/.
-			Environment.CurrentDirectory = System.IO.Path.GetDirectoryName(typeof(Host).Assembly.Location);
 			Set(typeof(Program), "m_showSplash", false);
 			Form = new MainForm();
+			// The main window loads product libraries from beside its exe; here that is beside the tests.
+			Get<MelveNixLibraryManager>(Form, "m_libraryManager").DefaultDirectory = System.IO.Path.GetDirectoryName(new Uri(typeof(Host).Assembly.CodeBase).LocalPath);
 			Form.Show();
 			OnShown<ConnectDialog>(dlg =>
 			{
