@@ -110,7 +110,7 @@ namespace MelveNixControlPro
 
       m_restoreWindowState = WindowState;
 
-      m_debugTSMenuItem.Visible = false;
+      m_debugTSMenuItem.Visible = Program.DebugMode;
 
       m_firmwareUpdatePath = Program.GetMelveNixFilePath("Firmware Update\\FirmwareUpdate.exe");
       // The Tag holds the executable path that OnLaunchFileMenuItem_Click starts.

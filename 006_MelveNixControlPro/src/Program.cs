@@ -10,6 +10,7 @@ namespace MelveNixControlPro
     {
         private static bool m_normalExit = false;
         private static bool m_showSplash = true;
+        private static bool m_debugMode = false;
 
         private static string m_openFile = string.Empty;
 
@@ -28,6 +29,8 @@ namespace MelveNixControlPro
 
                 if (arg == "/nosplash")
                     m_showSplash = false;
+                else if (arg == "/debug")
+                    m_debugMode = true;
                 else
                     m_openFile = args[i];
             }
@@ -65,6 +68,14 @@ namespace MelveNixControlPro
 
             if (e.IsTerminating)
                 Application.Exit();
+        }
+
+        /// <summary>
+        /// /debug shows the Debug menu (Modbus Debug Window).
+        /// </summary>
+        public static bool DebugMode
+        {
+            get { return m_debugMode; }
         }
 
         public static MainForm MainForm

@@ -262,7 +262,7 @@ namespace LORRIRIA.MelveNix
                 // Rebuilds the name with "000" formatting, so "007" is parsed as 7 and written
                 // back as "007".
                 path = string.Format(Constants.LibraryFileNameTemplate, family.ToString (), topNumber.ToString ("000"));
-                return string.Format ("{0}\\{1}", directory, path);
+                return Path.Combine(directory, path);
             }
         }
 

@@ -360,11 +360,14 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
         private void UpdateFilePathTextBox()
         {
-            Graphics graphics = Graphics.FromHwnd(m_filePathTextBox.Handle);
+            using (Graphics graphics = Graphics.FromHwnd(m_filePathTextBox.Handle))
+            {
             IDeviceContext context = graphics;
 
             // Shortens the path to fit the box width in pixels.
             m_filePathTextBox.Text = global::Win32.PathCompactPath(context.GetHdc(), m_filePath, m_filePathTextBox.Width);
+            context.ReleaseHdc();
+            }
             m_toolTip.SetToolTip(m_filePathTextBox, m_filePath);
         }
 

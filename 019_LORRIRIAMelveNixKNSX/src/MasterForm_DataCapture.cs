@@ -912,10 +912,13 @@ namespace LORRIRIA.MelveNix.KNSX
 
 		private void UpdateFilePathTextBox()
 		{
-			Graphics g = Graphics.FromHwnd(m_filePathTextBox.Handle);
+			using (Graphics g = Graphics.FromHwnd(m_filePathTextBox.Handle))
+			{
 			// Shortens the path with an ellipsis to fit the box width; the full path stays in the
 			// tool tip.
 			m_filePathTextBox.Text = global::WinAPI.PathCompactPath(g.GetHdc(), m_filePath, m_filePathTextBox.Width);
+			g.ReleaseHdc();
+			}
 			m_toolTip.SetToolTip(m_filePathTextBox, m_filePath);
 		}
 

@@ -292,7 +292,7 @@ namespace Dundas.Charting.WinControl
         }
     }
 
-    public class Chart : Control
+    public class Chart : Control, System.ComponentModel.ISupportInitialize
     {
         public Chart()
         {
@@ -321,6 +321,8 @@ namespace Dundas.Charting.WinControl
         public event EventHandler<ChartPaintEventArgs> PrePaint;
         public event EventHandler<ChartPaintEventArgs> PostPaint;
 
+        public void BeginInit() { }
+        public void EndInit() { Invalidate(); }
         public void AlignDataPointsByAxisLabel() { Invalidate(); }
         public void ResetAutoValues() { Invalidate(); }
 

@@ -73,8 +73,14 @@ namespace Tests.MelveNix
 				try
 				{
 					Assert.True(Ui.WaitFor(() => explorer.DeviceCount == 2, 60000));
-					// The first device found is selected and its product library (KNSX) loaded.
-					Assert.NotNull(Ui.Get<IMelveNixDeviceExplorer>(form, "m_ideviceExplorer"));
+					// The first device found is selected, which loads its product library (KNSX) from bin/.
+					MelveNixLibraryManager libraries = Ui.Get<MelveNixLibraryManager>(form, "m_libraryManager");
+					Assert.True(Ui.Get<System.Collections.IDictionary>(libraries, "m_libraries").Contains(MelveNixProductFamily.KNSX));
+					IMelveNixDeviceExplorer deviceExplorer = Ui.Get<IMelveNixDeviceExplorer>(form, "m_ideviceExplorer");
+					Assert.Contains(deviceExplorer.GetControl(), Ui.Get<Control>(form, "m_deviceExplorerPanel").Controls.Cast<Control>());
+					// The device web-site button opens the site the library names.
+					Assert.True(Ui.Get<ToolStripButton>(form, "m_deviceWebSiteTSButton").Enabled);
+					Assert.StartsWith("http://", deviceExplorer.GetWebSiteURL());
 					Assert.Equal("1: CYSATOR - KNSX", device(1).Text);
 					Assert.Equal("2: Daldavan - PELTARIA", device(2).Text);
 					Assert.Equal(new[] { "Address = 2", "Vendor = Daldavan", "Product = PELTARIA", "Version = 1.10" },
@@ -88,6 +94,37 @@ namespace Tests.MelveNix
 				Assert.True(Ui.WaitFor(() => device(1) != null && device(1).ImageIndex == 4, 40000));
 				form.Close();
 			}
+		}
+
+		[Fact]
+		public void ModemLocationIsDialedBeforeModbus()
+		{
+			ModemLocation location = new ModemLocation { Name = "Boiler room", PhoneNumber = "5550100", ModemInitialize = "ATE0" };
+			ModemLocationList locations = Program.Settings.GetModemLocations();
+			locations.Add(location);
+			Program.Settings.SetModemLocations(locations);
+			bool connected = false;
+			Ui.OnShown<ModbusModemDialer>(dialer => Assert.True(Ui.WaitFor(() => connected = dialer.Connected, 10000)));
+			using (StandIn standIn = new StandIn("boiler", 15, "modem", "7:PELTARIA"))
+			using (MainForm form = Connect(standIn.PortName, dlg =>
+				{
+					Ui.Get<CheckBox>(dlg, "m_modemCheckBox").Checked = true;
+					Ui.Get<ComboBox>(dlg, "m_modemLocationComboBox").SelectedValue = location.ID;
+					Ui.Get<CheckBox>(dlg, "m_addressCheckBox").Checked = true;	// a fixed address, not search all
+					Ui.Get<NumericUpDown>(dlg, "m_addressUpDown").Value = 7;
+				}))
+			{
+				Assert.True(connected);
+				Assert.True(Ui.Get<MelveNixPort>(form, "m_port").IsOpen);
+				// Modbus passes once the modem has connected; the explorer pings only address 7.
+				NetworkExplorer explorer = Ui.Get<NetworkExplorer>(form, "m_networkExplorer");
+				Assert.Equal(7, explorer.DeviceAddress);
+				Assert.True(Ui.WaitFor(() => explorer.DeviceCount == 1, 20000));
+				form.Close();
+			}
+			locations.Remove(location.ID);
+			Program.Settings.SetModemLocations(locations);
+			Program.Settings.Save();
 		}
 
 		[Fact]

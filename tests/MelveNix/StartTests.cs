@@ -28,12 +28,27 @@ namespace Tests.MelveNix
 			}
 		}
 
+		/// <summary>The program itself, from its start: splash, main window, the command line's data file.</summary>
+		[Fact]
+		public void ProgramStartsAndOpensTheCommandLineFile()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "melvenix-program.hdf");
+			File.WriteAllText(path, "not a Jet database");
+			using (X11 program = new X11("MelveNixControlPro.exe", "\"" + path + "\""))
+			{
+				Assert.NotNull(program.Find("Version ", 20000));		// the splash
+				Assert.NotNull(program.Find("MelveNixControlPro v"));	// the main window's title
+				Assert.NotNull(program.Find("MelveNixControlPro Error"));	// the file is opened through OleDb, which Mono lacks
+				Assert.False(program.Process.HasExited);
+			}
+		}
+
 		[Fact]
 		public void CommandLineSkipsSplashAndOpensDataFile()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "melvenix-start.hdf");
 			File.WriteAllText(path, "not a Jet database");
-			Ui.Call(typeof(Program), "ProcessCommandLine", (object)new[] { "MelveNixControlPro.exe", "/NoSplash", path });
+			Ui.Call(typeof(Program), "ProcessCommandLine", (object)new[] { "MelveNixControlPro.exe", "/NoSplash", "/Debug", path });
 			Assert.False(Program.ShowSplash);
 			Assert.Equal(path, Program.OpenFile);
 
@@ -41,6 +56,7 @@ namespace Tests.MelveNix
 			Ui.OnShown<Form>(f => { error = f.Text; f.Close(); }, f => f.Text.EndsWith("Error"));
 			using (MainForm form = new MainForm())
 			{
+				Assert.True(Ui.Get<ToolStripMenuItem>(form, "m_debugTSMenuItem").Available);
 				form.Show();
 				Assert.True(Ui.WaitFor(() => error != null, 10000));
 				Assert.Empty(form.MdiChildren);
@@ -48,6 +64,7 @@ namespace Tests.MelveNix
 			}
 			Ui.Set(typeof(Program), "m_showSplash", true);
 			Ui.Set(typeof(Program), "m_openFile", "");
+			Ui.Set(typeof(Program), "m_debugMode", false);
 		}
 	}
 }

@@ -39,16 +39,11 @@ namespace Tests.Products
 				Get<CheckBox>(dlg, "m_addressCheckBox").Checked = false;
 				Get<Button>(dlg, "m_okButton").PerformClick();
 			});
-			Console.Error.WriteLine("T connect");
-			OnShown<Form>(f => { Console.Error.WriteLine("FORM " + f.GetType().FullName + " " + f.Text + " / " + string.Join(" | ", f.GetType().GetFields(Any).Select(x => x.Name + "=" + x.GetValue(f)))); }, f => f.GetType().Name != "ConnectDialog" && f != Form);
 			Call(Form, "ExecuteMenuItem", MainMenuItemID.NetworkConnect);
-			Console.Error.WriteLine("T connected");
 			TreeView tree = Get<TreeView>(Get<NetworkExplorer>(Form, "m_networkExplorer"), "m_treeView");
 			TreeNode device = null;
 			Assert.True(WaitFor(() => (device = tree.Nodes[0].Nodes.Find("Device" + address, false).FirstOrDefault()) != null, 60000));
-			Console.Error.WriteLine("T select");
 			tree.SelectedNode = device;
-			Console.Error.WriteLine("T selected");
 			Assert.True(WaitFor(() => Explorer != null, 10000));
 		}
 
@@ -63,6 +58,10 @@ namespace Tests.Products
 		{
 			ToolStripMenuItem device = Get<ToolStripMenuItem>(Explorer, "m_deviceMenuItem");
 			ToolStripItem item = device.DropDownItems.Cast<ToolStripItem>().First(i => (i.Tag as string) == tag);
+			// The explorer enables an item once it has polled the devices it needs.
+			device.ShowDropDown();
+			Assert.True(WaitFor(() => item.Enabled, 20000));
+			device.HideDropDown();
 			item.PerformClick();
 		}
 

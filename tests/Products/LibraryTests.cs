@@ -8,8 +8,8 @@ namespace Tests.Products
 	public class LibraryTests
 	{
 		[Theory]
-		[InlineData(1, "KNSX", "KN Series Boiler", new[] { "Boiler", "Control", "Settings", "UploadLog", "Options" })]
-		[InlineData(2, "PELTARIA", "PELTARIA", new[] { "Boiler", "Control", "UploadLog", "Options" })]
+		[InlineData(1, "KNSX", "KN Series Boiler", new[] { "Boiler", "Master", "Member", "Control", "Settings", "UploadLog", "Options" })]
+		[InlineData(2, "PELTARIA", "PELTARIA", new[] { "Boiler", "Master", "Member", "Control", "UploadLog", "Options" })]
 		public void SelectingDeviceLoadsItsLibrary(byte address, string family, string title, string[] tags)
 		{
 			using (Host host = new Host(16, address, "1:KNSX", "2:PELTARIA"))
