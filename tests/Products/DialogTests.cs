@@ -17,7 +17,8 @@ namespace Tests.Products
 		{
 			using (Host host = new Host(17, address, "1:KNSX", "2:PELTARIA"))
 			{
-				LORRIRIA.ProgramSettings settings = Program.Settings.Section(product);
+				// The settings section the main window handed to the library when the device was selected.
+				LORRIRIA.ProgramSettings settings = ((MelveNixDeviceExplorer)host.Explorer).ProgramSettings;
 				bool before = settings["MixedSystems"].GetAsBool(true);
 				Host.OnShown("OptionsDialog", dlg =>
 				{
@@ -27,25 +28,35 @@ namespace Tests.Products
 					Host.Get<Button>(dlg, "m_okButton").PerformClick();
 				});
 				host.Menu("Options");
+				Assert.Equal(!before, settings["MixedSystems"].GetAsBool(true));
 				Assert.Equal(!before, Program.Settings.Section(product)["MixedSystems"].GetAsBool(true));
 			}
 		}
 
+		/// <summary>
+		/// The dialog reads the 512 settings bytes in 8 blocks with sub-function 4 as it opens. The stand-in's
+		/// system flags set "display skips password", so no password is asked and the pages are enabled.
+		/// </summary>
 		[Fact]
-		public void SettingsReadsPagesAndAsksForDevicePassword()
+		public void SettingsReadsPagesFromDevice()
 		{
 			using (Host host = new Host(17, 1, "1:KNSX"))
 			{
-				bool asked = false, uploaded = false;
+				bool asked = false, uploaded = false, valid = false;
+				ushort read = 0;
 				Host.OnShown<GetPasswordDialog>(dlg => { asked = true; Host.Get<Button>(dlg, "m_cancelButton").PerformClick(); });
 				Host.OnShown("SettingsDialog", dlg =>
 				{
 					uploaded = Host.WaitFor(() => Host.Get<bool>(dlg, "m_uploaded"), 30000);
+					read = Host.Get<ushort>(dlg, "m_uploadAddress");
+					valid = Host.Get<bool>(dlg, "m_passwordValid");
 					dlg.Close();
 				});
 				host.Menu("Settings");
 				Assert.True(uploaded);
-				Assert.True(asked);
+				Assert.Equal(512, read);
+				Assert.True(valid);
+				Assert.False(asked);
 			}
 		}
 

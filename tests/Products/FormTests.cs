@@ -9,8 +9,8 @@ using Xunit;
 namespace Tests.Products
 {
 	/// <summary>
-	/// The KNSX library's forms opened from its Device menu in MelveNixControlPro, against the boiler stand-in
-	/// (a master at address 1 with three members).
+	/// The product libraries' forms opened from their Device menus in MelveNixControlPro, against the boiler
+	/// stand-in (a KNSX master at address 1 with three members, a PELTARIA boiler at address 2).
 	/// </summary>
 	public class FormTests
 	{
@@ -29,17 +29,21 @@ namespace Tests.Products
 			return Math.Abs(value - UnitsTool.Convert(fahrenheit, Units.DegreesFahrenheit, units)) < 0.01;
 		}
 
-		[Fact]
-		public void MasterFormShowsMonitorAndRunsStripChart()
+		[Theory]
+		[InlineData(1, "KN Series Boiler", "m_monitorControl")]
+		[InlineData(2, "PELTARIA", "m_masterControl")]
+		public void MasterFormShowsMonitorAndRunsStripChart(byte address, string title, string monitorTab)
 		{
-			using (Host host = new Host(16, 1, "1:KNSX"))
+			using (Host host = new Host(16, address, "1:KNSX", "2:PELTARIA"))
 			{
 				host.Menu("Master");
 				Form form = Mdi(host, "MasterForm");
-				Assert.StartsWith("KN Series Boiler", form.Text);
-				Control monitor = Host.Get<Control>(form, "m_monitorControl");
+				Assert.StartsWith(title, form.Text);
+				Control monitor = Host.Get<Control>(form, monitorTab);
 				Assert.True(Host.WaitFor(() => Shows(Host.Get<Control>(monitor, "m_setpointIndicator"), 180), 20000));
 
+				// The Strip Chart tab's buttons work once the tab is shown.
+				Host.Get<TabControl>(form, "m_tabControl").SelectedTab = Host.Get<TabPage>(form, "m_stripChartTabPage");
 				Control strip = Host.Get<Control>(form, "m_stripChartControl");
 				Chart chart = Host.Get<Chart>(strip, "m_chart");
 				Host.Get<Button>(strip, "m_startStopButton").PerformClick();
@@ -65,19 +69,26 @@ namespace Tests.Products
 			}
 		}
 
-		[Fact]
-		public void ControlFormWritesSetpointToDevice()
+		[Theory]
+		[InlineData(1)]
+		[InlineData(2)]
+		public void ControlFormWritesSetpointToDevice(byte address)
 		{
-			using (Host host = new Host(16, 1, "1:KNSX"))
+			using (Host host = new Host(16, address, "1:KNSX", "2:PELTARIA"))
 			{
 				host.Menu("Control");
 				Form form = Mdi(host, "ControlForm");
 				Control knob = Host.Get<Control>(form, "m_heatSetpointTempKnob");
 				var value = knob.GetType().GetProperty("Value");
-				Assert.True(Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000));
+				bool ok0 = Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000);
+				object regs0 = Host.Get<object>(form, "m_setpointRegs");
+				Console.Error.WriteLine("DBG " + value.GetValue(knob) + " " + string.Join(",", Host.Get<ushort[]>(regs0, "m_registers")) + " " + Host.Get<DateTime>(regs0, "m_lastReadTime") + " " + Host.Call(((IMelveNixForm)form).GetDataChannel().Port, "GetOutstandingRequestCount", form));
+				Assert.True(ok0);
 
-				value.SetValue(knob, 170.0);
+				// Loading the knobs writes the setpoints back; a user's turn comes after those writes are answered.
 				MelveNixDataChannel channel = ((IMelveNixForm)form).GetDataChannel();
+				Assert.True(Host.WaitFor(() => (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
+				value.SetValue(knob, 170.0);
 				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
 			}
 		}
