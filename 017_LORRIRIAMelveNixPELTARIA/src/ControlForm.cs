@@ -449,6 +449,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
 			ReadRegisters();
 
+			UpdateSetpoints();
+
 			UpdateClock();
 		}
 

@@ -80,10 +80,7 @@ namespace Tests.Products
 				Form form = Mdi(host, "ControlForm");
 				Control knob = Host.Get<Control>(form, "m_heatSetpointTempKnob");
 				var value = knob.GetType().GetProperty("Value");
-				bool ok0 = Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000);
-				object regs0 = Host.Get<object>(form, "m_setpointRegs");
-				Console.Error.WriteLine("DBG " + value.GetValue(knob) + " " + string.Join(",", Host.Get<ushort[]>(regs0, "m_registers")) + " " + Host.Get<DateTime>(regs0, "m_lastReadTime") + " " + Host.Call(((IMelveNixForm)form).GetDataChannel().Port, "GetOutstandingRequestCount", form));
-				Assert.True(ok0);
+				Assert.True(Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000));
 
 				// Loading the knobs writes the setpoints back; a user's turn comes after those writes are answered.
 				MelveNixDataChannel channel = ((IMelveNixForm)form).GetDataChannel();
