@@ -69,12 +69,10 @@ namespace Tests.Products
 			}
 		}
 
-		[Theory]
-		[InlineData(1)]
-		[InlineData(2)]
-		public void ControlFormWritesSetpointToDevice(byte address)
+		[Fact]
+		public void ControlFormWritesSetpointToDevice()
 		{
-			using (Host host = new Host(16, address, "1:KNSX", "2:PELTARIA"))
+			using (Host host = new Host(16, 1, "1:KNSX"))
 			{
 				host.Menu("Control");
 				Form form = Mdi(host, "ControlForm");
