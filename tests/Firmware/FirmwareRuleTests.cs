@@ -6,7 +6,7 @@ using System.Xml;
 using FirmwareUpdate;
 using Xunit;
 
-namespace Tests
+namespace Tests.Firmware
 {
 	/// <summary>The rules the update rests on: reading Intel HEX records, and FirmwarePort's handshakes with the
 	/// bootloader stand-in.</summary>

@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading;
 using Xunit;
 
-namespace Tests
+namespace Tests.Firmware
 {
 	/// <summary>FirmwareUpdate (005) run as a process from bin/ against the bootloader stand-in on /dev/ttyUSB24.</summary>
 	public class FirmwareUpdateTests : IDisposable

@@ -5,7 +5,7 @@ using System.IO;
 using System.Threading;
 using Xunit;
 
-namespace Tests
+namespace Tests.Setup
 {
 	/// <summary>OEMSetup (026) and PlatformSetup (027), each run as a process from bin/ on files made for the run.</summary>
 	public class SetupTests : IDisposable
