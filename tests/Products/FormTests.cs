@@ -87,5 +87,26 @@ namespace Tests.Products
 				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
 			}
 		}
+
+		[Fact]
+		public void PeltariaControlFormWritesSetpointToDevice()
+		{
+			using (Host host = new Host(18, 2, "2:PELTARIA"))
+			{
+				host.Menu("Control");
+				Form form = Mdi(host, "ControlForm");
+				Control knob = Host.Get<Control>(form, "m_heatSetpointTempKnob");
+				var value = knob.GetType().GetProperty("Value");
+				Assert.True(Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000));
+
+				// This form sets its knob from the device on every tick, which writes the setpoints back each time; the
+				// register cache drops a turn while a write is in flight (the port's count misses that one), so turn between writes.
+				object regs = Host.Get<object>(form, "m_setpointRegs");
+				Assert.True(Host.WaitFor(() => !(bool)regs.GetType().GetProperty("Writing").GetValue(regs), 10000));
+				value.SetValue(knob, 170.0);
+				MelveNixDataChannel channel = ((IMelveNixForm)form).GetDataChannel();
+				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
+			}
+		}
 	}
 }
