@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -62,19 +61,8 @@ namespace Tests.Firmware
 			string[] ports = new LORRIRIA.SerialPort.SerialPortList().Select(p => p.PortName).Where(FirmwareUpdate.FirmwarePort.IsPortAvailable).ToArray();
 			X11.Window label = x.Find("Port:").Value;	// the list is beside its label (MainForm.Designer.cs)
 			x.Click(label.X + 56 + 159, label.Y + 9);
-			List<X11.Window> lists = null;
-			Stopwatch sinceClick = Stopwatch.StartNew();
-			WaitFor(() =>
-			{
-				if (sinceClick.ElapsedMilliseconds > 3000)	// a click lost while the program was busy
-				{
-					x.Click(label.X + 56 + 159, label.Y + 9);
-					sinceClick.Restart();
-				}
-				lists = x.Windows().Where(w => w.Width == 318 && w.Height > 21).ToList();	// the list that dropped down
-				return lists.Count > 0;
-			});
-			X11.Window list = lists.Last();
+			Thread.Sleep(300);
+			X11.Window list = x.Windows().Last(w => w.Width == 318 && w.Height > 21);	// the list that dropped down
 			int row = (list.Height - 2) / ports.Length;
 			x.Click(list.X + 50, list.Y + 1 + row * Array.IndexOf(ports, "/dev/ttyUSB" + Port) + row / 2);
 			Thread.Sleep(300);
