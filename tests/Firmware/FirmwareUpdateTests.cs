@@ -62,7 +62,7 @@ namespace Tests.Firmware
 			X11.Window label = x.Find("Port:").Value;	// the list is beside its label (MainForm.Designer.cs)
 			x.Click(label.X + 56 + 159, label.Y + 9);
 			Thread.Sleep(300);
-			X11.Window list = x.Windows().Last(w => w.Width == 318 && w.Height > 21);	// the list that dropped down
+			X11.Window list = x.Windows().Last(w => w.Width == 318 && w.Y > label.Y + 15);	// the list that dropped down below the box
 			int row = (list.Height - 2) / ports.Length;
 			x.Click(list.X + 50, list.Y + 1 + row * Array.IndexOf(ports, "/dev/ttyUSB" + Port) + row / 2);
 			Thread.Sleep(300);
