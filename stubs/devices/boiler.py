@@ -1,9 +1,11 @@
-"""Stand-in: MelveNix boiler controllers on a Modbus RTU bus (stands in for the KNSX and PELTARIA boilers that
+"""Stand-in: MelveNix boiler controllers on a Modbus RTU bus (stands in for the KNSX, FIII and PELTARIA boilers that
 MelveNixControlPro, the product libraries and CalvoTra's Modbus tester talk to).
 
-    standin.py boiler /dev/ttyUSB<n> [modem] [ADDRESS:PRODUCT ...]
+    standin.py boiler /dev/ttyUSB<n> [modem] [ADDRESS:PRODUCT[:OPTION ...] ...]
 
-    ADDRESS  slave address 1-247;  PRODUCT  KNSX (a master with three members) or PELTARIA (one boiler).
+    ADDRESS  slave address 1-247;  PRODUCT  KNSX or FIII (a master with three members, the KNSX map)
+             or PELTARIA (one boiler).
+    OPTION   noid: members report product ID 0;  password=XXXXXX: the settings ask for this password.
     Default: 1:KNSX.  Example: standin.py boiler /dev/ttyUSB10 1:KNSX 2:KNSX 3:PELTARIA
     modem    first answer AT commands as a Hayes modem does (echo, OK, CONNECT after ATD, ATE0/1, ATH, +++),
              and pass Modbus only while connected; an AT line after the port was reopened hangs up and
@@ -26,6 +28,7 @@ import time
 PRODUCTS = {
     # product: (company, product, version, product ID, members beside the master)
     "KNSX": ("CYSATOR", "KNSX", "2.05", 0x01, 3),
+    "FIII": ("VELDALIX", "FIII", "2.05", 0x03, 3),
     "PELTARIA": ("Daldavan", "PELTARIA", "1.10", 0x02, 0),
 }
 HOLDING, INPUTS = 17, 207
@@ -56,7 +59,7 @@ def text(s, n):
 class Boiler:
     """One controller: its register map, settings memory and data log."""
 
-    def __init__(self, address, product):
+    def __init__(self, address, product, options=()):
         self.address = address
         self.company, self.product, self.version, self.pid, members = PRODUCTS[product]
         self.clock_offset = 0.0
@@ -74,9 +77,13 @@ class Boiler:
             inputs[111 + n] = 15000 + 50 * n                    # return x0.01 F
             inputs[127 + 2 * n:129 + 2 * n] = [0, 340 + 10 * n]  # cycles high, low
             inputs[175 + n] = (major << 8) + minor              # firmware version
-            inputs[191 + n] = self.pid                          # product ID
+            inputs[191 + n] = 0 if n and "noid" in options else self.pid  # product ID
         self.inputs = inputs
         self.settings = bytearray((i * 7) & 0xFF for i in range(512))
+        for option in options:
+            if option.startswith("password="):
+                self.settings[75] &= ~0x08                      # system flags 1: display skips password off
+                self.settings[16:22] = option[9:].encode("ascii")[:6].ljust(6, b"\0")
         self.log = [(17, 0x1C), (0, 0x10), (140, 1), (111, 0), (0, 0x30)]  # (entry type, parameters)
         self.log_time = time.time() - 3600 * len(self.log)
 
@@ -228,5 +235,6 @@ def make(args):
     boilers = []
     for spec in specs:
         address, _, product = spec.partition(":")
-        boilers.append(Boiler(int(address), (product or "KNSX").upper()))
+        product, *options = product.split(":")
+        boilers.append(Boiler(int(address), (product or "KNSX").upper(), options))
     return Bus(boilers, modem)

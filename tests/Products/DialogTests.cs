@@ -44,19 +44,89 @@ namespace Tests.Products
 			{
 				bool asked = false, uploaded = false, valid = false;
 				ushort read = 0;
-				Host.OnShown<GetPasswordDialog>(dlg => { asked = true; Host.Get<Button>(dlg, "m_cancelButton").PerformClick(); });
-				Host.OnShown("SettingsDialog", dlg =>
+				using (Host.OnShown<GetPasswordDialog>(dlg => { asked = true; Host.Get<Button>(dlg, "m_cancelButton").PerformClick(); }))
 				{
-					uploaded = Host.WaitFor(() => Host.Get<bool>(dlg, "m_uploaded"), 30000);
-					read = Host.Get<ushort>(dlg, "m_uploadAddress");
-					valid = Host.Get<bool>(dlg, "m_passwordValid");
-					dlg.Close();
-				});
-				host.Menu("Settings");
+					Host.OnShown("SettingsDialog", dlg =>
+					{
+						uploaded = Host.WaitFor(() => Host.Get<bool>(dlg, "m_uploaded"), 30000);
+						read = Host.Get<ushort>(dlg, "m_uploadAddress");
+						valid = Host.Get<bool>(dlg, "m_passwordValid");
+						dlg.Close();
+					});
+					host.Menu("Settings");
+				}
 				Assert.True(uploaded);
 				Assert.Equal(512, read);
 				Assert.True(valid);
 				Assert.False(asked);
+			}
+		}
+
+		/// <summary>
+		/// A password in the stand-in's settings, and display skip password off: the dialog asks until the
+		/// password matches, then enables the pages.
+		/// </summary>
+		[Fact]
+		public void SettingsAsksForPasswordUntilItMatches()
+		{
+			using (Host host = new Host(17, 1, "1:KNSX:password=ABC123"))
+			{
+				int asked = 0;
+				bool valid = false;
+				Timer answer = new Timer { Interval = 200 };
+				answer.Tick += delegate
+				{
+					GetPasswordDialog prompt = Application.OpenForms.OfType<GetPasswordDialog>().FirstOrDefault(f => f.Visible);
+					if (prompt == null) return;
+					asked++;
+					Host.Get<TextBox>(prompt, "m_passwordTextBox").Text = asked == 1 ? "XYZ999" : "ABC123";
+					Host.Get<Button>(prompt, "m_okButton").PerformClick();
+				};
+				answer.Start();
+				Host.OnShown("SettingsDialog", dlg =>
+				{
+					Host.WaitFor(() => Host.Get<bool>(dlg, "m_passwordValid"), 30000);
+					valid = Host.Get<bool>(dlg, "m_passwordValid");
+					dlg.Close();
+				});
+				host.Menu("Settings");
+				answer.Stop();
+				Assert.Equal(2, asked);
+				Assert.True(valid);
+			}
+		}
+
+		/// <summary>
+		/// Opening a member warns that its data may be shown wrongly (KNSX: the member gave no product ID;
+		/// PELTARIA: always), until the warning is turned off in its dialog.
+		/// </summary>
+		[Theory]
+		[InlineData(1, "1:KNSX:noid", "NoProductID", "The selected member does not provide product identification.")]
+		[InlineData(2, "2:PELTARIA", "MixedSystems", "This module does not completely support mixed systems.")]
+		public void OpeningMemberWarnsUntilTurnedOff(byte address, string device, string setting, string warning)
+		{
+			using (Host host = new Host(17, address, device))
+			{
+				((MelveNixDeviceExplorer)host.Explorer).ProgramSettings[setting].AsBool = true;
+				string shown = null;
+				Host.OnShown<WarningMessageDialog>(dlg =>
+				{
+					shown = dlg.Message;
+					dlg.DisableWarning = true;
+					Host.Get<Button>(dlg, "m_button").PerformClick();
+				});
+				Host.Call(host.Explorer, "OpenBoilerForm", (byte)2);
+				Assert.StartsWith(warning, shown);
+				Assert.True(Host.WaitFor(() => host.Form.MdiChildren.Any(f => f.GetType().Name == "MemberForm"), 20000));
+
+				foreach (Form form in host.Form.MdiChildren) form.Close();
+				shown = null;
+				using (Host.OnShown<WarningMessageDialog>(dlg => { shown = dlg.Message; dlg.Close(); }))
+				{
+					Host.Call(host.Explorer, "OpenBoilerForm", (byte)2);
+					Assert.True(Host.WaitFor(() => host.Form.MdiChildren.Any(f => f.GetType().Name == "MemberForm"), 20000));
+				}
+				Assert.Null(shown);
 			}
 		}
 

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Dundas.Charting.WinControl;
 using LORRIRIA;
+using LORRIRIA.Controls;
 using LORRIRIA.MelveNix;
 using Xunit;
 
@@ -32,9 +33,10 @@ namespace Tests.Products
 		[Theory]
 		[InlineData(1, "KN Series Boiler", "m_monitorControl")]
 		[InlineData(2, "PELTARIA", "m_masterControl")]
+		[InlineData(3, "Futera III Series Boiler", "m_masterControl")]
 		public void MasterFormShowsMonitorAndRunsStripChart(byte address, string title, string monitorTab)
 		{
-			using (Host host = new Host(16, address, "1:KNSX", "2:PELTARIA"))
+			using (Host host = new Host(16, address, "1:KNSX", "2:PELTARIA", "3:FIII"))
 			{
 				host.Menu("Master");
 				Form form = Mdi(host, "MasterForm");
@@ -51,6 +53,77 @@ namespace Tests.Products
 				Host.Get<Button>(strip, "m_startStopButton").PerformClick();
 				Host.Get<Button>(strip, "m_clearButton").PerformClick();
 				Assert.All(chart.Series, s => Assert.Equal(0, s.Points.Count));
+			}
+		}
+
+		/// <summary>
+		/// The stand-in's master reports blower on and no interlock made (status 2 is 0), and its four boilers ran
+		/// 1200/1300/1400/1500 s and 340/350/360/370 cycles.
+		/// </summary>
+		[Fact]
+		public void MasterFormShowsStatusChainAndRuntimeShares()
+		{
+			using (Host host = new Host(16, 1, "1:KNSX"))
+			{
+				host.Menu("Master");
+				Form form = Mdi(host, "MasterForm");
+				Control status = Host.Get<Control>(form, "m_statusControl");
+				Assert.True(Host.WaitFor(() => Host.Get<Led>(status, "m_blowerLed").Value == 1, 20000));
+				Assert.Equal(0, Host.Get<Led>(status, "m_pilotValveLed").Value);
+				// The first open interlock shows off, every later one in the chain is blanked.
+				Assert.Equal(0, Host.Get<Led>(status, "m_spare3Led").Value);
+				Assert.Equal(2, Host.Get<Led>(status, "m_lwcdLed").Value);
+				Assert.Equal(2, Host.Get<Led>(status, "m_uvSensorAirProveLed").Value);
+				Assert.Equal(0, Host.Get<Led>(status, "m_mainValveLed").Value);
+
+				Chart chart = Host.Get<Chart>(Host.Get<Control>(form, "m_runtimeControl"), "m_chart");
+				Assert.True(Host.WaitFor(() => chart.Series["Cycles"].Points.Count == 16 && chart.Series["Cycles"].Points[3].YValues[0] == 370, 20000));
+				DataPoint[] runtime = chart.Series["Runtime"].Points.ToArray(), cycles = chart.Series["Cycles"].Points.ToArray();
+				Assert.Equal("Master: 0.3 hours (20.0%)", runtime[0].ToolTip);
+				Assert.Equal("Member 2: 0.4 hours (26.7%)", runtime[1].ToolTip);
+				Assert.Equal("Master: 340.0 cycles (23.9%)", cycles[0].ToolTip);
+				// Boilers not detected are left out of the chart.
+				Assert.False(runtime[3].Empty);
+				Assert.True(runtime[4].Empty && cycles[4].Empty);
+			}
+		}
+
+		[Fact]
+		public void DataCaptureSelectsPointsAndKeepsIntervalInRange()
+		{
+			using (Host host = new Host(16, 1, "1:KNSX"))
+			{
+				host.Menu("Master");
+				Form form = Mdi(host, "MasterForm");
+				Host.Get<TabControl>(form, "m_tabControl").SelectedTab = Host.Get<TabPage>(form, "m_dataCaptureTabPage");
+				Control capture = Host.Get<Control>(form, "m_dataCaptureControl");
+				ListBox points = Host.Get<ListBox>(capture, "m_dataPointsListBox");
+				Button start = Host.Get<Button>(capture, "m_startButton");
+				Assert.False(start.Enabled);
+				Host.OnShown<DataPointSelectionDialog>(dlg =>
+				{
+					dlg.SelectDataPoint("Setpoint");
+					dlg.SelectDataPoint("NoSuchPoint");
+					dlg.SelectDataPoint("HeaderTemp");
+					Host.Get<Button>(dlg, "m_okButton").PerformClick();
+				});
+				Host.Get<Button>(capture, "m_dataPointsButton").PerformClick();
+				MelveNixDataPointInfoList info = ((IMelveNixForm)form).GetDataChannel().DataPointInfoList;
+				Assert.Equal(new[] { info["Setpoint"].GroupAndDescription, info["HeaderTemp"].GroupAndDescription },
+					points.Items.Cast<object>().Select(i => i.ToString()).ToArray());
+				Assert.True(start.Enabled);
+
+				// The interval stays within 5 s and 24 h as the user steps it.
+				IntegerUpDown hours = Host.Get<IntegerUpDown>(capture, "m_hoursUpDown"), seconds = Host.Get<IntegerUpDown>(capture, "m_secondsUpDown");
+				Assert.Equal(5L, seconds.Value);
+				Host.Call(seconds, "OnKeyDown", new KeyEventArgs(Keys.Down));
+				Assert.Equal(5L, seconds.Value);
+				hours.Value = 24;
+				Host.Call(seconds, "OnKeyDown", new KeyEventArgs(Keys.Up));
+				Assert.Equal(new[] { 24L, 0L }, new[] { hours.Value, seconds.Value });
+
+				// The capture is written to a Jet data file; creating one needs the Jet OLE DB provider.
+				Assert.Throws<System.Runtime.InteropServices.COMException>(() => start.PerformClick());
 			}
 		}
 

@@ -109,8 +109,8 @@ namespace Tests.Products
 			throw new MissingMethodException(method);
 		}
 
-		/// <summary>Runs answer on the first visible form of type T once shown (e.g. inside ShowDialog); gives up after 30 s.</summary>
-		public static void OnShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
+		/// <summary>Runs answer on the first visible form of type T once shown (e.g. inside ShowDialog); gives up after 30 s, or when disposed.</summary>
+		public static Timer OnShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
 		{
 			Timer timer = new Timer { Interval = 100 };
 			Stopwatch watch = Stopwatch.StartNew();
@@ -121,12 +121,13 @@ namespace Tests.Products
 				if (form != null) answer(form);
 			};
 			timer.Start();
+			return timer;
 		}
 
 		/// <summary>As OnShown, for a form found by its type name.</summary>
-		public static void OnShown(string typeName, Action<Form> answer)
+		public static Timer OnShown(string typeName, Action<Form> answer)
 		{
-			OnShown<Form>(answer, f => f.GetType().Name == typeName);
+			return OnShown<Form>(answer, f => f.GetType().Name == typeName);
 		}
 
 		/// <summary>Pumps messages until the condition holds or the time is up.</summary>
