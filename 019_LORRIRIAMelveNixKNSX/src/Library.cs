@@ -7,6 +7,9 @@ namespace LORRIRIA.MelveNix.KNSX
     {
         public Library() : base(MelveNixProductFamily.KNSX) { }
 
+        /// <summary>For a family that runs on this library with forms of its own (FIII).</summary>
+        protected Library(MelveNixProductFamily family) : base(family) { }
+
         /// <summary> 
         /// Creates the MelveNix data channel.
         /// </summary>
