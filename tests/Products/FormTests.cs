@@ -57,6 +57,35 @@ namespace Tests.Products
 		}
 
 		/// <summary>
+		/// The System tab finds the stand-in's four boilers; a member's button opens its form, first warning that
+		/// the member gave no product ID.
+		/// </summary>
+		[Fact]
+		public void SystemTabListsBoilersAndOpensMember()
+		{
+			using (Host host = new Host(16, 1, "1:KNSX:noid"))
+			{
+				host.Menu("Master");
+				Form form = Mdi(host, "MasterForm");
+				Control system = Host.Get<Control>(form, "m_systemControl");
+				Button[] buttons = Enumerable.Range(0, 16).Select(i => (Button)system.Controls.Find("button" + i, true)[0]).ToArray();
+				Assert.True(Host.WaitFor(() => buttons[3].Enabled, 20000));
+				Assert.False(buttons[4].Enabled);
+				Control found = Host.Get<Control>(system, "m_boilersFoundIndicator");
+				Assert.Equal(4.0, (double)found.GetType().GetProperty("Value").GetValue(found));
+
+				((MelveNixForm)form).ProgramSettings["NoProductID"].AsBool = true;
+				string shown = null;
+				using (Host.OnShown<WarningMessageDialog>(dlg => { shown = dlg.Message; dlg.Close(); }))
+				{
+					buttons[1].PerformClick();
+					Assert.True(Host.WaitFor(() => host.Form.MdiChildren.Any(f => f.Text.Contains("Member 02")), 20000));
+				}
+				Assert.StartsWith("The selected member does not provide product identification.", shown);
+			}
+		}
+
+		/// <summary>
 		/// The stand-in's master reports blower on and no interlock made (status 2 is 0), and its four boilers ran
 		/// 1200/1300/1400/1500 s and 340/350/360/370 cycles.
 		/// </summary>
