@@ -2,6 +2,7 @@ using System;
 using LORRIRIA;
 using LORRIRIA.Controls;
 using LORRIRIA.Modbus;
+using BoilerStatus4Bit = LORRIRIA.MelveNix.PELTARIA.BoilerStatus4Bit;
 
 namespace LORRIRIA.MelveNix.KNSX
 {

@@ -10,6 +10,7 @@ namespace LORRIRIA.MelveNix.KNSX
     //==========================================================================
     using LORRIRIA.MelveNix;
     using LORRIRIA.MelveNix.KNSX.Properties;
+    using OptionsDialog = LORRIRIA.MelveNix.PELTARIA.OptionsDialog;
     //==========================================================================
     internal class DeviceExplorer : MelveNixDeviceExplorer, IModbusResponseHandler
     {

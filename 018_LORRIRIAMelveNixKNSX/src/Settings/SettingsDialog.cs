@@ -8,6 +8,7 @@ using LORRIRIA.MelveNix.KNSX.Packets;
 
 namespace LORRIRIA.MelveNix.KNSX.Settings
 {
+	using Win32 = LORRIRIA.Controls.Win32; // not PELTARIA's global Win32, visible to this library
 	internal partial class SettingsDialog : Form, IModbusResponseHandler
 	{
 		#region Constants
