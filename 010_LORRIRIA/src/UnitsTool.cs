@@ -75,11 +75,6 @@ namespace LORRIRIA
 			return defaultUnits;
 		}
 
-		public static Units ParseUnits(this string text)
-		{
-			return ParseUnits(text, Units.None);
-		}
-
 		/// <summary>
 		/// Converts through the converter of the units' category. For example 212 °F gives 100 °C.
 		/// Units of different categories, or a category without a converter, throw UnitsException.

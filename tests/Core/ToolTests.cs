@@ -67,7 +67,6 @@ namespace Tests.Core
 
 			Assert.Equal(Units.DegreesFahrenheit, "DegreesFahrenheit".ParseUnits(Units.None));
 			Assert.Equal(Units.Kelvin, UnitsTool.ParseUnits("K", Units.None));
-			Assert.Equal(Units.Inches, UnitsTool.ParseUnits("inches"));
 			Assert.Equal(Units.DegreesCelcious, UnitsTool.ParseUnits("furlongs", Units.DegreesCelcious));
 		}
 
