@@ -19,16 +19,9 @@ namespace Lon.Tester
 		/// </summary>
 		public sealed class Device
 		{
-			private string m_name;
 			private List<string> m_selfDocWords = new List<string>();
 			private List<string> m_netVars = new List<string>();
 
-			public Device(string name)
-			{
-				m_name = name;
-			}
-
-			public string Name { get { return m_name; } }
 			public List<string> SelfDocWords { get { return m_selfDocWords; } }
 			public List<string> NetVars { get { return m_netVars; } }
 		}
@@ -51,7 +44,7 @@ namespace Lon.Tester
 			m_devices.Clear();
 			foreach (XmlElement element in root.SelectNodes("Device"))
 			{
-				Device device = new Device(element.GetAttribute("Name"));
+				Device device = new Device();
 				foreach (XmlNode word in element.SelectNodes("SelfDocWord"))
 					device.SelfDocWords.Add(word.InnerText);
 				foreach (XmlNode netVar in element.SelectNodes("NetVar"))
