@@ -42,17 +42,6 @@ namespace LORRIRIA.N2
         }
 
         /// <summary>
-        /// Initializes a new instance of the OverrideBinaryOutputRequest class
-        /// with the specified frame.
-        /// </summary>
-        public OverrideBinaryOutputRequest(
-            byte[] frame
-            )
-            : base(frame)
-        {
-        }
-
-        /// <summary>
         /// Gets the command of this message.
         /// </summary>
         public override N2Command Command

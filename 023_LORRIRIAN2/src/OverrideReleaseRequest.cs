@@ -38,13 +38,6 @@ namespace LORRIRIA.N2
             m_region = region;
         }
 
-        public OverrideReleaseRequest(
-            byte[] frame
-            )
-            : base(frame)
-        {
-        }
-
         public override N2Command Command
         {
             get

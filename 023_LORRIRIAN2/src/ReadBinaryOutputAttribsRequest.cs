@@ -38,17 +38,6 @@ namespace LORRIRIA.N2
         }
 
         /// <summary>
-        /// Initializes a new instance of the ReadBinaryOutputAttribsRequest
-        /// class with the specified frame.
-        /// </summary>
-        public ReadBinaryOutputAttribsRequest(
-            byte[] frame
-            )
-            : base(frame)
-        {
-        }
-
-        /// <summary>
         /// Gets the decoded length of this message.
         /// </summary>
         private int GetLength()

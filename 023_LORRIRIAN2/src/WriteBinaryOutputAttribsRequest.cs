@@ -30,13 +30,6 @@ namespace LORRIRIA.N2
         {
         }
 
-        public WriteBinaryOutputAttribsRequest(
-            byte[] frame
-            )
-            : base(frame)
-        {
-        }
-
         public override N2Command Command
         {
             get
