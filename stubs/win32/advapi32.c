@@ -1,7 +1,7 @@
 /* Stand-in for Windows advapi32.dll: the functions the tree calls, each doing the nearest real thing on Linux. */
 #include "win32.h"
 
-/* OEMSetup (issue 9): a process's identity is its Unix user, whose SID is S-1-22-1-<uid> (the "Unix User"
+/* OEMSetup: a process's identity is its Unix user, whose SID is S-1-22-1-<uid> (the "Unix User"
    authority Samba uses). Mono passes CharSet.Auto / LPTStr strings as UTF-8 char*. */
 #include <errno.h>
 #include <pwd.h>

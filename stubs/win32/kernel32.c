@@ -1,7 +1,7 @@
 /* Stand-in for Windows kernel32.dll: the functions the tree calls, each doing the nearest real thing on Linux. */
 #include "win32.h"
 
-/* OEMSetup, PlatformSetup (issue 9) */
+/* OEMSetup, PlatformSetup */
 #include <unistd.h>
 #include <string.h>
 #include <sys/utsname.h>

@@ -1,7 +1,7 @@
 /* Stand-in for Windows shlwapi.dll: the functions the tree calls, each doing the nearest real thing on Linux. */
 #include "win32.h"
 
-/* LORRIRIA.MelveNix.KNSX / PELTARIA (issue 5): MasterForm_DataCapture shortens the capture file path */
+/* LORRIRIA.MelveNix.KNSX / PELTARIA: MasterForm_DataCapture shortens the capture file path */
 /* PathCompactPathW: no font metrics here, so a character is taken as 7 pixels wide; a path wider than dx keeps
    its first 3 characters and as much of its end as fits after "...", in place, as Windows does. */
 BOOL PathCompactPathW(HANDLE hdc, WCHAR *path, uint32_t dx)

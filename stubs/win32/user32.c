@@ -1,14 +1,14 @@
 /* Stand-in for Windows user32.dll: the functions the tree calls, each doing the nearest real thing on Linux. */
 #include "win32.h"
 
-/* OEMSetup, PlatformSetup (issue 9) */
+/* OEMSetup, PlatformSetup */
 /* BringWindowToTop: no window manager to ask; Mono's forms raise themselves, so report success. */
 BOOL BringWindowToTop(HWND hWnd) { (void)hWnd; return TRUE; }
 
 /* SetActiveWindow: no window manager to ask; returns the previously active window (none known). */
 HWND SetActiveWindow(HWND hWnd) { (void)hWnd; return 0; }
 
-/* LORRIRIA.Controls (issue 3): the caret calls of ValidTextBox and the combo box query of SimpleObjectEditor */
+/* LORRIRIA.Controls: the caret calls of ValidTextBox and the combo box query of SimpleObjectEditor */
 #include <string.h>
 typedef struct { int32_t x, y; } POINT;
 typedef struct { int32_t left, top, right, bottom; } RECT;
