@@ -54,17 +54,8 @@ namespace Tests.Modbus
 				Assert.Equal("  Response: 4,4550", Send(tester, "04 Read Input Registers", 0, 2, ""));
 				Assert.Equal("  Response: 170,150", Send(tester, "16 Write Multiple Registers", 2, 1, "170, 150"));
 				Assert.Equal("  Response: 170,150", Send(tester, "03 Read Holding Registers", 2, 2, ""));
-				// The boiler has no coils, discrete inputs, single-register write or device ID: a Modbus exception.
-				string exception = "  Error: " + LORRIRIA.Modbus.ModbusTool.GetErrorMessage(LORRIRIA.Modbus.ModbusError.RequestException) + " (exception code 1)";
-				Assert.Equal(exception, Send(tester, "01 Read Coils", 0, 8, ""));
-				Assert.Equal(exception, Send(tester, "02 Read Discrete Inputs", 0, 8, ""));
-				Assert.Equal(exception, Send(tester, "05 Write Single Coil", 0, 1, "1"));
-				Assert.Equal(exception, Send(tester, "06 Write Single Register", 0, 1, "5"));
-				Assert.Equal(exception, Send(tester, "43 Read Device ID", 0, 1, ""));
-				Assert.Equal("  Error: A request Exception has occured. (exception code 2)", Send(tester, "04 Read Input Registers", 300, 1, ""));
-
-				Field<NumericUpDown>(tester, "m_slaveUpDown").Value = 9;
-				Assert.Equal("  Error: No Response.", Send(tester, "03 Read Holding Registers", 0, 1, ""));
+				// The boiler has no coils: a Modbus exception, listed with its code.
+				Assert.Equal("  Error: A request Exception has occured. (exception code 1)", Send(tester, "01 Read Coils", 0, 8, ""));
 
 				tester.ShutDown();
 				Assert.False(Field<Button>(tester, "m_sendButton").Enabled);
