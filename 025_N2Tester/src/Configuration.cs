@@ -29,11 +29,45 @@ namespace N2.Tester
         /// </summary>
         public sealed class DataPoint
         {
-            public string Name { get; internal set; }
-            public N2Region Region { get; internal set; }
-            public byte ObjectNumber { get; internal set; }
-            public float MinimumValue { get; internal set; }
-            public float MaximumValue { get; internal set; }
+            private string m_name;
+            private N2Region m_region;
+            private byte m_objectNumber;
+            private float m_minimumValue;
+            private float m_maximumValue;
+
+            public DataPoint(string name, N2Region region, byte objectNumber, float minimumValue, float maximumValue)
+            {
+                m_name = name;
+                m_region = region;
+                m_objectNumber = objectNumber;
+                m_minimumValue = minimumValue;
+                m_maximumValue = maximumValue;
+            }
+
+            public string Name
+            {
+                get { return m_name; }
+            }
+
+            public N2Region Region
+            {
+                get { return m_region; }
+            }
+
+            public byte ObjectNumber
+            {
+                get { return m_objectNumber; }
+            }
+
+            public float MinimumValue
+            {
+                get { return m_minimumValue; }
+            }
+
+            public float MaximumValue
+            {
+                get { return m_maximumValue; }
+            }
         }
 
         /// <summary>
@@ -41,10 +75,25 @@ namespace N2.Tester
         /// </summary>
         public sealed class Device
         {
+            private string m_name;
+            private byte m_defaultAddress;
             private List<DataPoint> m_dataPoints = new List<DataPoint>();
 
-            public string Name { get; internal set; }
-            public byte DefaultAddress { get; internal set; }
+            public Device(string name, byte defaultAddress)
+            {
+                m_name = name;
+                m_defaultAddress = defaultAddress;
+            }
+
+            public string Name
+            {
+                get { return m_name; }
+            }
+
+            public byte DefaultAddress
+            {
+                get { return m_defaultAddress; }
+            }
 
             public List<DataPoint> DataPoints
             {
@@ -54,9 +103,18 @@ namespace N2.Tester
 
         public sealed class Product
         {
+            private string m_name;
             private List<Device> m_devices = new List<Device>();
 
-            public string Name { get; internal set; }
+            public Product(string name)
+            {
+                m_name = name;
+            }
+
+            public string Name
+            {
+                get { return m_name; }
+            }
 
             public List<Device> Devices
             {
@@ -126,24 +184,20 @@ namespace N2.Tester
             m_products.Clear();
             foreach (XmlElement productNode in document.DocumentElement.SelectNodes("product"))
             {
-                Product product = new Product { Name = productNode.GetAttribute("name") };
+                Product product = new Product(productNode.GetAttribute("name"));
                 foreach (XmlElement deviceNode in productNode.SelectNodes("device"))
                 {
-                    Device device = new Device
-                    {
-                        Name = deviceNode.GetAttribute("name"),
-                        DefaultAddress = byte.Parse(deviceNode.GetAttribute("defaultAddress"), CultureInfo.InvariantCulture)
-                    };
+                    Device device = new Device(
+                        deviceNode.GetAttribute("name"),
+                        byte.Parse(deviceNode.GetAttribute("defaultAddress"), CultureInfo.InvariantCulture));
                     foreach (XmlElement pointNode in deviceNode.SelectNodes("dataPoint"))
                     {
-                        device.DataPoints.Add(new DataPoint
-                        {
-                            Name = pointNode.GetAttribute("name"),
-                            Region = (N2Region)Enum.Parse(typeof(N2Region), pointNode.GetAttribute("region")),
-                            ObjectNumber = byte.Parse(pointNode.GetAttribute("objectNumber"), CultureInfo.InvariantCulture),
-                            MinimumValue = float.Parse(pointNode.GetAttribute("minimumValue"), CultureInfo.InvariantCulture),
-                            MaximumValue = float.Parse(pointNode.GetAttribute("maximumValue"), CultureInfo.InvariantCulture)
-                        });
+                        device.DataPoints.Add(new DataPoint(
+                            pointNode.GetAttribute("name"),
+                            (N2Region)Enum.Parse(typeof(N2Region), pointNode.GetAttribute("region")),
+                            byte.Parse(pointNode.GetAttribute("objectNumber"), CultureInfo.InvariantCulture),
+                            float.Parse(pointNode.GetAttribute("minimumValue"), CultureInfo.InvariantCulture),
+                            float.Parse(pointNode.GetAttribute("maximumValue"), CultureInfo.InvariantCulture)));
                     }
                     product.Devices.Add(device);
                 }
