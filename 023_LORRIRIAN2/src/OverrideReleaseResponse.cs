@@ -21,17 +21,6 @@ namespace LORRIRIA.N2
         }
 
         /// <summary>
-        /// Initializes a new instance of the OverrideReleaseResponse class
-        /// with the specified frame.
-        /// </summary>
-        public OverrideReleaseResponse(
-            byte[] frame
-            )
-            : base(frame)
-        {
-        }
-
-        /// <summary>
         /// Reads a message from the specified reader.
         /// </summary>
         protected override N2Error ReadMessage(
@@ -79,8 +68,7 @@ namespace LORRIRIA.N2
             out OverrideReleaseResponse response
             )
         {
-            // The parameterless constructor is private, so TryParse is the only way to build an
-            // empty response outside the frame constructor.
+            // The parameterless constructor is private, so TryParse is the only way to build a response.
             response = new OverrideReleaseResponse();
             N2FrameReader reader = new N2FrameReader(frame);
             // ReadMessage reads nothing, so any error comes from the base Read.

@@ -25,12 +25,6 @@ namespace LORRIRIA.N2
         {
         }
 
-        public ReadBinaryOutputAttribsResponse(
-            byte[] frame
-            )
-            : base(frame)
-        {
-        }
 
         protected override N2Error ReadMessage(
             N2FrameReader reader

@@ -21,17 +21,6 @@ namespace LORRIRIA.N2
         }
 
         /// <summary>
-        /// Initializes a new instance of the WriteBinaryOutputAttribsResponse
-        /// class with the specified frame.
-        /// </summary>
-        public WriteBinaryOutputAttribsResponse(
-            byte[] frame
-            )
-            : base(frame)
-        {
-        }
-
-        /// <summary>
         /// Reads a message from the specified reader.
         /// </summary>
         protected override N2Error ReadMessage(
