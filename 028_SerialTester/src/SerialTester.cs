@@ -491,13 +491,16 @@ namespace Serial.Tester
                 terminator = m_rxTerminator;
             }
 
+            // Mono never raises DataReceived, so there the wait is 1 ms and the loop polls
+            // BytesToRead below.
+            int wait = Type.GetType( "Mono.Runtime" ) == null ? 1000 : 1;
             while( true )
             {
                 try
                 {
-                    // Waits at most 1000 ms, so the loop wakes about once a second even with no
-                    // data and can see an abort or a port that has gone quiet.
-                    m_rxDataEvent.WaitOne( 1000 );
+                    // Waits at most 1000 ms (1 ms under Mono), so the loop wakes about once a second
+                    // even with no data and can see an abort or a port that has gone quiet.
+                    m_rxDataEvent.WaitOne( wait );
                     // The event is reset after the wait, so a DataReceived signal arriving during
                     // frame assembly stays set and starts the next pass at once.
                     m_rxDataEvent.Reset();

@@ -142,17 +142,19 @@ namespace Tests.CalvoTra
 			using (Host host = new Host())
 			{
 				host.Open(standIn.PortName);
-				// A 1.5 s pause splits at the default 25 ms gap...
+				// A 200 ms pause splits at the default 25 ms gap...
 				host.Send("AB");
-				host.WaitLines(1);
-				Thread.Sleep(1500);
+				Thread.Sleep(200);
 				host.Send("CD");
 				Assert.Equal(new[] { "RX: 41 42", "RX: 43 44" }, host.WaitLines(2));
+				// The gap shown before the second frame is the pause, not a whole-second poll.
+				object second = host.List.Items[1];
+				Assert.InRange((double)second.GetType().GetField("RxFrameSecs").GetValue(second), 0.15, 0.5);
 
 				// ...and not when the frame timer is longer than the pause.
-				host.Get<NumericUpDown>("m_frameTimerUpDown").Value = 3000;
+				host.Get<NumericUpDown>("m_frameTimerUpDown").Value = 500;
 				host.Send("EF");
-				Thread.Sleep(1500);
+				Thread.Sleep(200);
 				host.Send("GH");
 				Assert.Equal("RX: 45 46 47 48", host.WaitLines(3, 8000)[2]);
 
