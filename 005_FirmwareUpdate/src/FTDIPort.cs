@@ -95,6 +95,8 @@ namespace FirmwareUpdate
                         return Handshake.None;
                     case FTDI.FT_FLOW_CONTROL.FT_FLOW_XON_XOFF:
                         return Handshake.XOnXOff;
+                    case FTDI.FT_FLOW_CONTROL.FT_FLOW_RTS_CTS:
+                        return Handshake.RTS;
                     default:
                         m_flowControl = FTDI.FT_FLOW_CONTROL.FT_FLOW_NONE;
                         return Handshake.None;
@@ -229,6 +231,9 @@ namespace FirmwareUpdate
                         break;
                     case Handshake.XOnXOff:
                         m_flowControl = FTDI.FT_FLOW_CONTROL.FT_FLOW_XON_XOFF;
+                        break;
+                    case Handshake.RTS:
+                        m_flowControl = FTDI.FT_FLOW_CONTROL.FT_FLOW_RTS_CTS;
                         break;
                     default:
                         throw new ArgumentOutOfRangeException();

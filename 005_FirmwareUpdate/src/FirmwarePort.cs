@@ -435,8 +435,9 @@ namespace FirmwareUpdate
             m_port.Handshake = Handshake.None;
             if (Program.UseRtsCts)
             {
-                m_port.Handshake = Handshake.RTS;
+                // RTS first: .NET's SerialPort refuses RtsEnable while Handshake is RequestToSend.
                 m_port.RTS = true;
+                m_port.Handshake = Handshake.RTS;
             }
 
             m_port.Open();

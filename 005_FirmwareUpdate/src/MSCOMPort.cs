@@ -116,7 +116,7 @@ namespace FirmwareUpdate
 					}
 				}
 				/// <summary>
-				/// Only None and XOnXOff are mapped. Any other handshake, such as RTS, is replaced
+				/// None, XOnXOff and RequestToSend (RTS) are mapped. Any other handshake is replaced
 				/// with None on the port when read.
 				/// </summary>
 				private Handshake GetHandshake()
@@ -132,6 +132,10 @@ namespace FirmwareUpdate
 							case System.IO.Ports.Handshake.XOnXOff:
 							{
 								return Handshake.XOnXOff;
+							}
+							case System.IO.Ports.Handshake.RequestToSend:
+							{
+								return Handshake.RTS;
 							}
 							default:
 							{
@@ -269,6 +273,11 @@ namespace FirmwareUpdate
 							case Handshake.XOnXOff:
 							{
 								m_port.Handshake = System.IO.Ports.Handshake.XOnXOff;
+								break;
+							}
+							case Handshake.RTS:
+							{
+								m_port.Handshake = System.IO.Ports.Handshake.RequestToSend;
 								break;
 							}
 							default:

@@ -37,7 +37,7 @@ namespace FTD2XX_NET
 		{
 			public const byte FT_PARITY_NONE = 0, FT_PARITY_ODD = 1, FT_PARITY_EVEN = 2, FT_PARITY_MARK = 3, FT_PARITY_SPACE = 4;
 		}
-		public class FT_FLOW_CONTROL { public const ushort FT_FLOW_NONE = 0x0000; public const ushort FT_FLOW_XON_XOFF = 0x0400; }
+		public class FT_FLOW_CONTROL { public const ushort FT_FLOW_NONE = 0x0000; public const ushort FT_FLOW_RTS_CTS = 0x0100; public const ushort FT_FLOW_XON_XOFF = 0x0400; }
 		public class FT_MODEM_STATUS { public const byte FT_CTS = 0x10, FT_DSR = 0x20, FT_RI = 0x40, FT_DCD = 0x80; }
 		public class FT_LINE_STATUS { public const byte FT_OE = 0x02, FT_PE = 0x04, FT_FE = 0x08, FT_BI = 0x10; }
 		public class FT_EVENTS { public const uint FT_EVENT_RXCHAR = 0x01, FT_EVENT_MODEM_STATUS = 0x02, FT_EVENT_LINE_STATUS = 0x04; }

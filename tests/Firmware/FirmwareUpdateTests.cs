@@ -242,16 +242,16 @@ namespace Tests.Firmware
 			Assert.Equal(lines, File.ReadAllLines(Received));
 			using (X11 x = Start("/file " + HexFile(lines)))
 				Assert.Null(x.Find("Transfer:", 2000));
-			// /rtscts asks for the RTS handshake, which the COM port class (MSCOMPort) refuses: with /exceptions
-			// the failure is shown in full.
-			using (new StandIn("bootloader", Port))
+			// /rtscts opens the port with the RTS/CTS handshake.
+			File.Delete(Received);
+			using (new StandIn("bootloader", Port, "out=" + Received))
 			using (X11 x = Start("/exceptions /rtscts /file " + HexFile(lines)))
 			{
 				ChoosePort(x);
 				x.Click("Update");
-				Assert.NotNull(x.Find("FirmwareUpdate Exception"));
-				Assert.NotNull(x.Find("Unable to open port."));
+				Assert.NotNull(x.Find("Update Completed", 20000));
 			}
+			Assert.Equal(lines, File.ReadAllLines(Received));
 			using (new StandIn("bootloader", Port))
 			using (X11 x = Start("/usbports /file " + HexFile(lines)))
 			{
