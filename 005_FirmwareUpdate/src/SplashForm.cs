@@ -28,7 +28,6 @@ namespace FirmwareUpdate
 
         public bool AutoClose
         {
-            get { return m_autoClose; }
             set { m_autoClose = value; }
         }
 

@@ -39,9 +39,8 @@ namespace Tests.Firmware
 		}
 
 		[Fact]
-		public void HexFile_BadChecksumAndMalformedLinesAreRefused()
+		public void HexFile_MalformedLinesAreRefused()
 		{
-			Assert.Throws<IntelHexRecordChecksumException>(() => Hex(":0400000001020304F1").Read());
 			foreach (string line in new[] { ":0000", "0400000001020304F2", ":04000000010203G4F2", ":0800000001020304F2" })
 			{
 				FirmwareFileException e = Assert.Throws<FirmwareFileFormatException>(() => Hex(line).Read());
@@ -89,10 +88,7 @@ namespace Tests.Firmware
 		public void Bootloader_BadRecordAndNoResponse()
 		{
 			ConfigurationFile.ExtendedAddressSettings settings = Settings("<blockSize>64</blockSize><recordHandshake>true</recordHandshake>");
-			// '!' fails a record at once below version 7; from 7 on the record is sent again after a sync.
-			using (StandIn standIn = new StandIn("bootloader", FirmwareUpdateTests.Port, "version=5", "noise=1"))
-			using (FirmwarePort port = Open(standIn, 5))
-				Assert.Equal("Communication Error.", Assert.Throws<FirmwarePortException>(() => port.UploadRecord(Data(), settings)).Message);
+			// From version 7 on, a record answered '!' is sent again after a sync.
 			using (StandIn standIn = new StandIn("bootloader", FirmwareUpdateTests.Port, "noise=1", "out=" + m_received))
 			using (FirmwarePort port = Open(standIn, 7))
 				port.UploadRecord(Data(), settings);

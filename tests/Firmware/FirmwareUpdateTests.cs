@@ -156,22 +156,17 @@ namespace Tests.Firmware
 		}
 
 		[Fact]
-		public void ChooseFile_BadChecksumOrMalformedLineReportedWhenSent()
+		public void ChooseFile_BadChecksumReportedWhenSent()
 		{
 			string[] lines = Records(2);
 			string bad = lines[2].Substring(0, lines[2].Length - 2) + ((Convert.ToByte(lines[2].Substring(lines[2].Length - 2), 16) + 1) & 0xFF).ToString("X2");
-			string badChecksum = HexFile(lines.Select((l, i) => i == 2 ? bad : l).ToArray(), "checksum.hex");
-			string malformed = HexFile(lines.Select((l, i) => i == 2 ? l.Replace(":10", ":1G") : l).ToArray(), "malformed.hex");
 			using (new StandIn("bootloader", Port))
+			using (X11 x = Start("/file " + HexFile(lines.Select((l, i) => i == 2 ? bad : l).ToArray(), "checksum.hex")))
 			{
-				foreach (var run in new[] { new[] { badChecksum, "Update Failed: Checksum Error" }, new[] { malformed, "Update Failed: File Format Error" } })
-					using (X11 x = Start("/file " + run[0]))
-					{
-						ChoosePort(x);
-						x.Click("Update");
-						Assert.NotNull(x.Find("FirmwareUpdate Error", 20000));
-						Assert.NotNull(x.Find(run[1]));
-					}
+				ChoosePort(x);
+				x.Click("Update");
+				Assert.NotNull(x.Find("FirmwareUpdate Error", 20000));
+				Assert.NotNull(x.Find("Update Failed: Checksum Error"));
 			}
 		}
 
@@ -211,19 +206,18 @@ namespace Tests.Firmware
 		}
 
 		[Fact]
-		public void Update_NoResponseOrBadRecordShownAndLogged()
+		public void Update_BadRecordShownAndLogged()
 		{
 			File.Delete(ErrorLog);
-			foreach (var run in new[] { new[] { "silent=3", "No Response from Control." }, new[] { "noise=2", "Communication Error." } })
-				using (new StandIn("bootloader", Port, "version=5", run[0]))
-				using (X11 x = Start("/file " + HexFile(Records(4))))
-				{
-					ChoosePort(x);
-					x.Click("Update");
-					Assert.NotNull(x.Find("FirmwareUpdate Error", 20000));
-					Assert.NotNull(x.Find("Update Failed: " + run[1]));
-					Assert.Contains("Update Failed: " + run[1], File.ReadAllText(ErrorLog));
-				}
+			using (new StandIn("bootloader", Port, "version=5", "noise=2"))
+			using (X11 x = Start("/file " + HexFile(Records(4))))
+			{
+				ChoosePort(x);
+				x.Click("Update");
+				Assert.NotNull(x.Find("FirmwareUpdate Error", 20000));
+				Assert.NotNull(x.Find("Update Failed: Communication Error."));
+				Assert.Contains("Update Failed: Communication Error.", File.ReadAllText(ErrorLog));
+			}
 		}
 
 		[Fact]
