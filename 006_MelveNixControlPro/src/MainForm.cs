@@ -101,6 +101,9 @@ namespace MelveNixControlPro
       m_mdiclient.ControlAdded += new ControlEventHandler(OnMdiClient_ControlAdded);
       m_mdiclient.ControlRemoved += new ControlEventHandler(OnMdiClient_ControlRemoved);
 
+      // Under Mono an empty StatusStrip sizes itself to no height and is never shown, which leaves
+      // the MdiClient stacked above the explorer toolbar; it keeps its designer height here.
+      m_statusStrip.AutoSize = false;
       // Undocks the MdiClient so it sits beside the explorer toolbar instead of filling the form.
       PositionMdiClient();
 
@@ -551,6 +554,8 @@ namespace MelveNixControlPro
       m_formContainer.Clear();
 
       m_deviceExplorerPanel.Controls.Remove(m_ideviceExplorer.GetControl());
+      // Ends the polling of the data channel LoadDeviceLibrary opened for this device.
+      m_ideviceExplorer.GetDataChannel().Close();
       m_deviceTSLabel.Text = "MelveNix Device";
       m_deviceWebSiteTSButton.ToolTipText = "";
       m_ideviceExplorer = null;

@@ -846,12 +846,14 @@ namespace MelveNixControlPro
             {
                 if (m_port == value) { return; }
 
-                m_port = value;
-
-                if (m_port == null)
+                // Devices are cleared while the old port is still set: removing the selected node
+                // selects the next one, whose AfterSelect clears that port's requests.
+                if (value == null)
                 {
                     Initialize();
                 }
+
+                m_port = value;
 
                 m_stateMachineTimer.Enabled = (m_port != null);
             }

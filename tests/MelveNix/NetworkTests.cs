@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using LORRIRIA;
@@ -10,13 +11,12 @@ using Xunit;
 namespace Tests.MelveNix
 {
 	/// <summary>
-	/// Network > Connect, discovery, the debug window and Disconnect against the boiler stand-in on /dev/ttyUSB13.
+	/// Network > Connect, discovery, the debug window and Disconnect against the boiler stand-ins on /dev/ttyUSB13..15.
 	/// </summary>
 	public class NetworkTests
 	{
 		/// <summary>
-		/// Network > Connect as the menu runs it: the Connect dialog is answered with the stand-in's
-		/// port, no parity (a pseudo-terminal has none) and search-all addressing.
+		/// Starts MainForm and runs Network > Connect on it (see the other Connect).
 		/// </summary>
 		public static MainForm Connect(string portName, Action<ConnectDialog> more = null)
 		{
@@ -25,6 +25,20 @@ namespace Tests.MelveNix
 			// The product libraries are built into bin/, beside the program (not beside the test runner).
 			Ui.Get<MelveNixLibraryManager>(form, "m_libraryManager").DefaultDirectory = System.IO.Path.Combine(StandIn.Root, "bin");
 			form.Show();
+			// From the start the screen shows the explorer's tree and device panel beside the MDI area, not the MDI area over them.
+			Control tree = Ui.Get<TreeView>(Ui.Get<NetworkExplorer>(form, "m_networkExplorer"), "m_treeView");
+			Control device = Ui.Get<Control>(form, "m_deviceExplorerPanel");
+			Assert.True(Ui.WaitFor(() => Shown(tree) == tree.BackColor.ToArgb() && Shown(device) == device.BackColor.ToArgb(), 5000));
+			Connect(form, portName, more);
+			return form;
+		}
+
+		/// <summary>
+		/// Network > Connect as the menu runs it: the Connect dialog is answered with the stand-in's
+		/// port, no parity (a pseudo-terminal has none) and search-all addressing.
+		/// </summary>
+		static void Connect(MainForm form, string portName, Action<ConnectDialog> more)
+		{
 			bool listed = false;
 			Ui.OnShown<ConnectDialog>(dlg =>
 			{
@@ -39,13 +53,27 @@ namespace Tests.MelveNix
 			});
 			Ui.Call(form, "ExecuteMenuItem", MainMenuItemID.NetworkConnect);
 			Assert.True(listed);
-			return form;
 		}
 
+		/// <summary>The colour the screen shows at the middle of a control.</summary>
+		static int Shown(Control control)
+		{
+			using (Bitmap bitmap = new Bitmap(1, 1))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			{
+				g.CopyFromScreen(control.PointToScreen(new Point(control.Width / 2, control.Height / 2)), Point.Empty, new Size(1, 1));
+				return bitmap.GetPixel(0, 0).ToArgb();
+			}
+		}
+
+		/// <summary>
+		/// Connect, Disconnect with several devices found and one selected, Connect again and select another
+		/// device: each device's polling ends when its library closes, and the devices are found again.
+		/// </summary>
 		[Fact]
 		public void ConnectOpensPortAndDisconnectClosesIt()
 		{
-			using (StandIn standIn = new StandIn("boiler", 13))
+			using (StandIn standIn = new StandIn("boiler", 13, "1:KNSX", "2:PELTARIA"))
 			using (MainForm form = Connect(standIn.PortName))
 			{
 				MelveNixPort port = Ui.Get<MelveNixPort>(form, "m_port");
@@ -53,10 +81,28 @@ namespace Tests.MelveNix
 				Assert.Equal(standIn.PortName, Program.Settings.NetworkPortName);
 				Assert.Equal(ModbusParity.None.ToString(), Program.Settings.NetworkParity);
 				Assert.Equal(0, Program.Settings.NetworkAddress);
+				NetworkExplorer explorer = Ui.Get<NetworkExplorer>(form, "m_networkExplorer");
+				TreeView tree = Ui.Get<TreeView>(explorer, "m_treeView");
+				Func<MelveNixDataChannel> channel = () => Ui.Get<IMelveNixDeviceExplorer>(form, "m_ideviceExplorer").GetDataChannel();
+				Assert.True(Ui.WaitFor(() => explorer.DeviceCount == 2, 60000));
 
+				// Device 1, selected when it was found, polls until Disconnect.
+				MelveNixDataChannel first = channel();
+				Assert.True(first.IsOpen);
 				Ui.Call(form, "ExecuteMenuItem", MainMenuItemID.NetworkDisconnect);
 				Assert.False(port.IsOpen);
-				Assert.Null(Ui.Get<NetworkExplorer>(form, "m_networkExplorer").Port);
+				Assert.Null(explorer.Port);
+				Assert.Equal(0, explorer.DeviceCount);
+				Assert.False(first.IsOpen);
+
+				Connect(form, standIn.PortName, null);
+				Assert.True(port.IsOpen);
+				Assert.True(Ui.WaitFor(() => explorer.DeviceCount == 2, 60000));
+				first = channel();
+				tree.SelectedNode = tree.Nodes[0].Nodes.Find("Device2", false)[0];
+				Assert.Equal(MelveNixProductID.PELTARIA, channel().ProductID);
+				Assert.False(first.IsOpen);
+				Assert.True(channel().IsOpen);
 				form.Close();
 			}
 		}
