@@ -115,11 +115,11 @@ namespace MelveNixControlPro
 
       m_debugTSMenuItem.Visible = Program.DebugMode;
 
-      m_firmwareUpdatePath = Program.GetMelveNixFilePath("Firmware Update\\FirmwareUpdate.exe");
+      m_firmwareUpdatePath = Program.GetMelveNixFilePath(Path.Combine("Firmware Update", "FirmwareUpdate.exe"));
       // The Tag holds the executable path that OnLaunchFileMenuItem_Click starts.
       m_toolsFirmwareUpdateMenuItem.Tag = m_firmwareUpdatePath;
 
-      m_flashDriveCreatorPath = Program.GetMelveNixFilePath("Flash Drive Creator\\FlashDriveCreator.exe");
+      m_flashDriveCreatorPath = Program.GetMelveNixFilePath(Path.Combine("Flash Drive Creator", "FlashDriveCreator.exe"));
       m_toolsFlashDriveCreatorMenuItem.Tag = m_flashDriveCreatorPath;
 
       UpdateTitle();

@@ -1,25 +1,23 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Windows.Forms;
-using MelveNixControlPro;
+using System.Threading;
 using Xunit;
 
 namespace Tests.MelveNix
 {
 	public class ToolsTests
 	{
-		/// <summary>A FirmwareUpdate this test process started (from /proc), or 0.</summary>
-		static int FirmwareUpdateProcess()
+		/// <summary>A FirmwareUpdate that the given process started (from /proc), or 0.</summary>
+		static int FirmwareUpdateProcess(int parent)
 		{
-			string self = Process.GetCurrentProcess().Id.ToString();
 			foreach (string dir in Directory.GetDirectories("/proc"))
 			{
 				try
 				{
 					string stat = File.ReadAllText(Path.Combine(dir, "stat"));
 					string[] fields = stat.Substring(stat.LastIndexOf(')') + 2).Split(' ');	// state, ppid, ...
-					if (fields[1] == self && File.ReadAllText(Path.Combine(dir, "cmdline")).Contains("FirmwareUpdate.exe"))
+					if (fields[1] == parent.ToString() && File.ReadAllText(Path.Combine(dir, "cmdline")).Contains("FirmwareUpdate.exe"))
 						return int.Parse(Path.GetFileName(dir));
 				}
 				catch (IOException) { }
@@ -28,29 +26,26 @@ namespace Tests.MelveNix
 			return 0;
 		}
 
+		/// <summary>
+		/// The program from bin/, as installed: Tools > Firmware Update starts &lt;MelveNix&gt;/Firmware Update/FirmwareUpdate.exe
+		/// (the build links that folder to bin/), whose window opens.
+		/// </summary>
 		[Fact]
 		public void FirmwareUpdateIsLaunchedFromTheMelveNixFolder()
 		{
-			Ui.Set(typeof(Program), "m_showSplash", false);
-			using (MainForm form = new MainForm())
+			using (X11 program = new X11("MelveNixControlPro.exe", "/nosplash"))
 			{
-				form.Show();
-				ToolStripMenuItem tools = Ui.Get<ToolStripMenuItem>(form, "m_toolsMenuItem");
-				ToolStripMenuItem update = Ui.Get<ToolStripMenuItem>(form, "m_toolsFirmwareUpdateMenuItem");
-				// The installed layout: <MelveNix>\<this program's folder>, <MelveNix>\Firmware Update.
-				string installed = Path.Combine(Directory.GetParent(Application.StartupPath).FullName, "Firmware Update\\FirmwareUpdate.exe");
-				Assert.Equal(installed, update.Tag);
-				Ui.Call(form, "OnToolStripMenuItem_DropDownOpening", tools, EventArgs.Empty);
-				Assert.False(update.Enabled);	// not installed beside the test runner
-
-				Ui.Set(form, "m_firmwareUpdatePath", update.Tag = Path.Combine(StandIn.Root, "bin", "FirmwareUpdate.exe"));
-				Ui.Call(form, "OnToolStripMenuItem_DropDownOpening", tools, EventArgs.Empty);
-				Assert.True(update.Enabled);
-				Ui.Call(form, "OnLaunchFileMenuItem_Click", update, EventArgs.Empty);
-				int process = 0;
-				Assert.True(Ui.WaitFor(() => (process = FirmwareUpdateProcess()) != 0, 10000));
-				Process.GetProcessById(process).Kill();
-				form.Close();
+				X11.Window? main = program.Find("MelveNixControlPro v", 20000);
+				Assert.NotNull(main);
+				Thread.Sleep(1000);
+				program.Click(main.Value.X + main.Value.Width / 2, main.Value.Y + main.Value.Height / 2);
+				foreach (uint key in new uint[] { 0xffe9, 't', X11.Return })	// Alt, T (Tools): Firmware Update is the first item
+				{
+					program.Key(key);
+					Thread.Sleep(500);
+				}
+				Assert.NotNull(program.Find("Firmware Update", 30000));
+				Process.GetProcessById(FirmwareUpdateProcess(program.Process.Id)).Kill();
 			}
 		}
 	}
