@@ -113,7 +113,7 @@ namespace MelveNixControlPro
 
       m_restoreWindowState = WindowState;
 
-      m_debugTSMenuItem.Visible = Program.DebugMode;
+      m_debugTSMenuItem.Visible = false;
 
       m_firmwareUpdatePath = Program.GetMelveNixFilePath(Path.Combine("Firmware Update", "FirmwareUpdate.exe"));
       // The Tag holds the executable path that OnLaunchFileMenuItem_Click starts.

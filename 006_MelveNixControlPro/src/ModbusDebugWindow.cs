@@ -11,11 +11,7 @@ namespace MelveNixControlPro
     /// </summary>
     public class ModbusDebugWindow : Form, IModbusDebugWindow
     {
-        // Older lines are dropped so the list does not grow without end.
-        private const int MAX_LINES = 1000;
-
         private ListBox m_listBox = new ListBox();
-        private Button m_clearButton = new Button();
 
         public ModbusDebugWindow()
         {
@@ -28,12 +24,7 @@ namespace MelveNixControlPro
             m_listBox.HorizontalScrollbar = true;
             m_listBox.Font = new Font(FontFamily.GenericMonospace, 8.25F);
 
-            m_clearButton.Dock = DockStyle.Bottom;
-            m_clearButton.Text = "Clear";
-            m_clearButton.Click += delegate { m_listBox.Items.Clear(); };
-
             Controls.Add(m_listBox);
-            Controls.Add(m_clearButton);
         }
 
         /// <summary>
@@ -52,8 +43,6 @@ namespace MelveNixControlPro
 
             m_listBox.BeginUpdate();
             m_listBox.Items.Add(string.Format("{0:HH:mm:ss.fff} {1}", DateTime.Now, message));
-            while (m_listBox.Items.Count > MAX_LINES)
-                m_listBox.Items.RemoveAt(0);
             m_listBox.TopIndex = m_listBox.Items.Count - 1;
             m_listBox.EndUpdate();
         }

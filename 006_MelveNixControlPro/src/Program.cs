@@ -10,7 +10,6 @@ namespace MelveNixControlPro
     {
         private static bool m_normalExit = false;
         private static bool m_showSplash = true;
-        private static bool m_debugMode = false;
 
         private static string m_openFile = string.Empty;
 
@@ -29,8 +28,6 @@ namespace MelveNixControlPro
 
                 if (arg == "/nosplash")
                     m_showSplash = false;
-                else if (arg == "/debug")
-                    m_debugMode = true;
                 else
                     m_openFile = args[i];
             }
@@ -68,14 +65,6 @@ namespace MelveNixControlPro
 
             if (e.IsTerminating)
                 Application.Exit();
-        }
-
-        /// <summary>
-        /// /debug shows the Debug menu (Modbus Debug Window).
-        /// </summary>
-        public static bool DebugMode
-        {
-            get { return m_debugMode; }
         }
 
         public static MainForm MainForm

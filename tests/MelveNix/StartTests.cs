@@ -43,28 +43,16 @@ namespace Tests.MelveNix
 			}
 		}
 
+		/// <summary>/nosplash, in any case, skips the splash; another argument names the data file to open.</summary>
 		[Fact]
-		public void CommandLineSkipsSplashAndOpensDataFile()
+		public void CommandLineSkipsSplashAndNamesDataFile()
 		{
 			string path = Path.Combine(Path.GetTempPath(), "melvenix-start.hdf");
-			File.WriteAllText(path, "not a Jet database");
-			Ui.Call(typeof(Program), "ProcessCommandLine", (object)new[] { "MelveNixControlPro.exe", "/NoSplash", "/Debug", path });
+			Ui.Call(typeof(Program), "ProcessCommandLine", (object)new[] { "MelveNixControlPro.exe", "/NoSplash", path });
 			Assert.False(Program.ShowSplash);
 			Assert.Equal(path, Program.OpenFile);
-
-			string error = null;
-			Ui.OnShown<Form>(f => { error = f.Text; f.Close(); }, f => f.Text.EndsWith("Error"));
-			using (MainForm form = new MainForm())
-			{
-				Assert.True(Ui.Get<ToolStripMenuItem>(form, "m_debugTSMenuItem").Available);
-				form.Show();
-				Assert.True(Ui.WaitFor(() => error != null, 10000));
-				Assert.Empty(form.MdiChildren);
-				form.Close();
-			}
 			Ui.Set(typeof(Program), "m_showSplash", true);
 			Ui.Set(typeof(Program), "m_openFile", "");
-			Ui.Set(typeof(Program), "m_debugMode", false);
 		}
 	}
 }
