@@ -5,13 +5,10 @@ using System.Windows.Forms;
 namespace MelveNixControlPro
 {
     /// <summary>
-    /// Edits the phone number a modem location dials. Only the characters a modem dials are kept:
-    /// digits, * and #, the comma pause, W (wait for dial tone) and the separators ( ) - and space.
+    /// Edits the phone number a modem location dials.
     /// </summary>
     public class ModemPhoneNumberDialog : Form
     {
-        private const string DIAL_CHARACTERS = "0123456789*#,Ww()- ";
-
         private Label m_phoneLabel = new Label();
         private TextBox m_phoneTextBox = new TextBox();
         private Button m_okButton = new Button();
@@ -31,7 +28,6 @@ namespace MelveNixControlPro
             m_phoneLabel.Text = "Phone number:";
             m_phoneTextBox.SetBounds(102, 12, 178, 20);
             m_phoneTextBox.MaxLength = 50;
-            m_phoneTextBox.KeyPress += OnPhoneTextBox_KeyPress;
             m_okButton.SetBounds(124, 45, 75, 23);
             m_okButton.Text = "OK";
             m_okButton.DialogResult = DialogResult.OK;
@@ -48,11 +44,6 @@ namespace MelveNixControlPro
         {
             get { return m_phoneTextBox.Text; }
             set { m_phoneTextBox.Text = value ?? string.Empty; }
-        }
-
-        private void OnPhoneTextBox_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            e.Handled = !char.IsControl(e.KeyChar) && (DIAL_CHARACTERS.IndexOf(e.KeyChar) < 0);
         }
     }
 }

@@ -5,8 +5,7 @@ using System.Windows.Forms;
 namespace MelveNixControlPro
 {
     /// <summary>
-    /// Shows the program's name and version; it closes itself after DisplayTimer milliseconds, or
-    /// at a click.
+    /// Shows the program's name and version; it closes itself after DisplayTimer milliseconds.
     /// </summary>
     public class SplashForm : Form
     {
@@ -35,22 +34,19 @@ namespace MelveNixControlPro
 
             Controls.Add(m_titleLabel);
             Controls.Add(m_versionLabel);
-            m_titleLabel.Click += OnClick;
-            m_versionLabel.Click += OnClick;
 
-            m_timer.Tick += OnClick;
+            m_timer.Tick += OnTimer_Tick;
         }
 
         /// <summary>
-        /// Milliseconds the splash stays up once shown; 0 keeps it until it is clicked.
+        /// Milliseconds the splash stays up once shown; 0 keeps it up.
         /// </summary>
         public int DisplayTimer
         {
-            get { return m_timer.Interval; }
             set { m_timer.Interval = Math.Max(1, value); m_timer.Enabled = (value > 0); }
         }
 
-        private void OnClick(object sender, EventArgs e)
+        private void OnTimer_Tick(object sender, EventArgs e)
         {
             m_timer.Stop();
             Close();
