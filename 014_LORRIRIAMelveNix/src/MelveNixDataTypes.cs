@@ -282,7 +282,7 @@ namespace LORRIRIA.MelveNix
 
     /// <summary>
     /// This is a fixed table, not driven by the attributes. Several Modbus types share one result,
-    /// for example Word and ASCII both give Integer, so the mapping cannot be reversed. Anything
+    /// for example Int16 and Float32 both give Real, so the mapping cannot be reversed. Anything
     /// not listed gives None.
     /// </summary>
     public                static  MelveNixDbType  FromModbusDataType        (LORRIRIA.Modbus.ModbusDataType modbusDataType)

@@ -32,7 +32,7 @@ namespace Tests.MelveNix
 			Assert.IsType<DocumentFormatException>(e);
 			Assert.Contains("OleDbConnection", e.InnerException.StackTrace);
 			GC.Collect();
-			GC.WaitForPendingFinalizers();	// its finalizer throws too (MelveNixControlPro's App.config)
+			GC.WaitForPendingFinalizers();	// its finalizer throws too (tests/App.config keeps that from ending the runner)
 
 			// An extension the data file does not take is left alone, without an error.
 			using (MainForm form = Start())
