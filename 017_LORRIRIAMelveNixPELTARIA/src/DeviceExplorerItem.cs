@@ -270,7 +270,9 @@ namespace LORRIRIA.MelveNix.PELTARIA
 				imageHeight = m_imageList.ImageSize.Height;
 			}
 
-			Graphics g = CreateGraphics();
+			// The screen's Graphics: this runs from the constructor too, and a handle created there,
+			// before the item has a parent, is never placed under Mono.
+			Graphics g = Graphics.FromHwnd( IntPtr.Zero );
 			SizeF szLabel = g.MeasureString( m_label.Text, m_label.Font );
 			// The 5% slack keeps the measured text from being clipped.
 			int labelWidth = (int)( 1.05f * szLabel.Width );

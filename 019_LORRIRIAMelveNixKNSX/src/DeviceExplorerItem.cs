@@ -249,9 +249,9 @@ namespace LORRIRIA.MelveNix.KNSX
                 iWidth = m_imageList.ImageSize.Width;
                 iHeight = m_imageList.ImageSize.Height;
             }
-            // MeasureString needs a Graphics tied to this control; it is called from the
-            // constructor too, so the control's handle may be created here.
-            Graphics g = this.CreateGraphics();
+            // MeasureString uses the screen's Graphics: this runs from the constructor too, and a
+            // handle created there, before the item has a parent, is never placed under Mono.
+            Graphics g = Graphics.FromHwnd(IntPtr.Zero);
             SizeF labelSize = g.MeasureString(m_label.Text, m_label.Font);
             // The measured text size gets 5% extra so the label does not clip or wrap. Example: 80
             // x 40 measured gives a label of 84 x 42.

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using LORRIRIA;
 using LORRIRIA.MelveNix;
@@ -128,6 +129,25 @@ namespace Tests.Products
 		public static Timer OnShown(string typeName, Action<Form> answer)
 		{
 			return OnShown<Form>(answer, f => f.GetType().Name == typeName);
+		}
+
+		[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+		[DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+		[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
+		[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
+		static IntPtr s_display;
+
+		/// <summary>Clicks the screen at this point of the control, as the user's mouse does (the X server sends the
+		/// click to the window that shows there).</summary>
+		public static void Click(Control control, System.Drawing.Point point)
+		{
+			point = control.PointToScreen(point);
+			if (s_display == IntPtr.Zero) s_display = XOpenDisplay(IntPtr.Zero);
+			XTestFakeMotionEvent(s_display, -1, point.X, point.Y, UIntPtr.Zero);
+			XTestFakeButtonEvent(s_display, 1, true, UIntPtr.Zero);
+			XTestFakeButtonEvent(s_display, 1, false, UIntPtr.Zero);
+			XFlush(s_display);
+			WaitFor(() => false, 300);
 		}
 
 		/// <summary>Pumps messages until the condition holds or the time is up.</summary>
