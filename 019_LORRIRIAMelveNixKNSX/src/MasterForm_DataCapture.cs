@@ -494,7 +494,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			this.m_intervalPanel.Location = new System.Drawing.Point(86, 107);
 			this.m_intervalPanel.Name = "m_intervalPanel";
 			this.m_intervalPanel.Padding = new System.Windows.Forms.Padding(0, 0, 5, 0);
-			this.m_intervalPanel.Size = new System.Drawing.Size(252, 21);
+			this.m_intervalPanel.Size = new System.Drawing.Size(252, 23);
 			this.m_intervalPanel.TabIndex = 8;
 			// 
 			// label3

@@ -124,8 +124,16 @@ namespace Tests.Products
 			{
 				host.Menu("Master");
 				Form form = Mdi(host, "MasterForm");
-				Host.Get<TabControl>(form, "m_tabControl").SelectedTab = Host.Get<TabPage>(form, "m_dataCaptureTabPage");
 				Control capture = Host.Get<Control>(form, "m_dataCaptureControl");
+				IntegerUpDown hours = Host.Get<IntegerUpDown>(capture, "m_hoursUpDown"), seconds = Host.Get<IntegerUpDown>(capture, "m_secondsUpDown");
+				// The tab lays its interval boxes out once and paints; boxes that fought their panel over their height
+				// would keep the form from ever painting again (the count ends such a fight, so the test fails, not hangs).
+				int resizes = 0;
+				foreach (IntegerUpDown box in new[] { hours, Host.Get<IntegerUpDown>(capture, "m_minutesUpDown"), seconds })
+					box.Resize += delegate { if (++resizes >= 100) box.Dock = DockStyle.None; };
+				Host.Get<TabControl>(form, "m_tabControl").SelectedTab = Host.Get<TabPage>(form, "m_dataCaptureTabPage");
+				Host.WaitFor(() => false, 1000);
+				Assert.InRange(resizes, 0, 9);
 				ListBox points = Host.Get<ListBox>(capture, "m_dataPointsListBox");
 				Button start = Host.Get<Button>(capture, "m_startButton");
 				Assert.False(start.Enabled);
@@ -143,7 +151,6 @@ namespace Tests.Products
 				Assert.True(start.Enabled);
 
 				// The interval stays within 5 s and 24 h as the user steps it.
-				IntegerUpDown hours = Host.Get<IntegerUpDown>(capture, "m_hoursUpDown"), seconds = Host.Get<IntegerUpDown>(capture, "m_secondsUpDown");
 				Assert.Equal(5L, seconds.Value);
 				Host.Call(seconds, "OnKeyDown", new KeyEventArgs(Keys.Down));
 				Assert.Equal(5L, seconds.Value);
