@@ -449,8 +449,6 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
 			ReadRegisters();
 
-			UpdateSetpoints();
-
 			UpdateClock();
 		}
 

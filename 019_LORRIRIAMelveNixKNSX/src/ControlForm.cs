@@ -536,7 +536,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
         private void WriteSetpoints()
         {
-            if (DataChannel == null) return;
+            // Loading the controls raises their ValueChanged; nothing is sent until all are loaded.
+            if (DataChannel == null || !m_setpointsLoaded) return;
 
             lock (m_lock)
             {

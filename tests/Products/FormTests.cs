@@ -178,6 +178,10 @@ namespace Tests.Products
 			}
 		}
 
+		/// <summary>
+		/// The control form loads the device's setpoints and sends none it has not loaded: the user's turn of the heat
+		/// knob writes the new setpoint, and the outdoor reset enable and curve stay as the device has them.
+		/// </summary>
 		[Fact]
 		public void ControlFormWritesSetpointToDevice()
 		{
@@ -189,31 +193,35 @@ namespace Tests.Products
 				var value = knob.GetType().GetProperty("Value");
 				Assert.True(Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000));
 
-				// Loading the knobs writes the setpoints back; a user's turn comes after those writes are answered.
+				// Once loaded the form rewrites its setpoints; the register cache drops a turn while a write is in
+				// flight, and the port takes only so many requests of one form, so the user turns the knob after.
 				MelveNixDataChannel channel = ((IMelveNixForm)form).GetDataChannel();
-				Assert.True(Host.WaitFor(() => (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
+				object regs = Host.Get<object>(form, "m_setpointRegs");
+				Assert.True(Host.WaitFor(() => !(bool)regs.GetType().GetProperty("Writing").GetValue(regs)
+					&& (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
 				value.SetValue(knob, 170.0);
 				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
+				Assert.Equal(1, channel["OAREnable"].AsDouble);
+				Assert.Equal(140, channel["OARWaterAtHighAirTemp"].AsDouble);
 			}
 		}
 
+		/// <summary>PELTARIA's control form writes nothing to the device until the user changes one of its controls.</summary>
 		[Fact]
-		public void PeltariaControlFormWritesSetpointToDevice()
+		public void PeltariaControlFormWritesOnlyWhenAControlChanges()
 		{
 			using (Host host = new Host(18, 2, "2:PELTARIA"))
 			{
 				host.Menu("Control");
 				Form form = Mdi(host, "ControlForm");
 				Control knob = Host.Get<Control>(form, "m_heatSetpointTempKnob");
-				var value = knob.GetType().GetProperty("Value");
-				Assert.True(Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000));
-
-				// This form sets its knob from the device on every tick, which writes the setpoints back each time; the
-				// register cache drops a turn while a write is in flight (the port's count misses that one), so turn between writes.
-				object regs = Host.Get<object>(form, "m_setpointRegs");
-				Assert.True(Host.WaitFor(() => !(bool)regs.GetType().GetProperty("Writing").GetValue(regs), 10000));
-				value.SetValue(knob, 170.0);
 				MelveNixDataChannel channel = ((IMelveNixForm)form).GetDataChannel();
+				// The knobs take input once the form has read the setpoints; the curve stays as the device has it.
+				Assert.True(Host.WaitFor(() => (bool)knob.GetType().GetProperty("InputEnabled").GetValue(knob)
+					&& channel["OARWaterAtHighAirTemp"].AsDouble == 140, 20000));
+				Assert.False(Host.WaitFor(() => channel["OARWaterAtHighAirTemp"].AsDouble != 140, 3000));
+				Assert.True(Host.WaitFor(() => (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
+				knob.GetType().GetProperty("Value").SetValue(knob, 170.0);
 				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
 			}
 		}
