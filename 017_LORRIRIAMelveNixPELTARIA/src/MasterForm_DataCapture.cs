@@ -249,8 +249,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
                 // Field names are the item descriptions and must match the GroupAndDescription
                 // column names added in CreateDataFile.
                 m_writer.Fields[listBoxItem.Description].SetValue(value);
-                m_writer.Write();
             }
+            m_writer.Write();
 
             UpdateStatus();
         }
