@@ -64,7 +64,7 @@ namespace Tests.Products
 
 		/// <summary>
 		/// A password in the stand-in's settings, and display skip password off: the dialog asks until the
-		/// password matches, then enables the pages.
+		/// password matches, then enables the pages; Clear Password in their context menu locks them again.
 		/// </summary>
 		[Fact]
 		public void SettingsAsksForPasswordUntilItMatches()
@@ -72,7 +72,7 @@ namespace Tests.Products
 			using (Host host = new Host(17, 1, "1:KNSX:password=ABC123"))
 			{
 				int asked = 0;
-				bool valid = false;
+				bool valid = false, locked = false;
 				Timer answer = new Timer { Interval = 200 };
 				answer.Tick += delegate
 				{
@@ -85,14 +85,20 @@ namespace Tests.Products
 				answer.Start();
 				Host.OnShown("SettingsDialog", dlg =>
 				{
-					Host.WaitFor(() => Host.Get<bool>(dlg, "m_passwordValid"), 30000);
+					Control pages = Host.Get<Control>(dlg, "m_settingsPanel");
+					Host.WaitFor(() => Host.Get<bool>(dlg, "m_passwordValid") && pages.Enabled, 30000);
 					valid = Host.Get<bool>(dlg, "m_passwordValid");
+					ToolStripMenuItem clear = Host.Get<ToolStripMenuItem>(dlg, "m_clearPasswordTSMenuItem");
+					((ContextMenuStrip)clear.Owner).Show(dlg, System.Drawing.Point.Empty);
+					clear.PerformClick();
+					locked = Host.WaitFor(() => !pages.Enabled, 5000);
 					dlg.Close();
 				});
 				host.Menu("Settings");
 				answer.Stop();
 				Assert.Equal(2, asked);
 				Assert.True(valid);
+				Assert.True(locked);
 			}
 		}
 

@@ -263,6 +263,7 @@ namespace LORRIRIA.MelveNix.KNSX.Settings
 			this.m_clearPasswordTSMenuItem.Size = new System.Drawing.Size(160, 22);
 			this.m_clearPasswordTSMenuItem.Tag = "Lock";
 			this.m_clearPasswordTSMenuItem.Text = "Clear Password";
+			this.m_clearPasswordTSMenuItem.Click += new System.EventHandler(this.OnTSMenuItem_Click);
 			// 
 			// SettingsDialog
 			// 
