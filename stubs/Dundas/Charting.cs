@@ -11,27 +11,27 @@ using System.Windows.Forms;
 
 namespace Dundas.Charting.WinControl
 {
-    public enum AxisEnabled { Auto, True, False }
+    public enum AxisEnabled { True }
     public enum ChartColorPalette { None, Dundas, Pastel, Heatmap, Custom, PaletteCustom }
-    public enum ChartDashStyle { NotSet, Dash, DashDot, DashDotDot, Dot, Solid }
-    public enum ChartElementType { Nothing, DataPoint, PlottingArea, Axis, LegendItem, Title }
-    public enum ChartValueTypes { Auto, Double, Single, Int32, Int64, UInt32, UInt64, String, DateTime, Date, Time }
-    public enum DateTimeIntervalType { Auto, Number, Years, Months, Weeks, Days, Hours, Minutes, Seconds, Milliseconds, NotSet }
-    public enum GradientType { None, LeftRight, TopBottom, Center, DiagonalLeft, DiagonalRight, HorizontalCenter, VerticalCenter }
-    [Flags] public enum LabelsAutoFitStyle { None = 0, IncreaseFont = 1, DecreaseFont = 2, OffsetLabels = 4, LabelsAngleStep30 = 8, LabelsAngleStep45 = 16, LabelsAngleStep90 = 32, WordWrap = 64, StaggeredLabels = 128 }
-    public enum SeriesChartType { Point, Line, Spline, StepLine, FastLine, Bar, Column, Area, Pie }
-    public enum MarkerStyle { None, Square, Circle, Diamond, Triangle, Cross }
-    public enum LabelRow { First, Second }
-    public enum LabelMark { None, LineSideMark, Box }
-    [Flags] public enum GridTick { None = 0, TickMark = 1, Gridline = 2, All = 3 }
+    public enum ChartDashStyle { Solid, Dash, Dot }
+    /// <summary>What HitTest found; 0 when it found nothing.</summary>
+    public enum ChartElementType { DataPoint = 1 }
+    public enum ChartValueTypes { Auto, DateTime }
+    public enum DateTimeIntervalType { Auto, Number, Seconds }
+    public enum GradientType { DiagonalLeft, LeftRight, TopBottom }
+    [Flags] public enum LabelsAutoFitStyle { OffsetLabels = 1, LabelsAngleStep30 = 2, WordWrap = 4, StaggeredLabels = 8 }
+    public enum SeriesChartType { Line }
+    public enum MarkerStyle { Circle }
+    public enum LabelRow { First }
+    public enum LabelMark { None }
+    [Flags] public enum GridTick { TickMark = 1, Gridline = 2, All = 3 }
 
     /// <summary>A list whose items are also found by name.</summary>
     public class NamedCollection<T> : List<T> where T : class
     {
         private readonly Func<T, string> m_name;
-        internal Action Changed;
         internal NamedCollection(Func<T, string> name) { m_name = name; }
-        public new int Add(T item) { base.Add(item); Changed?.Invoke(); return Count - 1; }
+        public new int Add(T item) { base.Add(item); return Count - 1; }
         public T this[string name]
         {
             get { return this.FirstOrDefault(i => m_name(i) == name) ?? throw new ArgumentException("No element named " + name); }
@@ -60,34 +60,36 @@ namespace Dundas.Charting.WinControl
         public DateTimeIntervalType IntervalType { get; set; }
     }
 
-    public class Grid
+    public class TickMark
     {
         public bool Enabled { get; set; } = true;
-        public bool Disabled { get; set; }
         public double Interval { get; set; }
         public double IntervalOffset { get; set; }
         public DateTimeIntervalType IntervalOffsetType { get; set; }
         public DateTimeIntervalType IntervalType { get; set; }
+    }
+
+    public class Grid : TickMark
+    {
+        public bool Disabled { get; set; }
         public Color LineColor { get; set; } = Color.Black;
         public ChartDashStyle LineStyle { get; set; } = ChartDashStyle.Solid;
     }
 
-    public class TickMark : Grid { }
-
     public class CustomLabel
     {
-        public double From, To;
-        public string Text;
-        public LabelRow Row;
-        public LabelMark Mark;
-        public GridTick GridTicks;
+        internal double From, To;
+        internal string Text;
+        internal LabelRow Row;
+        internal LabelMark Mark;
+        internal GridTick GridTicks;
     }
 
     public class CustomLabelsCollection : List<CustomLabel>
     {
         public CustomLabel Add(double from, double to, string text)
         {
-            return Add(from, to, text, LabelRow.First, LabelMark.None, GridTick.None);
+            return Add(from, to, text, LabelRow.First, LabelMark.None, 0);
         }
         public CustomLabel Add(double from, double to, string text, LabelRow row, LabelMark mark, GridTick gridTick)
         {
@@ -166,7 +168,7 @@ namespace Dundas.Charting.WinControl
     {
         public double XValue { get; set; }
         public double[] YValues { get; set; } = new double[1];
-        public string AxisLabel { get; set; } = "";
+        internal string AxisLabel = "";
         public bool Empty { get; set; }
         public string ToolTip { get; set; } = "";
         public string LabelToolTip { get; set; } = "";
@@ -208,13 +210,9 @@ namespace Dundas.Charting.WinControl
         public Color BorderColor { get; set; } = Color.Empty;
         public ChartDashStyle BorderStyle { get; set; } = ChartDashStyle.Solid;
         public int BorderWidth { get; set; } = 1;
-        public SeriesChartType Type { get; set; } = SeriesChartType.Column;
-        /// <summary>The chart type by name ("Line", "StepLine"...), the same value as Type.</summary>
-        public string ChartType
-        {
-            get { return Type.ToString(); }
-            set { Type = (SeriesChartType)Enum.Parse(typeof(SeriesChartType), value); }
-        }
+        public SeriesChartType Type { get; set; }
+        /// <summary>The chart type by name ("Line", "StepLine"); every series is drawn as a line.</summary>
+        public string ChartType { get; set; } = "Line";
         public string CustomAttributes { get; set; } = "";
         public bool Enabled { get; set; } = true;
         public string LegendText { get; set; } = "";
@@ -253,8 +251,8 @@ namespace Dundas.Charting.WinControl
 
     public class ChartGraphics
     {
-        public ChartGraphics(Graphics graphics) { Graphics = graphics; }
-        public Graphics Graphics { get; }
+        internal ChartGraphics(Graphics graphics) { Graphics = graphics; }
+        internal Graphics Graphics { get; }
         public SizeF MeasureString(string text, Font font) { return Graphics.MeasureString(text, font); }
         public void DrawString(string text, Font font, Brush brush, PointF point, StringFormat format)
         {
@@ -264,7 +262,7 @@ namespace Dundas.Charting.WinControl
 
     public class ChartPaintEventArgs : EventArgs
     {
-        public ChartPaintEventArgs(ChartGraphics chartGraphics) { ChartGraphics = chartGraphics; }
+        internal ChartPaintEventArgs(ChartGraphics chartGraphics) { ChartGraphics = chartGraphics; }
         public ChartGraphics ChartGraphics { get; }
     }
 
@@ -314,8 +312,8 @@ namespace Dundas.Charting.WinControl
         public Color[] PaletteCustomColors { get; set; } = new Color[0];
         public Color BackGradientEndColor { get; set; }
         public GradientType BackGradientType { get; set; }
-        public Color BorderLineColor { get; set; } = Color.Black;
-        public ChartDashStyle BorderLineStyle { get; set; } = ChartDashStyle.NotSet;
+        public Color BorderLineColor { get; set; } = Color.Empty;
+        public ChartDashStyle BorderLineStyle { get; set; }
         public int BorderLineWidth { get; set; } = 1;
 
         public event EventHandler<ChartPaintEventArgs> PrePaint;
@@ -433,7 +431,7 @@ namespace Dundas.Charting.WinControl
                     y += Font.Height;
                 }
             }
-            if (BorderLineStyle != ChartDashStyle.NotSet)
+            if (!BorderLineColor.IsEmpty && BorderLineWidth > 0)
                 using (Pen pen = new Pen(BorderLineColor, BorderLineWidth))
                     g.DrawRectangle(pen, 0, 0, Width - 1, Height - 1);
             PostPaint?.Invoke(this, args);
