@@ -32,12 +32,15 @@ namespace Tests
 		[DllImport("libX11.so.6")] static extern int XGetWindowAttributes(IntPtr display, IntPtr w, byte[] attributes);
 		[DllImport("libX11.so.6")] static extern byte XKeysymToKeycode(IntPtr display, UIntPtr keysym);
 		[DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+		[DllImport("libX11.so.6")] static extern IntPtr XSetErrorHandler(ErrorHandler handler);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool press, UIntPtr delay);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, UIntPtr delay);
 		[DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, UIntPtr delay);
 
 		public const uint Return = 0xff0d, Tab = 0xff09, Escape = 0xff1b, Home = 0xff50, Down = 0xff54;
 
+		delegate int ErrorHandler(IntPtr display, IntPtr error);
+		static readonly ErrorHandler s_ignore = (display, error) => 0;
 		static IntPtr s_display;
 		IntPtr m_display;
 
@@ -51,6 +54,8 @@ namespace Tests
 				s_display = XOpenDisplay(IntPtr.Zero);
 			if (s_display == IntPtr.Zero)
 				throw new InvalidOperationException("no X display (run the tests under xvfb-run)");
+			// A window can close while Windows() walks the tree; Xlib's default handler would end the runner.
+			XSetErrorHandler(s_ignore);
 			m_display = s_display;
 			string bin = Path.Combine(StandIn.Root, "bin");
 			string path = Path.IsPathRooted(exe) ? exe : Path.Combine(bin, exe);

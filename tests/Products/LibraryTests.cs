@@ -39,6 +39,7 @@ namespace Tests.Products
 				Assert.True(Host.WaitFor(() => (rows = list.Controls.Cast<Control>().Where(c => c.Visible && c.GetType().Name == "DeviceExplorerItem").ToArray()).Length == boilers, 20000));
 				Assert.All(rows, row => Assert.Equal(list.PointToScreen(row.Location), row.PointToScreen(Point.Empty)));
 				Control last = rows.OrderBy(row => (int)row.GetType().GetProperty("ItemID").GetValue(row)).Last();
+				list.ScrollControlIntoView(last);	// as the user scrolls the list to it
 				Host.Click(last, new Point(5, last.Height / 2));
 				Assert.True(Host.WaitFor(() => host.Form.MdiChildren.Any(f => f.GetType().Name == form), 20000));
 			}
