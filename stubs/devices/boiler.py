@@ -64,8 +64,9 @@ class Boiler:
         self.company, self.product, self.version, self.pid, members = PRODUCTS[product]
         self.clock_offset = 0.0
         # Holding 40001-40009: heat demand, setpoint timer, setpoint F, OAR enable, OAR setpoint F,
-        # OAR curve (x0.01 F): water at high OA, high OA, water at low OA, low OA; 40010-40017 clock set.
-        self.holding = [0, 0, 180, 1, 68, 14000, 7000, 18000, 1000] + [0] * 8
+        # OAR curve (whole F, as the control forms and settings read and write it): water at high OA, high OA,
+        # water at low OA, low OA; 40010-40017 clock set.
+        self.holding = [0, 0, 180, 1, 68, 140, 70, 180, 10] + [0] * 8
         inputs = [0] * INPUTS
         count = members + 1
         inputs[0:8] = [count, 4550, 16500, 17000, 15000, 4500, 0, 0]

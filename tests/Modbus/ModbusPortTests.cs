@@ -55,7 +55,7 @@ namespace Tests.Modbus
 			Assert.Equal(ModbusError.NoError, write.Error);
 			Assert.Equal(new ushort[] { 7000, 6500 }, m_port.ReadHoldingRegisters(5, 2).Values);
 			// The other slave keeps its own registers.
-			Assert.Equal(new ushort[] { 14000 }, m_port.ReadHoldingRegisters(3, 5, 1).Values);
+			Assert.Equal(new ushort[] { 140 }, m_port.ReadHoldingRegisters(3, 5, 1).Values);
 		}
 
 		[Fact]

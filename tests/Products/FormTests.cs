@@ -180,7 +180,8 @@ namespace Tests.Products
 
 		/// <summary>
 		/// The control form loads the device's setpoints and sends none it has not loaded: the user's turn of the heat
-		/// knob writes the new setpoint, and the outdoor reset enable and curve stay as the device has them.
+		/// knob writes the new setpoint, and the outdoor reset enable and curve stay as the device has them, also
+		/// when the form closes.
 		/// </summary>
 		[Fact]
 		public void ControlFormWritesSetpointToDevice()
@@ -190,8 +191,9 @@ namespace Tests.Products
 				host.Menu("Control");
 				Form form = Mdi(host, "ControlForm");
 				Control knob = Host.Get<Control>(form, "m_heatSetpointTempKnob");
+				Control curve = Host.Get<Control>(form, "m_oarWaterAtHighAirTempKnob");
 				var value = knob.GetType().GetProperty("Value");
-				Assert.True(Host.WaitFor(() => (double)value.GetValue(knob) == 180, 20000));
+				Assert.True(Host.WaitFor(() => (double)value.GetValue(knob) == 180 && (double)value.GetValue(curve) == 140, 20000));
 
 				// Once loaded the form rewrites its setpoints; the register cache drops a turn while a write is in
 				// flight, and the port takes only so many requests of one form, so the user turns the knob after.
@@ -201,9 +203,16 @@ namespace Tests.Products
 					&& (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
 				value.SetValue(knob, 170.0);
 				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
-				Assert.Equal(1, channel["OAREnable"].AsDouble);
-				Assert.Equal(140, channel["OARWaterAtHighAirTemp"].AsDouble);
+				form.Close();
+				Assert.True(Host.WaitFor(() => (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
+				Assert.Equal(new ushort[] { 1, 68, 140, 70, 180, 10 }, Setpoints(channel).Skip(3).ToArray());
 			}
+		}
+
+		/// <summary>Holding registers 40001-40009 as the device keeps them.</summary>
+		static ushort[] Setpoints(MelveNixDataChannel channel)
+		{
+			return channel.Port.ReadHoldingRegisters(channel.ModbusAddress, 0, 9).Values;
 		}
 
 		/// <summary>PELTARIA's control form writes nothing to the device until the user changes one of its controls.</summary>
@@ -216,10 +225,9 @@ namespace Tests.Products
 				Form form = Mdi(host, "ControlForm");
 				Control knob = Host.Get<Control>(form, "m_heatSetpointTempKnob");
 				MelveNixDataChannel channel = ((IMelveNixForm)form).GetDataChannel();
-				// The knobs take input once the form has read the setpoints; the curve stays as the device has it.
-				Assert.True(Host.WaitFor(() => (bool)knob.GetType().GetProperty("InputEnabled").GetValue(knob)
-					&& channel["OARWaterAtHighAirTemp"].AsDouble == 140, 20000));
-				Assert.False(Host.WaitFor(() => channel["OARWaterAtHighAirTemp"].AsDouble != 140, 3000));
+				// The knobs take input once the form has read the setpoints; the device keeps its own (setpoint 180).
+				Assert.True(Host.WaitFor(() => (bool)knob.GetType().GetProperty("InputEnabled").GetValue(knob), 20000));
+				Assert.False(Host.WaitFor(() => Setpoints(channel)[2] != 180, 3000));
 				Assert.True(Host.WaitFor(() => (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
 				knob.GetType().GetProperty("Value").SetValue(knob, 170.0);
 				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
