@@ -233,6 +233,7 @@ namespace MelveNixControlPro
 			if (dlg.ShowDialog(this) == DialogResult.OK)
 			{
 				PopulateModemLocationComboBox(this.m_modemLocationComboBox);
+				UpdateInterface();
 			}
 		}
 		/// <summary>

@@ -142,24 +142,42 @@ namespace Tests.MelveNix
 			}
 		}
 
+		/// <summary>
+		/// A first modem location is added through the Connect dialog's Locations button, which enables OK;
+		/// the modem dials it before Modbus.
+		/// </summary>
 		[Fact]
 		public void ModemLocationIsDialedBeforeModbus()
 		{
-			ModemLocation location = new ModemLocation { Name = "Boiler room", PhoneNumber = "5550100", ModemInitialize = "ATE0" };
-			ModemLocationList locations = Program.Settings.GetModemLocations();
-			locations.Add(location);
-			Program.Settings.SetModemLocations(locations);
-			bool connected = false;
+			string name = "Boiler room";
+			bool connected = false, okEnabled = false;
 			Ui.OnShown<ModbusModemDialer>(dialer => Assert.True(Ui.WaitFor(() => connected = dialer.Connected, 10000)));
 			using (StandIn standIn = new StandIn("boiler", 15, "modem", "7:PELTARIA"))
 			using (MainForm form = Connect(standIn.PortName, dlg =>
 				{
 					Ui.Get<CheckBox>(dlg, "m_modemCheckBox").Checked = true;
-					Ui.Get<ComboBox>(dlg, "m_modemLocationComboBox").SelectedValue = location.ID;
+					Ui.OnShown<OptionsDialog>(options =>
+					{
+						Ui.OnShown<ModemLocationDialog>(location =>
+						{
+							Ui.Get<TextBox>(location, "m_nameTextBox").Text = name;
+							Ui.Get<TextBox>(location, "m_modemTextBox").Text = "ATE0";
+							Ui.OnShown<ModemPhoneNumberDialog>(phone => { phone.PhoneNumber = "5550100"; Ui.Click(phone, "m_okButton"); });
+							Ui.Click(location, "m_phoneButton");
+							Ui.Click(location, "m_okButton");
+						});
+						Ui.Click(options, "m_addLocationButton");
+						Ui.Click(options, "m_okButton");
+					});
+					Ui.Click(dlg, "m_locationsButton");
+					if (!(okEnabled = Ui.Get<Button>(dlg, "m_okButton").Enabled)) dlg.Close();	// else the dialog stays open
+					ComboBox box = Ui.Get<ComboBox>(dlg, "m_modemLocationComboBox");
+					box.SelectedItem = box.Items.Cast<ModemLocation>().First(l => l.Name == name);
 					Ui.Get<CheckBox>(dlg, "m_addressCheckBox").Checked = true;	// a fixed address, not search all
 					Ui.Get<NumericUpDown>(dlg, "m_addressUpDown").Value = 7;
 				}))
 			{
+				Assert.True(okEnabled);
 				Assert.True(connected);
 				Assert.True(Ui.Get<MelveNixPort>(form, "m_port").IsOpen);
 				// Modbus passes once the modem has connected; the explorer pings only address 7.
@@ -168,7 +186,8 @@ namespace Tests.MelveNix
 				Assert.True(Ui.WaitFor(() => explorer.DeviceCount == 1, 20000));
 				form.Close();
 			}
-			locations.Remove(location.ID);
+			ModemLocationList locations = Program.Settings.GetModemLocations();
+			locations.Remove(locations.First(l => l.Name == name).ID);
 			Program.Settings.SetModemLocations(locations);
 			Program.Settings.Save();
 		}
