@@ -158,15 +158,7 @@ namespace Tests.MelveNix
 					Ui.Get<CheckBox>(dlg, "m_modemCheckBox").Checked = true;
 					Ui.OnShown<OptionsDialog>(options =>
 					{
-						Ui.OnShown<ModemLocationDialog>(location =>
-						{
-							Ui.Get<TextBox>(location, "m_nameTextBox").Text = name;
-							Ui.Get<TextBox>(location, "m_modemTextBox").Text = "ATE0";
-							Ui.OnShown<ModemPhoneNumberDialog>(phone => { phone.PhoneNumber = "5550100"; Ui.Click(phone, "m_okButton"); });
-							Ui.Click(location, "m_phoneButton");
-							Ui.Click(location, "m_okButton");
-						});
-						Ui.Click(options, "m_addLocationButton");
+						OptionsTests.AddLocation(options, name, "ATE0", "5550100");
 						Ui.Click(options, "m_okButton");
 					});
 					Ui.Click(dlg, "m_locationsButton");

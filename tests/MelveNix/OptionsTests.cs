@@ -18,6 +18,20 @@ namespace Tests.MelveNix
 			return new MelveNixControlPro.ProgramSettings().GetModemLocations().FirstOrDefault(l => l.Name == name);
 		}
 
+		/// <summary>Adds a location on the options dialog's modem page as a user does: Add, then the location and phone dialogs.</summary>
+		public static void AddLocation(OptionsDialog options, string name, string modemInitialize, string phoneNumber)
+		{
+			Ui.OnShown<ModemLocationDialog>(location =>
+			{
+				Ui.Get<TextBox>(location, "m_nameTextBox").Text = name;
+				Ui.Get<TextBox>(location, "m_modemTextBox").Text = modemInitialize;
+				Ui.OnShown<ModemPhoneNumberDialog>(phone => { phone.PhoneNumber = phoneNumber; Ui.Click(phone, "m_okButton"); });
+				Ui.Click(location, "m_phoneButton");
+				Ui.Click(location, "m_okButton");
+			});
+			Ui.Click(options, "m_addLocationButton");
+		}
+
 		[Fact]
 		public void OptionsAreSavedAndReadBack()
 		{
@@ -29,16 +43,8 @@ namespace Tests.MelveNix
 				Ui.OnShown<OptionsDialog>(dlg =>
 				{
 					ComboBoxTool.SetSelectedValue(Ui.Get<ComboBox>(dlg, "m_tempUnitsComboxBox"), Units.DegreesCelcious, 0);
-					Ui.OnShown<ModemLocationDialog>(location =>
-					{
-						Ui.Get<TextBox>(location, "m_nameTextBox").Text = name;
-						Ui.Get<TextBox>(location, "m_modemTextBox").Text = "ATZ";
-						Ui.OnShown<ModemPhoneNumberDialog>(phone => { phone.PhoneNumber = "555-0100"; Ui.Click(phone, "m_okButton"); });
-						Ui.Click(location, "m_phoneButton");
-						Ui.Click(location, "m_okButton");
-					});
 					Ui.Get<TabControl>(dlg, "m_tabControl").SelectedIndex = 1;	// the modem page
-					Ui.Click(dlg, "m_addLocationButton");
+					AddLocation(dlg, name, "ATZ", "555-0100");
 					Ui.Click(dlg, "m_okButton");
 				});
 				Ui.Call(form, "ExecuteMenuItem", MainMenuItemID.ToolsOptions);
