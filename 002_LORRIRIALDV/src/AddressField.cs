@@ -32,11 +32,10 @@ namespace LORRIRIA.LDV
 		}
 
 		/// <summary>
-		/// With a length of 1, reading m_buffer[1] in GetAddressFieldType throws
-		/// IndexOutOfRangeException.
+		/// With a length of 2, GetAddressFieldType can read m_buffer[1].
 		/// </summary>
 		internal AddressField( Buffer buffer, int index  )
-			: this( buffer, index, 1, false )
+			: this( buffer, index, 2, false )
 		{
 			
 		}
