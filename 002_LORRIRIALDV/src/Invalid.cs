@@ -64,11 +64,12 @@ public class SNVTInvalid : SNVT {
 			string stripped = s;
 			StringReader sr = new StringReader(stripped);
 
-			// Skips the opening bracket; the spaces written by GetFormattedValue are not skipped,
-			// so only input without separators parses cleanly.
+			// Skips the opening bracket; the spaces written by GetFormattedValue are skipped
+			// in the loop, so input with or without separators parses.
 			sr.Read(c, 0, 1);
 
 			for (int i = 0; i < m_data.Length; i++) {
+				if (sr.Peek() == ' ') sr.Read();
 				sr.Read(c, 0, 2);
 				data[i] = Convert.ToByte(new String(c), 16);
 			}
