@@ -452,6 +452,8 @@ namespace LORRIRIA.LDV
                                             state = TxThreadState.Indication;
                                         }
                                     }
+                                    else
+                                        completionEvent = null;
                                 }
                                 else
                                 {
