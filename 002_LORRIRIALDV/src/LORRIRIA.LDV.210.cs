@@ -15,13 +15,13 @@ namespace LORRIRIA.LDV
     {
         private const byte SIZE = 6;
 
-        private const byte DECIMALS_MASK = 0x03;
+        private const byte DECIMALS_MASK = 0x07;
         private const byte DECIMALS_MIN = 0x00;
         /// <summary>
-        /// Only the two low bits are kept from the wire or the property, so decimals run from 0 to
-        /// 3. The text form accepts values up to 7.
+        /// The three low bits are kept from the wire or the property, so decimals run from 0 to
+        /// 7, the same range the text form accepts.
         /// </summary>
-        private const byte DECIMALS_MAX = DECIMALS_MASK + 4;
+        private const byte DECIMALS_MAX = DECIMALS_MASK;
 
         // The raw value to convert based on the number of decimals and units.
         private int m_rawValue = 0;
@@ -110,8 +110,8 @@ namespace LORRIRIA.LDV
 
             m_rawValue = Endian.FromBig(reader.ReadInt32());
             m_unit = (RegValUnitType)reader.ReadByte();
-            // Only the low two bits of the decimals byte are kept. The other bits of that byte are
-            // dropped.
+            // Only the low three bits of the decimals byte are kept. The other bits of that byte
+            // are dropped.
             m_decimals = (byte)(reader.ReadByte() & DECIMALS_MASK);
         }
 
@@ -121,8 +121,7 @@ namespace LORRIRIA.LDV
 
             writer.Write(Endian.ToBig(m_rawValue));
             writer.Write((byte)m_unit);
-            // Decimals set through the text form may still hold a value from 4 to 7 at this point,
-            // and it is written as it stands.
+            // Decimals hold a value from 0 to 7 at this point, and it is written as it stands.
             writer.Write(m_decimals);
         }
 
