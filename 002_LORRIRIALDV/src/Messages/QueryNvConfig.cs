@@ -55,7 +55,7 @@ namespace LORRIRIA.LDV.Messages
             // 0xFF is rejected as an 8-bit index because on the wire it signals that a 16-bit
             // index follows.
             if(nvIndex == 0xFF) throw new LDVException(ErrorMessage.InvalidData);
-            if(nvIndex == 0xFF) throw new LDVException(ErrorMessage.InvalidData);
+            if(primaryIndex == 0xFF) throw new LDVException(ErrorMessage.InvalidData);
 
             m_nvIndexSize = 8;
             m_priIndexSize = 8;
