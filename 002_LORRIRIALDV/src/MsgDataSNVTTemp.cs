@@ -95,7 +95,7 @@ namespace LORRIRIA.LDV
     {
         #region Constants
         private const string UNITS = "°C";
-        public const float MinValue = (float)0.0;
+        public const float MinValue = (float)-Single.MaxValue;
         public const float MaxValue = (float)Single.MaxValue;
         #endregion /Constants
 
@@ -118,7 +118,7 @@ namespace LORRIRIA.LDV
         }
         private void SetValue(float value)
         {
-            // Values are clamped rather than rejected. A negative input is stored as 0.0.
+            // Values are clamped rather than rejected. An input below MinValue is stored as MinValue.
             if (value < MinValue) value = MinValue;
             if (value > SNVTTempF.MaxValue) value = SNVTTempF.MaxValue;
             BaseValue = value;
