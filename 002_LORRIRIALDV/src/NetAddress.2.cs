@@ -130,12 +130,12 @@ namespace LORRIRIA.LDV
         /// <summary>
         /// Create an Empty NetAddress object.
         /// </summary>
-        public EmptyNetAddress() { }
+        public EmptyNetAddress() : base(11) { }
 
         #region Protected Members
         /// <summary>
-        /// The parameterless base constructor gives a zero-length buffer here, so no field layout
-        /// applies.
+        /// The base constructor gives an 11 byte zeroed buffer here with no named fields, so no
+        /// field layout applies.
         /// </summary>
         protected override void CreateFields() { }
         protected override void Initialize() { }
