@@ -123,7 +123,8 @@ namespace LORRIRIA.LDV {
         }
 
         public override bool Equals(object obj) {
-            return base.Equals(obj);
+            NeuronID other = obj as NeuronID;
+            return ((object)other != null) && (m_value == other.m_value);
         }
 
         public override int GetHashCode() {
