@@ -327,8 +327,8 @@ namespace LORRIRIA.LDV
 
 
 							// The loop then polls every pass until the callback stores an answer.
-							// A reply that is not a QueryNvConfigResponse is consumed and dropped,
-							// and the state stays Response.
+							// A reply that is not a QueryNvConfigResponse is consumed and ends the
+							// run with an error.
 							queryState		= QueryState.Response;
 
 							timerNIRB.Reset();
@@ -359,6 +359,10 @@ namespace LORRIRIA.LDV
 
 									queryState		= (m_indexes.Count == 0 ? QueryState.Finished : QueryState.Request);
 								}
+								else
+								{
+									queryState		= QueryState.Error;
+								}
 							}
 
 							#endregion
@@ -382,7 +386,8 @@ namespace LORRIRIA.LDV
 
 					lock (m_sharedDataLock)
 					{
-						m_queryState		= queryState;
+						if (m_queryState != QueryState.Error)
+							m_queryState		= queryState;
 
 						// Results are published only on Finished, so NvConfigData stays null while
 						// running and after a cancel or error.
