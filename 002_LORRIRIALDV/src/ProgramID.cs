@@ -179,7 +179,8 @@ namespace LORRIRIA.LDV {
         } 
 
         public override bool Equals(object obj) {
-            return base.Equals(obj);
+            ProgramID other = obj as ProgramID;
+            return ((object)other != null) && (m_value == other.m_value);
         }
 
         public override int GetHashCode() {
