@@ -209,6 +209,7 @@ namespace LORRIRIA.LDV
                     // Builds a new record that carries both the descriptor's fields and the
                     // extension. The new one is stored, so its Name can come from the extension.
                     d = new DescriptorRecord(d, e);
+                    m_extensionList.Add(new ExtensionRecord(e, d));
                     m_descriptorList.Add(d.Name, d);
                     this.FireDescriptorLoaded(d);
                 }
@@ -259,7 +260,8 @@ namespace LORRIRIA.LDV
                         m_state = State.Error;
 
                     if (m_header.IsComplete)
-                        m_state = State.DescriptorRecords;
+                        m_state = m_header.NumNetVars == 0 ?
+                            State.NodeSD : State.DescriptorRecords;
 
                     break;
                 }
