@@ -46,9 +46,9 @@ namespace LORRIRIA.LDV
 
         #region Public Properties
         /// <summary>
-        /// Returns the enumeration value for the SNVT_press_p network variable type.
+        /// Returns the enumeration value for the SNVT_press_f network variable type.
         /// </summary>
-        public override SNVTType SNVTType { get { return SNVTType.SNVT_press_p; } }
+        public override SNVTType SNVTType { get { return SNVTType.SNVT_press_f; } }
         /// <summary>
         /// Returns the units this network variable represents as a string.
         /// </summary>
