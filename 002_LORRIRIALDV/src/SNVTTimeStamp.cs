@@ -122,8 +122,16 @@ namespace LORRIRIA.LDV
         /// <param name="stream"></param>
         public override void Write(System.IO.Stream stream)
         {
-            // Only the base write runs here; the date fields are not written by this method.
             base.Write(stream);
+            System.IO.BinaryWriter writer = new System.IO.BinaryWriter(stream);
+            // The year is written big-endian; swapping the bytes is its own inverse.
+            writer.Write(Endian.FromBig(m_year));
+            writer.Write(m_month);
+            writer.Write(m_day);
+            writer.Write(m_hour);
+            writer.Write(m_minute);
+            writer.Write(m_second);
+            writer.Flush();
         }
 
         /// <summary>
