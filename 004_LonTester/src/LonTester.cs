@@ -961,6 +961,7 @@ namespace Lon.Tester
             m_siData = null;
             m_nvConfigData = null;
             m_connected = false;
+            UpdateInterface();
 
             // Clear device info
             ClearDeviceInfo();
