@@ -517,8 +517,10 @@ namespace FirmwareUpdate
                 // try to load the external XML file if one exists
                 if (allowExternalFile && File.Exists(this.ExternalFileName))
                 {
-                    Stream stream = new FileStream(this.ExternalFileName, FileMode.Open);
-                    m_doc.Load(stream);
+                    using (Stream stream = new FileStream(this.ExternalFileName, FileMode.Open))
+                    {
+                        m_doc.Load(stream);
+                    }
                     // if successful set flag
                     m_usingExternalFile = true;
                 }
