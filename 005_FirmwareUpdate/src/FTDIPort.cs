@@ -416,7 +416,8 @@ namespace FirmwareUpdate
                             flags = 0;
                         }
 
-                        switch (flags)
+                        foreach (uint flag in new uint[] { flags & FTDI.FT_EVENTS.FT_EVENT_LINE_STATUS, flags & FTDI.FT_EVENTS.FT_EVENT_MODEM_STATUS, flags & FTDI.FT_EVENTS.FT_EVENT_RXCHAR })
+                        switch (flag)
                         {
                             // Line status changed event
                             case FTDI.FT_EVENTS.FT_EVENT_LINE_STATUS:
@@ -812,7 +813,15 @@ namespace FirmwareUpdate
             lock (m_lock)
             {
                 uint written = 0;
-                m_ftdi.Write(buffer, count, ref written);
+                FTDI.FT_STATUS status = m_ftdi.Write(buffer, count, ref written);
+                if (status != FTDI.FT_STATUS.FT_OK)
+                {
+                    throw new IOException(GetFTStatusMessage(status));
+                }
+                if (written != count)
+                {
+                    throw new TimeoutException();
+                }
             }
         }
 
@@ -825,7 +834,15 @@ namespace FirmwareUpdate
                 uint written = 0;
                 byte[] txBuffer = new byte[count];
                 Array.Copy(buffer, offset, txBuffer, 0, count);
-                m_ftdi.Write(txBuffer, count, ref written);
+                FTDI.FT_STATUS status = m_ftdi.Write(txBuffer, count, ref written);
+                if (status != FTDI.FT_STATUS.FT_OK)
+                {
+                    throw new IOException(GetFTStatusMessage(status));
+                }
+                if (written != count)
+                {
+                    throw new TimeoutException();
+                }
             }
         }
 
