@@ -55,7 +55,10 @@ namespace FirmwareUpdate
 
         protected void Close()
         {
-            this.m_stream.Close();
+            if (this.m_stream != null)
+            {
+                this.m_stream.Close();
+            }
         }
 
         public void IncrementPosition(long increment)
