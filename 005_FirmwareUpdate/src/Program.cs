@@ -192,7 +192,7 @@ namespace FirmwareUpdate
                 startInfo.UseShellExecute = true;
 
                 Process process = Process.Start(startInfo);
-                if (wait)
+                if (wait && process != null)
                     process.WaitForExit();
             }
         }
