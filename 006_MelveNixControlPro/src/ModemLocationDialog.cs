@@ -19,6 +19,7 @@ namespace MelveNixControlPro
 		public ModemLocationDialog( ModemLocation location )
 		{
 			InitializeComponent();
+			m_dialModeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 
 			// The dial mode items must be in place before SetLocation assigns SelectedValue, or no
 			// mode would be selected.
