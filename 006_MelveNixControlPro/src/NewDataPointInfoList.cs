@@ -332,14 +332,16 @@ namespace MelveNixControlPro
                }
                else
                {
-                  // Bits are looked up by position 0..Count-1 through the byte-keyed indexer, so
-                  // this only works when the Bit numbers in the description are 0,1,2... with no
-                  // gaps. A bits set numbered 0, 2, 5 throws KeyNotFoundException at index 1, and
-                  // the whole data point is dropped by the caller's catch.
-                  for (byte index = 0; index < dataPointBits.Count; index++)
+                  // Bits are looked up by bit number in ascending order through the byte-keyed
+                  // indexer. Numbers with no entry are skipped, so a bits set numbered 0, 2, 5
+                  // yields entries for bits 0, 2 and 5.
+                  for (int index = 0, found = 0; found < dataPointBits.Count && index <= byte.MaxValue; index++)
                   {
+                     DataPointBits.BitInfo bitInfo;
+                     try { bitInfo = dataPointBits[(byte)index]; }
+                     catch (System.Collections.Generic.KeyNotFoundException) { continue; }
+                     found++;
                      DataPointInfo newInfoBits = newInfo.Copy();
-                     DataPointBits.BitInfo bitInfo = dataPointBits[index];
 
                      // Bit entries are named "Point.Bit" and keep the parent's addresses. Only
                      // m_bit distinguishes them, and it is -1 for plain entries.
