@@ -33,10 +33,8 @@ namespace LORRIRIA
             /// <param name="milliseconds"></param>
             public void Wait(uint count, ushort milliseconds)
             {
-                // The target is the requested count plus the number of waiters already queued, so
-                // later waiters need more bytes. For example, with 2 threads waiting, a request
-                // for 4 waits for 6. The list count is read outside the lock.
-                Item item = new Item((uint)(count + m_list.Count));
+                // The target is the requested count.
+                Item item = new Item(count);
 
                 // Enter a thread-safe zone to add the item to the list.
                 lock (m_lock) m_list.Add(item);
@@ -65,14 +63,13 @@ namespace LORRIRIA
                 // Enter a thread-safe zone to get the item from the top of the list.
                 lock (m_lock)
                 {
-                    // Only the oldest waiter is checked on each enqueue. Later waiters are reached
-                    // only after the ones ahead of them are signalled and removed.
-                    if (m_list.Count > 0)
+                    // Every waiter is checked on each enqueue.
+                    for (int i = m_list.Count - 1; i >= 0; i--)
                     {
-                        item = (Item)m_list[0];
+                        item = (Item)m_list[i];
 
                         // Show responsibility here...
-                        if (item.Signal(count)) m_list.Remove(item);
+                        if (item.Signal(count)) m_list.RemoveAt(i);
                     }
                 }
             }
@@ -278,8 +275,12 @@ namespace LORRIRIA
         /// <param name="milliseconds"></param>
         public void Wait(uint count, ushort milliseconds)
         {
-            // This does not compare against bytes already queued. If no enqueue follows, the
-            // caller waits the full timeout even when enough data is present.
+            // Return at once if enough bytes are already queued.
+            lock (m_datalock)
+            {
+                if (m_count >= count) return;
+            }
+
             m_waitlist.Wait(count, milliseconds);
         }
 
