@@ -201,14 +201,19 @@ namespace LORRIRIA
                             break;
 
                         case 6:
-                            // Only NT 6.0 is mapped. 6.1 and later, and any major version above 6,
-                            // stay Unknown, which makes GetSerialPortInfo return no ports.
+                            // NT 6.0 and every later version, including major versions above 6,
+                            // map to the Vista values, so GetSerialPortInfo scans on them too.
                             switch (os.Version.Minor)
                             {
-                                case 0:
+                                default:
                                     winver = ((IntPtr.Size == 8) ? WindowsVersion.WindowsVista64 : WindowsVersion.WindowsVista);
                                     break;
                             }
+                            break;
+
+                        default:
+                            if (os.Version.Major > 6)
+                                winver = ((IntPtr.Size == 8) ? WindowsVersion.WindowsVista64 : WindowsVersion.WindowsVista);
                             break;
                     }
                     break;
