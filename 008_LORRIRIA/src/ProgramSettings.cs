@@ -356,7 +356,11 @@ namespace LORRIRIA
             private void NewDocument()
             {
                 if (m_xml != null)
+                {
                     m_xml.NodeChanged -= OnXmlDocument_NodeChanged;
+                    m_xml.NodeInserted -= OnXmlDocument_NodeChanged;
+                    m_xml.NodeRemoved -= OnXmlDocument_NodeChanged;
+                }
 
                 m_xml = new XmlDocument();
                 // With no resolver, external DTDs and entities named in the file are not fetched
@@ -366,9 +370,11 @@ namespace LORRIRIA
                 // file is loaded over this document, which replaces the root.
                 m_xml.AppendChild(m_xml.CreateElement(m_filetype));
 
-                // The handler is attached before Load. Loading an existing file therefore raises
-                // change events, so Modified may already be true right after construction.
+                // The handlers are attached before Load. Loading raises insert and remove events,
+                // so Load clears the flag they set.
                 m_xml.NodeChanged += OnXmlDocument_NodeChanged;
+                m_xml.NodeInserted += OnXmlDocument_NodeChanged;
+                m_xml.NodeRemoved += OnXmlDocument_NodeChanged;
             }
 
             private void Load()
@@ -378,6 +384,7 @@ namespace LORRIRIA
                 if (!System.IO.File.Exists(m_filename)) Create(m_filename);
 
                 m_xml.Load(m_filename);
+                m_modified = false;
             }
 
             #endregion
@@ -388,9 +395,8 @@ namespace LORRIRIA
             {
                 lock (m_lock)
                 {
-                    // Encoding.Default is the system ANSI code page, so text outside that page may
-                    // not survive a save and reload.
-                    XmlTextWriter xtw = new XmlTextWriter(m_filename, Encoding.Default);
+                    // UTF-8 is written, which matches the encoding assumed when the file is read back.
+                    XmlTextWriter xtw = new XmlTextWriter(m_filename, Encoding.UTF8);
 
                     try
                     {
@@ -570,7 +576,7 @@ namespace LORRIRIA
             m_root = section.Node;
 
             // Each view keeps its own cache built from its own root. A setting that another view
-            // created for the same node later is not seen by this view.
+            // created for the same node later is picked up from the document when first requested.
             LoadNodes();
         }
 
@@ -617,6 +623,16 @@ namespace LORRIRIA
             section = m_sections[name];
 
             return section;
+        }
+
+        private ProgramSetting FindSetting(string name)
+        {
+            ProgramSetting setting;
+
+            foreach (XmlNode node in m_root.ChildNodes)
+                if (ProgramSetting.TryParse(node, out setting) && setting.Name == name) return setting;
+
+            return null;
         }
 
         private void LoadNodes()
@@ -691,7 +707,9 @@ namespace LORRIRIA
             if (!m_settings.ContainsKey(name))
             {
                 // Add a new node to the root to represent the new setting.
-                setting = ProgramSetting.Create(m_root, name);
+                setting = FindSetting(name);
+                if (setting == null)
+                    setting = ProgramSetting.Create(m_root, name);
 
                 // Asking for an absent name creates and caches it at once, so merely reading a
                 // setting adds it to the file on the next Save.
