@@ -22,7 +22,7 @@ namespace LORRIRIA
 		[ SIUnitsPrefixInfo( "deka", "da", 1e1 ) ]		Deka	=  1,
 		[ SIUnitsPrefixInfo( "hecto", "h", 1e2 ) ]		Hecto	=  2,
 		[ SIUnitsPrefixInfo( "kilo", "k", 1e3 ) ]		Kilo	=  3,
-		[ SIUnitsPrefixInfo( "mega", "m", 1e6 ) ]		Mega	=  6,
+		[ SIUnitsPrefixInfo( "mega", "M", 1e6 ) ]		Mega	=  6,
 		[ SIUnitsPrefixInfo( "giga", "G", 1e9 ) ]		Giga	=  9,
 		[ SIUnitsPrefixInfo( "tera", "T", 1e12 ) ]		Tera	= 12,
 		[ SIUnitsPrefixInfo( "peta", "P", 1e15 ) ]		Peta	= 15,
