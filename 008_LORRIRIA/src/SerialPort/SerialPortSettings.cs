@@ -112,10 +112,10 @@ namespace LORRIRIA.SerialPort
 				m_parity = (System.IO.Ports.Parity)XmlTool.ReadNode(node, NodeName(Node.Parity), typeof(System.IO.Ports.Parity), System.IO.Ports.Parity.None);
 				m_stopBits = (System.IO.Ports.StopBits)XmlTool.ReadNode(node, NodeName(Node.StopBits), typeof(System.IO.Ports.StopBits), System.IO.Ports.StopBits.One);
 				m_handshake = (Handshake)XmlTool.ReadNode(node, NodeName(Node.Handshake), typeof(Handshake), Handshake.None);
-				// The sbyte overload is chosen here, so any stored size above 127 fails to parse
-				// and the field becomes 100.
-				m_readBufferSizeSize = XmlTool.ReadNode(node, NodeName(Node.ReadBufferSize), (sbyte)100);
-				m_writeBufferSize = XmlTool.ReadNode(node, NodeName(Node.WriteBufferSize), (sbyte)100);
+				// The ushort overload is chosen here, so a stored size up to 65535 loads, and a
+				// missing or unparsable size becomes 100.
+				m_readBufferSizeSize = XmlTool.ReadNode(node, NodeName(Node.ReadBufferSize), (ushort)100);
+				m_writeBufferSize = XmlTool.ReadNode(node, NodeName(Node.WriteBufferSize), (ushort)100);
 				m_abortOnError = XmlTool.ReadNode(node, NodeName(Node.AbortOnError), false);
 			}
 		}
