@@ -84,8 +84,8 @@ namespace LORRIRIA
             {
                 lock (m_lock)
                 {
-                    // Writes with the system's default ANSI encoding, not UTF-8.
-                    using (XmlTextWriter writer = new XmlTextWriter(m_filename, System.Text.Encoding.Default))
+                    // Writes with UTF-8, the encoding the loader assumes for an undeclared file.
+                    using (XmlTextWriter writer = new XmlTextWriter(m_filename, System.Text.Encoding.UTF8))
                     {
                         writer.Formatting = Formatting.Indented;
                         m_xml.WriteTo(writer);
