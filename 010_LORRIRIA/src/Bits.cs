@@ -143,14 +143,14 @@ namespace LORRIRIA
 		/// Gets the hash code for the instance of the Bits class.
 		/// </summary>
 		/// <remarks>
-		/// Bits has pass-through behavior for the GetHashCode() method.
+		/// Bits passes the GetHashCode() method through to its UInt64 value.
 		/// </remarks>
 		/// <returns>
 		/// An int value that is the hash code for a Bits object.
 		/// </returns>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return m_value.GetHashCode();
 		}
 
 		/// <summary>
