@@ -106,7 +106,7 @@ namespace LORRIRIA {
 		/// <summary>
 		/// Mega: 1e6
 		/// </summary>
-		[SIUnitsPrefixInfo( "mega", "m", 1000000 )]
+		[SIUnitsPrefixInfo( "mega", "M", 1000000 )]
 		Mega	= 6,
 
 		/// <summary>
