@@ -21,7 +21,14 @@ namespace LORRIRIA.Controls
 
 		~AutoCursor()
 		{
-			Dispose();
+			try
+			{
+				if (!m_disposed && !m_form.IsDisposed && m_form.IsHandleCreated)
+					m_form.BeginInvoke(new MethodInvoker(Dispose));
+			}
+			catch (System.InvalidOperationException)
+			{
+			}
 		}
 
 		public void Dispose()
