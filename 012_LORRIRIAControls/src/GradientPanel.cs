@@ -45,12 +45,11 @@ namespace LORRIRIA.Controls
 			base.OnPaint(e);
 
 			// With GradientType.None only the base background and the border are painted.
-			if (m_backGradientType != GradientType.None)
+			if (m_backGradientType != GradientType.None && DisplayRectangle.Width > 0 && DisplayRectangle.Height > 0)
 			{
-				// The brush from CreateBrush is never disposed here, so each paint leaves one for
-				// the finalizer.
-				LinearGradientBrush brush = GradientTool.CreateBrush(DisplayRectangle, BackColor, m_backGradientEndColor, m_backGradientType);
-				e.Graphics.FillRectangle(brush, DisplayRectangle);
+				// The brush from CreateBrush is disposed as soon as the fill is done.
+				using (LinearGradientBrush brush = GradientTool.CreateBrush(DisplayRectangle, BackColor, m_backGradientEndColor, m_backGradientType))
+					e.Graphics.FillRectangle(brush, DisplayRectangle);
 			}
 
 			// The border is drawn on the full base rectangle, outside the area that was filled.
