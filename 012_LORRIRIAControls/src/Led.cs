@@ -53,6 +53,7 @@ namespace LORRIRIA.Controls
 		void CreateImage()
 		{
 			// With no area there is nothing to draw; OnPaint skips a null image.
+			if (m_image != null) m_image.Dispose();
 			if (Width == 0 || Height == 0)
 			{
 				m_image = null;
@@ -70,7 +71,7 @@ namespace LORRIRIA.Controls
 			g.FillRectangle(Brushes.Transparent, 0, 0, m_image.Width, m_image.Height);
 			RectangleF rect = GetLedRectangle();
 			// Value indexes m_colors directly: 0, 1 and 2 pick Color0, Color1 and Color2.
-			Color color = m_colors[m_value];
+			Color color = m_colors[Math.Max(0, Math.Min(m_value, m_colors.Length - 1))];
 			Color colorHigh = ControlPaint.Light(color, 0.5f);
 			// When off, the colours are darkened so the LED reads as unlit.
 			Color colorLight = m_on ? ControlPaint.Light(color) : ControlPaint.Light(ControlPaint.Dark(color, 0.5f), 0.25f);
@@ -78,7 +79,7 @@ namespace LORRIRIA.Controls
 			Color colorDarker = ControlPaint.Dark(color, 0.5f);
 			// GlowSize is a percentage of the diameter: a 30-pixel LED with GlowSize 15 gives an
 			// offset of 4.5.
-			float offset = (m_glowSize / 100) * rect.Width;
+			float offset = (Math.Min(m_glowSize, 50f) / 100) * rect.Width;
 
 			#region Create Rectangles
 
@@ -190,6 +191,12 @@ namespace LORRIRIA.Controls
 		{
 			base.OnPaint(e);
 			if (m_image != null) e.Graphics.DrawImageUnscaled(m_image, 0, 0);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_image != null) m_image.Dispose();
+			base.Dispose(disposing);
 		}
 		#endregion
 
