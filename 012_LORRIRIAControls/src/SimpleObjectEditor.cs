@@ -177,7 +177,7 @@ namespace LORRIRIA.Controls
                     // An exact type match is written as is; otherwise Convert.ChangeType is used
                     // when there is no converter, and the converter when it accepts the source
                     // type. If neither applies, nothing is written.
-                    if (value.GetType() == m_property.PropertyType)
+                    if (value == null || value.GetType() == m_property.PropertyType)
                     {
                         m_property.SetValue(
                             m_component, value);
@@ -839,6 +839,8 @@ namespace LORRIRIA.Controls
                 // update the vertical location
                 top += rh + rowheight;
             }
+
+            g.Dispose();
 
             // set the left coordinate of the controls
             foreach (ObjectProperty p in m_properties.Values)
