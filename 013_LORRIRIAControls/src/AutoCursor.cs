@@ -23,7 +23,15 @@ namespace LORRIRIA.Controls
             m_oldcursor = form.Cursor;
             m_form.Cursor = cursor;
         }
-        ~AutoCursor() { this.Dispose(); }
+        ~AutoCursor()
+        {
+            // The cursor is restored on the form's own thread, never on the finalizer thread.
+            if (!m_disposed && m_form.IsHandleCreated)
+            {
+                try { m_form.BeginInvoke(new MethodInvoker(this.Dispose)); }
+                catch (InvalidOperationException) { }
+            }
+        }
         public void Dispose()
         {
             if (!m_disposed)
