@@ -83,8 +83,8 @@ namespace LORRIRIA.Controls
 
 			int left = rect.Left + leftHalfWidth;
 			int top = rect.Top + topHalfWidth;
-			int right = rect.Width - 1 - rightHalfWidth;
-			int bottom = rect.Height - 1 - bottomHalfWidth;
+			int right = rect.Right - 1 - rightHalfWidth;
+			int bottom = rect.Bottom - 1 - bottomHalfWidth;
 
 			Pen pen = null;
 
