@@ -159,7 +159,6 @@ namespace LORRIRIA.Controls
                 // Adjust for the row's border width, if any
                 if ( m_dataGridView.RowHeadersBorderStyle != DataGridViewHeaderBorderStyle.None )
                 {
-                    m_rowHeaderHeight += 2;
                     width += 2;
                 }
 
@@ -170,6 +169,10 @@ namespace LORRIRIA.Controls
                 // here.
                 m_columnsWidth.Add( width );
             }
+
+            // Adjust the header height for the border width, if any
+            if ( m_dataGridView.RowHeadersBorderStyle != DataGridViewHeaderBorderStyle.None )
+                m_rowHeaderHeight += 2;
 
             // Add the points that will determine the printing limits for each group of vertically split columns (the condition basically checks if the total width of the columns is bigger than the maximum print area, in order to cut it if possible)
             int startPoint = 0;
@@ -211,7 +214,7 @@ namespace LORRIRIA.Controls
                     if ( m_dataGridView.Columns[ i2 ].Visible )
                     {
                         width += m_columnsWidth[ i2 ];
-                        if ( width > printableWidth )
+                        if ( width > printableWidth && i2 > startPoint )
                         {
                             width -= m_columnsWidth[ i2 ];
                             m_columnPoints.Add( new int[] { startPoint, endPoint } );
