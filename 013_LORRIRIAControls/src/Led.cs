@@ -86,8 +86,8 @@ namespace LORRIRIA.Controls
             
             RectangleF rect = GetLedRectangle();
 
-            // Value is used straight as an index, so a value outside 0 to 2 throws here.
-            Color baseColor = m_colors[m_value];
+            // A value outside 0 to 2 takes the nearest color.
+            Color baseColor = m_colors[Math.Max(0, Math.Min(m_value, m_colors.Length - 1))];
             Color dark1Color = ControlPaint.Light(baseColor, 0.5f);
             Color lightColor = m_on 
                 ? ControlPaint.Light(baseColor)
@@ -99,7 +99,7 @@ namespace LORRIRIA.Controls
             float glowWidth;
             // GlowSize is a percentage of the lamp diameter. With 15 on a 30 pixel lamp the glow
             // band is 4.5 pixels.
-            glowWidth = m_glowSize / 100 * rect.Width;
+            glowWidth = Math.Min(m_glowSize, 50f) / 100 * rect.Width;
 
             #region Glow
 
@@ -113,8 +113,8 @@ namespace LORRIRIA.Controls
                 ColorBlend blend = new ColorBlend();
                 blend.Colors = new Color[] { Color.Transparent, Color.FromArgb(100, dark1Color), Color.Transparent };
                 // The peak of the glow sits at the glow width over the radius, measured from the
-                // edge of the ellipse. With 4.5 of 15 that is 0.3. A GlowSize above 50 puts this
-                // above 1, out of range for a blend position.
+                // edge of the ellipse. With 4.5 of 15 that is 0.3; a GlowSize above 50 is drawn as
+                // 50, which keeps this at most 1.
                 blend.Positions = new float[] { 0, glowWidth / (rect.Width /2), 1 };
                 brush.InterpolationColors = blend;
                 
