@@ -60,6 +60,7 @@ namespace LORRIRIA.Controls
             const int hspacing = 5;
 
             int labelWidth = 0;
+            int controlWidth = 0;
 
             // The graphics object is needed to measure text for the controls' minimum widths.
             Graphics graphics = CreateGraphics();
@@ -90,13 +91,14 @@ namespace LORRIRIA.Controls
                 prop.Control.Anchor = AnchorStyles.Top | AnchorStyles.Left;
 
                 labelWidth = Math.Max(labelWidth, propLabelWidth);
-                Math.Max(labelWidth, propControlWidth);
-                // The optimum width is the widest single row, not the widest label plus the widest
+                controlWidth = Math.Max(controlWidth, propControlWidth);
+                // The widest single row; the optimum width uses the widest label plus the widest
                 // control.
                 width = Math.Max(width, propWidth);
 
                 top += propHeight + vspacing;
             }
+            graphics.Dispose();
             // Controls can be aligned only after every label has been measured, hence the second
             // pass.
             foreach (ObjectProperty prop in m_properties.Values)
@@ -104,7 +106,7 @@ namespace LORRIRIA.Controls
                 // For example, with labels 40 and 70 wide every control starts at 75.
                 prop.Control.Left = labelWidth + hspacing;
             }
-            m_optimumSize = new Size(width, top);
+            m_optimumSize = new Size(Math.Max(width, labelWidth + hspacing + controlWidth), top);
         }
         /// <summary>
         /// Setting the same object again does nothing; any other value clears the rows first, so a
