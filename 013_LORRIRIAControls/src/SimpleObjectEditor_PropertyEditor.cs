@@ -122,9 +122,9 @@ namespace LORRIRIA.Controls
                 {
                     TypeConverter converter = m_property.Converter;
 
-                    // An exact type match is written directly; otherwise the property's
+                    // A null or an exact type match is written directly; otherwise the property's
                     // TypeConverter converts it, for example the text "42" for an int property.
-                    if (value.GetType() == m_property.PropertyType)
+                    if (value == null || value.GetType() == m_property.PropertyType)
                     {
                         m_property.SetValue(m_component, value);
                     }
