@@ -536,9 +536,9 @@ namespace LORRIRIA.MelveNix {
         }
 
         /// <summary>
-        /// Counts names collected by OK, not items currently in the list.
+        /// Counts items currently in the list.
         /// </summary>
-        private ushort SelectedCount { get { return (ushort)m_selectedDataPoints.Count; } }
+        private ushort SelectedCount { get { return (ushort)m_listBox.Items.Count; } }
         /// <summary>
         /// Fill the available data point list with all available data points
         /// </summary>
@@ -574,7 +574,7 @@ namespace LORRIRIA.MelveNix {
             int count = m_listBox.Items.Count;
             // The count message is shown only when a limit is set.
             m_toolStripStatusLabel.Visible = (m_maxSelections == 0 ? false : true);
-            if (MaxSelectionsReached) {
+            if (SelectedCount > MaxSelectedCount) {
                 m_toolStripStatusLabel.Text = "Maximum items exceeded.";
                 m_toolStripStatusLabel.ForeColor = Color.Red;
                 m_okButton.Enabled = false;
