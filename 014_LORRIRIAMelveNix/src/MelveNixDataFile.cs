@@ -185,8 +185,8 @@ namespace LORRIRIA.MelveNix
 				if (m_readOnly) throw new ReadOnlyException("Columns are in ReadOnly mode.");
 			}
 			/// <summary>
-			/// This is not called by Add, so a column named ID is not rejected there.
-			/// CreateDataTable would then define ID twice.
+			/// Add calls this so that a column named ID is rejected there, because
+			/// CreateDataTable already defines ID.
 			/// </summary>
 			private void CheckReservedColumn(string name)
 			{
@@ -219,14 +219,15 @@ namespace LORRIRIA.MelveNix
 			public DataColumn Add(string name, MelveNixDbType dataType, DataValueType valueType, Units units)
 			{
 				CheckReadOnly();
+				CheckReservedColumn(name);
 				if (Contains(name)) throw new DuplicateNameException();
 
 				// The new column takes the collection's read-only mode. The Units assignment below
 				// therefore throws on a read-only collection, but CheckReadOnly above rejects that
 				// case first.
 				m_columns.Add(new DataColumn(name, dataType, valueType, m_readOnly));
-				// The name map stores list indexes. Remove takes an entry out of the list without
-				// reindexing, so lookups by name after a removal can point at the wrong column.
+				// The name map stores list indexes. Remove rebuilds the map after taking an entry
+				// out of the list, so lookups by name stay correct.
 				m_names.Add(name, m_columns.Count - 1);
 				DataColumn newColumn = this[name];
 				newColumn.Units = units;
@@ -261,7 +262,10 @@ namespace LORRIRIA.MelveNix
 			{
 				CheckReadOnly();
 				if (m_names.Remove(column.Name) == false) return false;
-				return m_columns.Remove(column);
+				bool removed = m_columns.Remove(column);
+				m_names.Clear();
+				for (int i = 0; i < m_columns.Count; i++) m_names.Add(m_columns[i].Name, i);
+				return removed;
 			}
 			public bool Remove(string name)
 			{
@@ -980,13 +984,13 @@ namespace LORRIRIA.MelveNix
 							{
 								case MelveNixDbType.DateTime:
 									// Dates use a fixed layout regardless of culture. Text is
-									// wrapped in quotes but not escaped, so a quote inside the
-									// text is written as is.
+									// wrapped in quotes, and a quote inside the text is
+									// doubled.
 									sb.AppendFormat("{0:yyyy/MM/dd HH:mm:ss}", f.Value);
 									break;
 									
 								case MelveNixDbType.Text:
-									sb.AppendFormat("\"{0}\"", f.Value);
+									sb.AppendFormat("\"{0}\"", f.AsString.Replace("\"", "\"\""));
 									break;
 									
 								default:
@@ -1169,13 +1173,13 @@ namespace LORRIRIA.MelveNix
 		{
 			// Saving to the current name does nothing, because rows are written directly to the
 			// open file. Saving under a new name closes the file, copies it and reopens the copy.
-			// File.Copy throws if the target already exists.
+			// An existing target file is overwritten.
 			if (filename != FileName)
 			{
 				CloseDatabase();
 				// The connection is closed before the copy so that the database file is not held
 				// open while it is read.
-				File.Copy(FileName, filename);
+				File.Copy(FileName, filename, true);
 				OpenDatabase(filename);
 			}
 		}
