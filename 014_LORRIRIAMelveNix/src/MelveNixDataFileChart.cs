@@ -460,6 +460,8 @@ namespace LORRIRIA.MelveNix
 
             m_chart.ChartAreas[0].AxisX.ScrollBar.Size = SystemInformation.HorizontalScrollBarHeight;
             m_chart.ChartAreas[0].AxisY.ScrollBar.Size = SystemInformation.VerticalScrollBarWidth;
+
+            UpdateInterface();
         }
 
         /// <summary>
