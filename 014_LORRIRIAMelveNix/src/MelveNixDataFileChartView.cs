@@ -36,6 +36,7 @@ namespace LORRIRIA.MelveNix
         {
             if (String.IsNullOrEmpty(m_title))
             {
+                if (m_file == null) return;
                 Text = String.Format("{0} ({1:g})",
                   m_file.Title, m_file.DateCreated);
             }
@@ -93,7 +94,7 @@ namespace LORRIRIA.MelveNix
         /// </summary>
         private void OnForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            m_file.Close();
+            if (m_file != null) m_file.Close();
         }
 
         #endregion MelveNixDataFileChartView Methods, Form Event Handlers
