@@ -201,6 +201,9 @@ namespace LORRIRIA.MelveNix
 
         private void OnExport_Click(object sender, EventArgs e)
         {
+            if (m_file == null)
+                return;
+
             SaveFileDialog  dialog = new SaveFileDialog();
 
             MelveNixDataFile.FileDialog.Initialize(dialog, false, true);
@@ -254,7 +257,7 @@ namespace LORRIRIA.MelveNix
 
         private void OnPrintDocument_BeginPrint(object sender, PrintEventArgs e)
         {
-            m_gridPrinter = new DataGridViewPrinter(m_grid, m_printDocument, false, true, m_file.Title, new System.Drawing.Font("Tahoma", 12, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point), System.Drawing.Color.Black, true);
+            m_gridPrinter = new DataGridViewPrinter(m_grid, m_printDocument, false, true, m_file != null ? m_file.Title : String.Empty, new System.Drawing.Font("Tahoma", 12, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point), System.Drawing.Color.Black, true);
         }
 
         private void OnPrintDocument_EndPrint(object sender, PrintEventArgs e)
