@@ -40,7 +40,7 @@ namespace LORRIRIA.MelveNix {
         private void OnForm_FormClosing(object sender, FormClosingEventArgs e){
             // Closing the window closes the data file it shows, so the file cannot be reused by
             // the caller afterwards.
-            m_file.Close();
+            if (m_file != null) m_file.Close();
         }
     }
 }
