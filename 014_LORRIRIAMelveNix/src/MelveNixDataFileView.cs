@@ -25,7 +25,7 @@ namespace LORRIRIA.MelveNix
         {
             // With no explicit title, the title bar shows the file's title and its creation date
             // in general short format.
-            if (String.IsNullOrEmpty(m_title)) {
+            if (String.IsNullOrEmpty(m_title) && m_file != null) {
                 Text = String.Format("{0} ({1:g})", m_file.Title, m_file.DateCreated);
             } else {
                 Text = m_title;
