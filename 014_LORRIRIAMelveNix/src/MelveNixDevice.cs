@@ -48,7 +48,7 @@ namespace LORRIRIA.MelveNix
 		    Boolean isMelveNixDevice = false;
     		
 		    // Lowered so the lower-case VID/PID strings match whatever case the system reports.
-		    hardwareID = hardwareID.ToLower();
+		    hardwareID = hardwareID.ToLowerInvariant();
 		    foreach ( String pidVid in FTDI_MELVENIX_PIDVIDS )
 			    isMelveNixDevice |= hardwareID.Contains(pidVid);
     		
