@@ -70,7 +70,12 @@ namespace LORRIRIA.MelveNix
                 // the invalid version 0 with an empty build.
                 version = RemovePrefix(version);
 
-                Version         v = new Version(version);
+                int             end = 0;
+
+                while (end < version.Length && (Char.IsDigit(version[end]) || version[end] == '.'))
+                    end++;
+
+                Version         v = new Version(version.Substring(0, end));
 
                 // Example: "2.5" gives 2 << 8 + 5 = 517 (0x0205), shown as "2.05". A minor over
                 // 255 carries into the major byte: 2.300 gives 812, shown as "3.44".
