@@ -16,8 +16,8 @@ namespace LORRIRIA.MelveNix
             FieldInfo i = t.GetField(productID.ToString());
             MelveNixProductInfoAttribute[] ra = i.GetCustomAttributes(typeof(MelveNixProductInfoAttribute), false) as MelveNixProductInfoAttribute[];
             // The array cast is non-null even when no attribute is declared, so an ID with no
-            // attribute fails on ra[0].
-            return (ra != null) ? ra[0] : null;
+            // attribute gives an empty array and null is returned.
+            return (ra != null && ra.Length > 0) ? ra[0] : null;
         }
 
 
