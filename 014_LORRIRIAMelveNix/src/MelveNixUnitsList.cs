@@ -152,8 +152,14 @@ namespace LORRIRIA.MelveNix
 				// relock below is never reached.
 				bool locked = IsLocked;
 				if(locked)Unlock(password);
-				InternalSetUnits(category, units, ref changed);
-				if(locked)Lock(password);
+				try
+				{
+					InternalSetUnits(category, units, ref changed);
+				}
+				finally
+				{
+					if(locked && !IsLocked)Lock(password);
+				}
 			}
 			if(changed)OnChanged(new ChangedEventArgs(category, units));
 		}
