@@ -59,9 +59,8 @@ namespace LORRIRIA.MelveNix.Packets
                 byte a, b;
                 a = Math.Min(lowerIndex, upperIndex);
                 b = Math.Max(lowerIndex, upperIndex);
-                // The loop never ends when b is 255: i wraps from 255 to 0 and stays at or below
-                // b.
-                for (byte i = a; i <= b; ++i)
+                // i is an int, so the loop also ends when b is 255.
+                for (int i = a; i <= b; ++i)
                 {
                     m_bits.Set(i, value);
                 }
