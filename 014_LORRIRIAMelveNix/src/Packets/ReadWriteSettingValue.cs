@@ -51,9 +51,9 @@ namespace LORRIRIA.MelveNix.Packets
             public byte byte15;
 
             /// <summary>
-            /// This reference field shares offset 0 with the value bytes.
+            /// This reference field lies after the value bytes and does not overlap them.
             /// </summary>
-            [FieldOffset(0)]
+            [FieldOffset(16)]
             public byte[] bytes;
 
             [FieldOffset(0)]
@@ -204,8 +204,8 @@ namespace LORRIRIA.MelveNix.Packets
                     m_value.byte15 = value;
                     break;
             }
-            // Length is the highest index written, not a count. Writing byte 3 gives 3, not 4.
-            m_length = Math.Max(m_length, (byte)index);
+            // Length is the count of bytes up to the highest index written. Writing byte 3 gives 4.
+            m_length = Math.Max(m_length, (byte)(index + 1));
         }
 
         public void SetBytes(byte[] bytes)
