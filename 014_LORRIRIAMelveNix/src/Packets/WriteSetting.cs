@@ -32,11 +32,10 @@ namespace LORRIRIA.MelveNix.Packets
                 
 
 
-                // Sends the value's Length as the byte count. It is an index or a size, depending
-                // on how the value was set.
+                // Sends the value's Length as the byte count.
                 AppendData(value.Length);
-                // Always sends exactly 8 value bytes, whatever Length says.
-                for (byte i = 0; i < 8; ++i)
+                // Always sends exactly 16 value bytes, whatever Length says.
+                for (byte i = 0; i < 16; ++i)
                     AppendData(value.GetByte(i));
 
                 AppendCRC();
