@@ -44,9 +44,9 @@ namespace LORRIRIA.MelveNix
         {
             if (dialog == null) throw new ArgumentNullException();
             if (filter == null) throw new ArgumentNullException();
-            // When the dialog's filter is empty this produces a leading "|", which gives the
-            // dialog a malformed filter string.
-            dialog.Filter = String.Format("{0}|{1}", dialog.Filter, filter);
+            // When the dialog's filter is empty the new filter is stored without a leading "|",
+            // so the dialog keeps a well-formed filter string.
+            dialog.Filter = String.IsNullOrEmpty(dialog.Filter) ? filter : String.Format("{0}|{1}", dialog.Filter, filter);
         }
 
         /// <summary>
@@ -60,9 +60,9 @@ namespace LORRIRIA.MelveNix
             if (dialog == null) throw new ArgumentNullException();
             if (title == null) throw new ArgumentNullException();
             if (extension == null) throw new ArgumentNullException();
-            // Same joining as above, so the first entry added to an empty filter also gets a
+            // Same joining as above, so the first entry added to an empty filter also gets no
             // leading "|".
-            dialog.Filter = string.Format("{0}|{1}", dialog.Filter, Filter(title, extension));
+            dialog.Filter = String.IsNullOrEmpty(dialog.Filter) ? Filter(title, extension) : string.Format("{0}|{1}", dialog.Filter, Filter(title, extension));
         }
 
         /// <summary>
@@ -73,7 +73,7 @@ namespace LORRIRIA.MelveNix
         {
             if (dialog == null) throw new ArgumentNullException();
             if (filter == null) throw new ArgumentNullException();
-            dialog.Filter = String.Format("{0}|{1}", dialog.Filter, filter);
+            dialog.Filter = String.IsNullOrEmpty(dialog.Filter) ? filter : String.Format("{0}|{1}", dialog.Filter, filter);
         }
 
         /// <summary>
