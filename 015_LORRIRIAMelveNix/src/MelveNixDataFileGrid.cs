@@ -33,6 +33,7 @@ namespace LORRIRIA.MelveNix
         public MelveNixDataFileGrid()
         {
             InitializeComponent();
+            UpdateInterface();
             // Grid tables are usually wider than tall, so every print job starts in landscape
             // unless page setup changes it.
             m_printDocument.DefaultPageSettings.Landscape = true;
