@@ -117,7 +117,7 @@ namespace LORRIRIA.MelveNix
             StringBuilder sql = new StringBuilder(200);
             sql.AppendFormat("CREATE TABLE {0}", "Data");
             sql.Append("(");
-            sql.Append("ID COUNTER CONSTRAINT PrimaryKey PRIMARY KEY");
+            sql.Append("ID INTEGER CONSTRAINT PrimaryKey PRIMARY KEY");
 
             foreach (MelveNixDataFileColumn column in m_columns)
             {
