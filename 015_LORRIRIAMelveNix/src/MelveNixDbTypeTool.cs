@@ -203,7 +203,7 @@ namespace LORRIRIA.MelveNix
 
                 case LORRIRIA.Modbus.ModbusDataType.UInt32: return MelveNixDbType.BigInt;
 
-                case LORRIRIA.Modbus.ModbusDataType.Int32: return MelveNixDbType.Real;
+                case LORRIRIA.Modbus.ModbusDataType.Int32: return MelveNixDbType.Integer;
 
                 case LORRIRIA.Modbus.ModbusDataType.Real32: return MelveNixDbType.Real;
 
