@@ -481,6 +481,7 @@ namespace LORRIRIA.MelveNix
             {
                 components.Dispose();
             }
+            if (disposing && m_displayUnitsList != null) m_displayUnitsList.Changed -= this.OnDisplayUnitsList_Changed;
             base.Dispose(disposing);
         }
 
