@@ -159,11 +159,16 @@ namespace LORRIRIA.MelveNix
 				// If its locked we must unlock it to set the new units.
 				if (isLocked)	Unlock(password);
 
-				// Set the units.
-				InternalSetUnits(category, units, ref changed);
-	
-				// If we were locked we must lock it now.
-				if (isLocked) Lock(password);	
+				try
+				{
+					// Set the units.
+					InternalSetUnits(category, units, ref changed);
+				}
+				finally
+				{
+					// If we were locked we must lock it now.
+					if (isLocked && !IsLocked) Lock(password);
+				}
 			}
 			if (changed) OnChanged(new ChangedEventArgs(category, units));
 
