@@ -405,6 +405,9 @@ namespace LORRIRIA.MelveNix.PELTARIA
 				// This resizes every control in the flow panel, which holds all 16 buttons.
 				foreach( Control control in m_flowLayoutPanel.Controls )
 				{
+					control.MaximumSize = Size.Empty;
+					control.MinimumSize = m_buttonSize;
+					control.MaximumSize = m_buttonSize;
 					control.Size = m_buttonSize;
 				}
 			}
