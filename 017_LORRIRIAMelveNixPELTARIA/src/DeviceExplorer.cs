@@ -664,9 +664,9 @@ namespace LORRIRIA.MelveNix.PELTARIA
         string  productIDName       = "";
         string  firmwareVersionName = "";
         
-          productIDName = EnumTool.GetDescription(ProductID);
+          productIDName = EnumTool.GetDescription(boilerInfo.ProductID);
           
-          firmwareVersionName = string.Format(" v{0}",FirmwareVersion);
+          firmwareVersionName = string.Format(" v{0}",boilerInfo.FirmwareVersion);
           
           explorerItem.Line2 = string.Format("{0}{1}",productIDName,firmwareVersionName);
           
