@@ -274,6 +274,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			// before the item has a parent, is never placed under Mono.
 			Graphics g = Graphics.FromHwnd( IntPtr.Zero );
 			SizeF szLabel = g.MeasureString( m_label.Text, m_label.Font );
+			g.Dispose();
 			// The 5% slack keeps the measured text from being clipped.
 			int labelWidth = (int)( 1.05f * szLabel.Width );
 			int labelHeight = (int)( 1.05f * szLabel.Height );
