@@ -76,12 +76,16 @@ namespace LORRIRIA.MelveNix.PELTARIA
     {
       base.OnDisplayUnitsChanged(category, units);
       this.UpdateDisplayUnits();
+      m_lastUpdateTime = DateTime.MinValue;
+      this.UpdateDisplay();
     }
 
     protected override void OnDisplayUnitsListChanged()
     {
       base.OnDisplayUnitsListChanged();
       this.UpdateDisplayUnits();
+      m_lastUpdateTime = DateTime.MinValue;
+      this.UpdateDisplay();
     }
 
     public void UpdateDisplay()
