@@ -11,6 +11,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
   {
     private DateTime m_lastUpdateTime = DateTime.MinValue;
 
+    private byte m_lastMember;
+
     private Units m_tempUnits = DesignUnits.Temperature;
 
     /// <summary />
@@ -64,6 +66,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       m_returnTempIndicator.Units = m_tempUnits;
       m_deltaTempIndicator.Units = m_tempUnits;
       m_outsideTempIndicator.Units = m_tempUnits;
+      m_lastUpdateTime = DateTime.MinValue;
     }
 
     /// <summary>
@@ -79,8 +82,9 @@ namespace LORRIRIA.MelveNix.PELTARIA
       if (channel == null) return;
 
       // only update when the channel data has changed since the last update
-      if (channel.LastModified <= m_lastUpdateTime) return;
+      if (channel.LastModified <= m_lastUpdateTime && member == m_lastMember) return;
       m_lastUpdateTime = DateTime.Now;
+      m_lastMember = member;
 
       // unpack all bits from HMI - always do this, even when boiler is not present in system
       var master_status1_bits = new Bits(channel[MelveNixDataPointInfoList.BoilerNStatus1(Boilers.Master)].AsUInt16);
