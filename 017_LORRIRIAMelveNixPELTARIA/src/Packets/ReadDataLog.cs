@@ -695,7 +695,7 @@ namespace LORRIRIA.MelveNix.PELTARIA.Packets {
 						
 			public byte Version										{get {return m_version;} }
 			public byte SubFunctionCode						{get { return m_subFunctionCode; } }
-			public bool EOL												{get {return (m_readLogFlags != 0);}}
+			public bool EOL												{get {return ((m_readLogFlags & (FLAG_EOL | FLAG_EMPTY)) != 0);}}
 			public bool LogIsEmpty								{get {return ((m_readLogFlags & FLAG_EMPTY) == FLAG_EMPTY);}}
 			public ushort LogCount								{get {return m_logCount;}}
 			/// <summary>
