@@ -190,7 +190,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
                 {
                     // Focus is moved off before the border is reset, so the border shows the state
                     // after focus left.
-                    if (this.Focused) this.Parent.Focus();
+                    if (this.ContainsFocus) this.Parent.Focus();
                     ShowFocus(this.Focused);
                 }
             }
@@ -322,6 +322,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             this.m_textBox.Text = "0.0";
             this.m_textBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.m_textBox.TextChanged += new System.EventHandler(this.OnTextBox_TextChanged);
+            this.m_textBox.Leave += new System.EventHandler(this.OnTextBox_Leave);
             // 
             // TemperatureKnob
             // 
@@ -420,6 +421,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
         /// </summary>
         protected override bool ProcessDialogKey(Keys keyData)
         {
+            if (!InputEnabled) return base.ProcessDialogKey(keyData);
             double dValue = 0;
             switch (keyData)
             {
@@ -482,7 +484,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
         private void OnGaugeContainer_ValueChanged(object sender, ValueChangedEventArgs e)
         {
-            UpdateText();
+            if (!m_textBox.Focused) UpdateText();
             lock (m_lock)
             {
                 // During a drag the event is held back and fired once on mouse up. Otherwise it
@@ -500,6 +502,11 @@ namespace LORRIRIA.MelveNix.PELTARIA
             // Assigning only on a real change avoids an extra ValueChanged for text that parses to
             // the current value.
             if (v != m_value.Value) m_value.Value = v;
+            if (!m_textBox.Focused) UpdateText();
+        }
+
+        private void OnTextBox_Leave(object sender, EventArgs e)
+        {
             UpdateText();
         }
 
