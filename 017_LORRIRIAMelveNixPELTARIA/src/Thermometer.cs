@@ -60,6 +60,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			// attributes. The designer does not serialize a value equal to its DefaultValue, so a
 			// mismatch would lose it.
 			this.Title		 = DEFAULT_TITLE;
+			this.UpdateTitleLabel();
 			this.Temperature = DEFAULT_TEMPERATURE;
 			this.Digits		 = DEFAULT_DIGITS;
 			this.Minimum	 = DEFAULT_MINIMUM;
