@@ -233,6 +233,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
         // Removes any existing file first, so a save replaces it. File.Delete does not throw when
         // the file is absent.
+        if (String.Compare(ext, "csv", true) != 0)
+          filename = Path.ChangeExtension(filename, "hdf");
         File.Delete(filename);
 
         // The extension check ignores case, so "log.CSV" exports CSV. Any other extension is saved
@@ -427,7 +429,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
                 //
                 switch (m_uploadPeriod)
                 {
-                  case UploadPeriod.CustomCount: eol |= (m_uploadedEntries >= m_requestedEntries); break;
+                  case UploadPeriod.CustomCount: eol |= (m_uploadedEntries > m_requestedEntries); break;
                   case UploadPeriod.All:         break;
                   default:                       eol |= (timeSpan > m_requestedTimeSpan);           break;
                 }
@@ -476,6 +478,9 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
           case StateMachine.Stop:
             //
+            if (m_writer != null)
+              m_writer.Close();
+            m_writer = null;
             this.Cursor = Cursors.Default;
             m_responses.Clear();
             m_progressBar.Visible = false;
