@@ -624,13 +624,12 @@ namespace LORRIRIA.MelveNix.KNSX.Settings
             {
                 get
                 {
-                    // The lower bound comes from the FailSafe.Sensor limits while the upper bound
-                    // comes from SensorTemp.
-                    return GetInt16(Address.FailSafeSensorTemp, Limits.FailSafe.Sensor.Min, Limits.FailSafe.SensorTemp.Max);
+                    // Both bounds come from the FailSafe.SensorTemp limits.
+                    return GetInt16(Address.FailSafeSensorTemp, Limits.FailSafe.SensorTemp.Min, Limits.FailSafe.SensorTemp.Max);
                 }
                 set
                 {
-                    SetInt16(Address.FailSafeSensorTemp, value, Limits.FailSafe.Sensor.Min, Limits.FailSafe.SensorTemp.Max);
+                    SetInt16(Address.FailSafeSensorTemp, value, Limits.FailSafe.SensorTemp.Min, Limits.FailSafe.SensorTemp.Max);
                 }
             }
 
