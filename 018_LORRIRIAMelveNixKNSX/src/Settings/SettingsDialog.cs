@@ -98,11 +98,13 @@ namespace LORRIRIA.MelveNix.KNSX.Settings
 		}
 		void IModbusResponseHandler.OnModbusResponseError(RequestPacket request, object requestData, ModbusError error)
 		{
-			// Do nothing
+			// Enqueue an empty response so the state machine leaves the Response state
+			m_responseQueue.Enqueue(request, requestData, null);
 		}
 		void IModbusResponseHandler.OnModbusResponseTimeout(RequestPacket request, object requestData)
 		{
-			// Do nothing
+			// Enqueue an empty response so the state machine leaves the Response state
+			m_responseQueue.Enqueue(request, requestData, null);
 		}
 		#endregion
 
@@ -133,9 +135,9 @@ namespace LORRIRIA.MelveNix.KNSX.Settings
 			{
 				// Each page's size is compared with the panel's current size and the difference is
 				// added to the dialog. The page panel is docked, so it grows with the dialog, and
-				// a later, smaller page adds a negative or zero amount.
-				this.Width += control.Width - m_pagePanel.Width;
-				this.Height += control.Height - m_pagePanel.Height;
+				// a later, smaller page adds nothing.
+				this.Width += Math.Max(0, control.Width - m_pagePanel.Width);
+				this.Height += Math.Max(0, control.Height - m_pagePanel.Height);
 			}
 		}
 		private void AddPage(SettingsDialogPage page)
@@ -413,6 +415,12 @@ namespace LORRIRIA.MelveNix.KNSX.Settings
 									m_uploadState = UploadState.Request;
 								}
 							}
+						}
+						else
+						{
+							// The request failed or timed out
+							m_uploadState = UploadState.Error;
+							m_statusLabel.Text = "An error occurred while uploading.";
 						}
 					}
 					break;
