@@ -53,7 +53,7 @@ namespace LORRIRIA.MelveNix.KNSX.Settings
 			BindCurrent(m_onLowTempComboBox, "FailSafeSensor");
 
 			// Initialize the Low Temperature control.
-			Initialize(m_lowTempUpDown,(decimal) Limits.FailSafe.Sensor.Min, (decimal) Limits.FailSafe.SensorTemp.Max, (decimal) Limits.FailSafe.SensorTemp.Default);
+			Initialize(m_lowTempUpDown,(decimal) Limits.FailSafe.SensorTemp.Min, (decimal) Limits.FailSafe.SensorTemp.Max, (decimal) Limits.FailSafe.SensorTemp.Default);
 
 			// Bind the numeric field to the low temperature setting
 			BindCurrent(m_lowTempUpDown, "FailSafeSensorTemp");
