@@ -591,8 +591,17 @@ namespace LORRIRIA.MelveNix.KNSX
             // The boiler keeps only a two-digit year, so the current PC century is added back.
             // Adding the time since the last read makes the display keep ticking between polls;
             // for example, a register time of 10:15:58 read 3 seconds ago shows 10:16:01. An
-            // out-of-range register value makes the DateTime constructor throw.
-            DateTime clockTime = new DateTime(century + year, month, day, hour, minute, second);
+            // out-of-range register value makes the DateTime constructor throw; the display then
+            // keeps what it shows.
+            DateTime clockTime;
+            try
+            {
+                clockTime = new DateTime(century + year, month, day, hour, minute, second);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                return;
+            }
             clockTime = clockTime.Add(ts);
 
             m_hourIndicator.Value = clockTime.Hour;
@@ -656,6 +665,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
         private void ReadRegisters()
         {
+            if (DataChannel == null) return;
             DateTime dt = DateTime.Now;
             // Nothing new is queued while any request from this form is still outstanding, so
             // polls never pile up on a slow link.
