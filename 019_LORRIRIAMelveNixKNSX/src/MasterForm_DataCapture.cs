@@ -236,8 +236,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			// Stop capture when done.
 			if (timestamp >= m_endTime)
 			{
-				m_running = false;
-				m_timer.Enabled = false;
+				StopCapture();
 			}
 
 			// Update interface.
