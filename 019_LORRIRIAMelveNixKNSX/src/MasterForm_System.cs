@@ -81,6 +81,8 @@ namespace LORRIRIA.MelveNix.KNSX
       base.OnDisplayUnitsChanged(category, units);
 
       UpdateDisplayUnits();
+      m_lastUpdateTime = DateTime.MinValue;
+      UpdateDisplay();
     }
 
     protected override void OnDisplayUnitsListChanged()
@@ -88,6 +90,8 @@ namespace LORRIRIA.MelveNix.KNSX
       base.OnDisplayUnitsListChanged();
 
       UpdateDisplayUnits();
+      m_lastUpdateTime = DateTime.MinValue;
+      UpdateDisplay();
     }
 
     protected override void OnMelveNixFormChanged()
