@@ -11,6 +11,7 @@ namespace LORRIRIA.MelveNix.KNSX
         #region Fields
 
         private DateTime m_lastUpdateTime = DateTime.MinValue;
+        private Byte m_lastMember;
 
         #region Design Units
 
@@ -52,6 +53,7 @@ namespace LORRIRIA.MelveNix.KNSX
             m_returnTempIndicator.Units = m_tempUnits;
             m_deltaTempIndicator.Units = m_tempUnits;
             m_outsideTempIndicator.Units = m_tempUnits;
+            m_lastUpdateTime = DateTime.MinValue;
         }
         private double GetDisplayTemp(ModbusDataPoint pt)
         {
@@ -105,10 +107,11 @@ namespace LORRIRIA.MelveNix.KNSX
         {
             MelveNixDataChannel dataChannel = DataChannel;
             if (dataChannel == null) return;
-            // Skips the refresh when the channel has not changed since the last pass, so repeated
+            // Skips the refresh when the member is the same and the channel has not changed since the last pass, so repeated
             // calls with no new data cost nothing. The stamp is local time, so it assumes
             // LastModified is too.
-            if (dataChannel.LastModified <= m_lastUpdateTime) return;
+            if (member == m_lastMember && dataChannel.LastModified <= m_lastUpdateTime) return;
+            m_lastMember = member;
             m_lastUpdateTime = DateTime.Now;
             Bits mstatus1 = new Bits((UInt64)dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(Boilers.Master)].AsUInt16);
             Bits status1 = new Bits((UInt64)dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(member)].AsUInt16);
