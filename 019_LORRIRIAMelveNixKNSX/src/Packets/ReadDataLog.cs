@@ -997,9 +997,9 @@ namespace LORRIRIA.MelveNix.KNSX.Packets
 			{
 				get
 				{
-					// Any non-zero flag sets EOL, including FLAG_EMPTY and FLAG_TIMESTAMP, not
-					// only FLAG_EOL. An empty log therefore also reports EOL.
-					return ( m_readLogFlags != 0 );
+					// FLAG_EOL or FLAG_EMPTY sets EOL; FLAG_TIMESTAMP alone does not. An empty
+					// log therefore also reports EOL.
+					return ( ( m_readLogFlags & ( FLAG_EOL | FLAG_EMPTY ) ) != 0 );
 				}
 			}
 
