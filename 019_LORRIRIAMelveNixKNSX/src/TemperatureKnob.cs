@@ -184,6 +184,7 @@ namespace LORRIRIA.MelveNix.KNSX
         /// <returns></returns>
         protected override bool ProcessDialogKey(Keys keyData)
         {
+            if (!InputEnabled) return base.ProcessDialogKey(keyData);
             Double increment = 0;
             switch(keyData)
             {
@@ -477,7 +478,7 @@ namespace LORRIRIA.MelveNix.KNSX
                 {
                     // Focus moves to the parent before redrawing, so a disabled knob does not keep
                     // a focused border.
-                    if (Focused)
+                    if (ContainsFocus)
                         this.Parent.Focus();
                     ShowFocus(Focused);
                 }
