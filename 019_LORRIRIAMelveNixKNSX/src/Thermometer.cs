@@ -55,6 +55,7 @@ namespace LORRIRIA.MelveNix.KNSX
             // Initialize default display parameters. Set defaults not set in the designer.
 
             Title = DEFAULT_TITLE;
+            UpdateTitleLabel();
             // Runs after InitializeComponent, so it passes through the Enabled check in the setter
             // and sets the gauge's input value to NaN.
             Temperature = DEFAULT_TEMPERATURE;
@@ -225,8 +226,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
             set
             {
-                // The early return also skips UpdateTitleLabel, so the first Title assignment in
-                // the constructor leaves the designer text in place until Title or Units changes.
+                // The early return also skips UpdateTitleLabel, so the constructor refreshes the
+                // label itself after its first Title assignment.
                 if (m_title == value)
                     return;
 
