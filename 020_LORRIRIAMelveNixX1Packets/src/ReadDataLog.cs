@@ -1037,10 +1037,10 @@ namespace LORRIRIA.MelveNix.X1.Packets
       public byte SubFunctionCode { get { return m_subFunctionCode; } }
 
       /// <summary>
-      /// Any flag bit, including the empty-log bit, counts as end of log, so reading stops on an
+      /// The end-of-log bit or the empty-log bit counts as end of log, so reading stops on an
       /// empty log as well as at the end.
       /// </summary>
-      public bool EOL { get { return m_readLogFlags != 0; } }
+      public bool EOL { get { return (m_readLogFlags & (FLAG_EOL | FLAG_EMPTY)) != 0; } }
       
       public bool LogIsEmpty { get { return (m_readLogFlags & 0x02) == 0x02; } }
 
