@@ -185,6 +185,7 @@ namespace LORRIRIA.Modbus
 		{
 			lock(m_lock)
 			{
+				m_holdQueue.Clear();
 				for(byte index=0 ; index<3 ; index++)
 				{
 					m_queues[index].Clear();
@@ -215,6 +216,7 @@ namespace LORRIRIA.Modbus
 		private void StartRequestThread()
 		{
 			m_requestThread				= new Thread(RequestThread);
+			m_requestThread.IsBackground	= true;
 			m_requestThread.Start();
 		}
 		private void StopRequestThread()
