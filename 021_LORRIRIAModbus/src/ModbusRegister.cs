@@ -79,9 +79,9 @@ namespace LORRIRIA.Modbus
                 // Only holding registers accept writes; setting any other type is silently
                 // ignored, with no exception.
                 if( IsReadOnly ) return;
-                // Writing the value already held sends nothing, so repeated sets do not flood the
-                // port.
-                if( m_value == value ) return;
+                // Writing the value already held (as confirmed by a read) sends nothing, so repeated
+                // sets do not flood the port.
+                if( IsValid && m_value == value ) return;
 
                 // The local value changes before the write is confirmed; the next successful poll
                 // overwrites it with what the device reports.
