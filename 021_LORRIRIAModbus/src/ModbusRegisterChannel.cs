@@ -912,7 +912,7 @@ namespace LORRIRIA.Modbus
                 // RegisterRangeList.Add always returns true, so the table entries are always
                 // created.
                 added               = m_ranges.Add( range );
-                if( added ) m_registers.AddRange( minPlcAddress, maxPlcAddress );
+                if( added ) m_registers.AddRange( range.MinAddress, range.MaxAddress );
             }
 
             return added;
@@ -926,7 +926,7 @@ namespace LORRIRIA.Modbus
             {
                 RegisterRange range = new RegisterRange( minPlcAddress, maxPlcAddress, updateIntervalSeconds, updatePriority );
                 added               = m_ranges.Add( range );
-                if( added ) m_registers.AddRange( minPlcAddress, maxPlcAddress );
+                if( added ) m_registers.AddRange( range.MinAddress, range.MaxAddress );
             }
 
             return added;
