@@ -14,8 +14,8 @@ namespace LORRIRIA.Modbus {
     Baud_9600 = 9600,
     [Description("19200")]
     Baud_19200 = 19200,
-    [Description("34800")]
-    Baud_34800 = 34800,
+    [Description("38400")]
+    Baud_34800 = 38400,
   }
   public enum ModbusDataType {
     Bit = 0,
