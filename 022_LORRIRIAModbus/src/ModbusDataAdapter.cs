@@ -348,9 +348,9 @@ namespace LORRIRIA.Modbus
         {
             double d = Convert.ToDouble(value);
 
-            // The cast to Int16 truncates toward zero; results outside the Int16 range are not
+            // The quotient is rounded to the nearest step; results outside the Int16 range are not
             // checked in the default unchecked context.
-            Register.Value = (ushort) ((Int16) (d / m_multiplier));
+            Register.Value = (ushort) ((Int16) Math.Round(d / m_multiplier, MidpointRounding.AwayFromZero));
         }
 
         public override Type DataType
@@ -459,9 +459,9 @@ namespace LORRIRIA.Modbus
         {
             double d = Convert.ToDouble(value);
 
-            // Truncates toward zero. Negative or too-large results are not range-checked in an
+            // Rounds to the nearest step. Negative or too-large results are not range-checked in an
             // unchecked context.
-            Register.Value = (ushort) (d / m_multiplier);
+            Register.Value = (ushort) Math.Round(d / m_multiplier, MidpointRounding.AwayFromZero);
         }
 
         public override Type DataType
