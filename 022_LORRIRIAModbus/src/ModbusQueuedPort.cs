@@ -205,8 +205,8 @@ namespace LORRIRIA.Modbus
         private ItemQueue[] m_queues;           // The Request Priority Queues
         /// <summary>
         /// Holds non-high items that were pre-empted in the Transact state. Ready drains it only
-        /// while the high queue is empty. None of the ClearRequests overloads clear it, so held
-        /// items are not cancelled on close.
+        /// while the high queue is empty. ClearRequests() and ClearRequests(handler) clear it too,
+        /// so held items are cancelled on close.
         /// </summary>
         private ItemQueue m_holdQueue;          // The Request Hold Queue
         private Thread m_requestThread = null;  // The Request Thread
@@ -264,6 +264,7 @@ namespace LORRIRIA.Modbus
                 {
                     m_queues[ii].Clear();
                 }
+                m_holdQueue.Clear();
             }
         }
         
@@ -690,6 +691,7 @@ namespace LORRIRIA.Modbus
                 {
                     m_queues[(int)ii].Clear(iresponsehandler);
                 }
+                m_holdQueue.Clear(iresponsehandler);
             }
         }
 
