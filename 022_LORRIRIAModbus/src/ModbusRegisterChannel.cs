@@ -1077,7 +1077,7 @@ namespace LORRIRIA.Modbus
 				{
 					// Every address of the range gets a register, whether or not the range list
 					// merged it.
-					m_registers.AddRange(minPlcAddress, maxPlcAddress);
+					m_registers.AddRange(range.MinAddress, range.MaxAddress);
 				}
 			}
 			return ret;
@@ -1095,7 +1095,7 @@ namespace LORRIRIA.Modbus
 				ret = m_ranges.Add(range);
 				if (ret)
 				{
-					m_registers.AddRange(minPlcAddress, maxPlcAddress);
+					m_registers.AddRange(range.MinAddress, range.MaxAddress);
 				}
 			}
 			return ret;
