@@ -33,10 +33,10 @@ namespace LORRIRIA.N2
             public const byte CurrentStateLength = 1;
             
             /// <summary>
-            /// 0x53 = 0b0101_0011, i.e. bits 0, 1, 4 and 6. Trouble (bit 5) is not in the mask, so
-            /// setting Trouble through its property is cleared again by SetValue.
+            /// 0x73 = 0b0111_0011, i.e. bits 0, 1, 4, 5 and 6. Trouble (bit 5) is in the mask, so
+            /// setting Trouble through its property is kept by SetValue.
             /// </summary>
-            public const byte ValueMask = 0x53;
+            public const byte ValueMask = 0x73;
         }
 
         #region Constructors
