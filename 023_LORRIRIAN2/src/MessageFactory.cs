@@ -419,9 +419,9 @@ namespace LORRIRIA.N2
                         break;
                 }
 
-                // Any path that built no request, including an unmatched nibble in any nested
-                // switch, is reported as UndefinedCommand.
-                if (request == null)
+                // Any path that built no request without a parse error, including an unmatched
+                // nibble in any nested switch, is reported as UndefinedCommand.
+                if (request == null && error == N2Error.None)
                 {
                     error = N2Error.UndefinedCommand;
                 }
