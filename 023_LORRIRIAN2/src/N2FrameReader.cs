@@ -134,9 +134,9 @@ namespace LORRIRIA.N2
         /// </summary>
         public sbyte ReadInt4()
         {
-            // The cast keeps the byte pattern, so 'F' reads as 15, not -1. Sign extension from
-            // four bits does not happen.
-            return (sbyte)ReadUInt4();
+            // The value is sign-extended from four bits, so 'F' reads as -1.
+            int value = ReadUInt4();
+            return (sbyte)(value >= 8 ? value - 16 : value);
         }
 
         /// <summary>
