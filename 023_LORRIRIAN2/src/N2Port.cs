@@ -110,6 +110,9 @@ namespace LORRIRIA.N2
             if (m_disposed)
                 return;
 
+            StopRxFrameThread();
+            StopRxMessageThread();
+            StopTxMessageThread();
             DestroyPort();
 
             m_rxEvent.Close();
@@ -246,7 +249,7 @@ namespace LORRIRIA.N2
                             // when the wait times out.
                             m_rxEvent.WaitOne(10, true);
                             m_rxEvent.Reset();
-                            if (m_port.BytesToRead > 0)
+                            while (state == RxFrameState.Idle && m_port.BytesToRead > 0)
                             {
                                 currentByte = (byte)m_port.ReadByte();
                                 // Bytes before a start byte are discarded; a frame always begins
@@ -480,7 +483,7 @@ namespace LORRIRIA.N2
             TxMessageState state = TxMessageState.Initialize;
             TxRequestQueueItem currentRequest = null;
             N2Message currentResponse = null;
-            Byte attempt = 0;
+            int attempt = 0;
 
             while (true)
             {
@@ -562,6 +565,8 @@ namespace LORRIRIA.N2
                 }
                 catch
                 {
+                    if (state == TxMessageState.Send)
+                        attempt++;
                 }
             }
         }
