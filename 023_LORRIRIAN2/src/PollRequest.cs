@@ -106,10 +106,11 @@ namespace LORRIRIA.N2
 
             // Get the subcommand.
             byte subCommand = reader.ReadUInt4();
-			// Either poll sub command is accepted, but m_acknowledge is not set from it, so after
-			// a read Acknowledge keeps its default.
+			// Either poll sub command is accepted, and m_acknowledge is set from it, so after
+			// a read Acknowledge matches the frame.
 			if (subCommand != SubCommandAck && subCommand != SubCommandNoAck)
                 throw new FormatException();
+            m_acknowledge = subCommand == SubCommandAck;
 
             return ReadRequestChecksum(reader);
         }
