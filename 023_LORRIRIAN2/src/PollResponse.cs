@@ -269,7 +269,7 @@ namespace LORRIRIA.N2
 
 			if (m_format == MessageFormat.AnalogCos || m_format == MessageFormat.BinaryCos)
 			{
-				writer.WriteUInt4((byte)m_region);
+				writer.WriteUInt8((byte)m_region);
 				writer.WriteUInt8(m_objectNumber);
 				writer.WriteUInt8(m_status);
 			}
