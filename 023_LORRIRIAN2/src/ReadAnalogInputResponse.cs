@@ -60,7 +60,6 @@ namespace LORRIRIA.N2 {
         /// but is guarded by a different format.
         /// </summary>
         float GetAnalogValue() {
-            CheckNotReadOnly();
             if ( m_format != MessageFormat.StatusAndValue )
                 throw new InvalidOperationException();
             return m_integerOrFloatValue.AsFloat;
@@ -77,7 +76,7 @@ namespace LORRIRIA.N2 {
         public byte ByteValue { get { return GetByteValue(); } set { SetByteValue(value); } }
 
         /// <summary>
-        /// Unlike the other getters, this one does not call CheckNotReadOnly, so it works on a
+        /// Like the other getters, this one does not call CheckNotReadOnly, so it works on a
         /// parsed message.
         /// </summary>
         byte GetByteValue() {
@@ -117,7 +116,6 @@ namespace LORRIRIA.N2 {
         /// returns.
         /// </summary>
         int GetIntegerValue() {
-            CheckNotReadOnly();
             if ( m_format != MessageFormat.IntegerOrFloatValue )
                 throw new InvalidOperationException();
             return m_integerOrFloatValue.AsInt;
@@ -138,7 +136,6 @@ namespace LORRIRIA.N2 {
         /// two meanings apart.
         /// </summary>
         AnalogInputStatus GetStatus() {
-            CheckNotReadOnly();
             if ( m_format != MessageFormat.StatusAndValue )
                 throw new InvalidOperationException();
             return new AnalogInputStatus(m_byteValue);
