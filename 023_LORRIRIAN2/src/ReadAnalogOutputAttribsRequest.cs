@@ -114,7 +114,7 @@ namespace LORRIRIA.N2
 				return result;
 
 			// Get the region.
-			byte regionValue = reader.ReadUInt4();
+			byte regionValue = reader.ReadUInt8();
 			// A region other than analog output returns InvalidData before the object number is
 			// read.
 			if (regionValue != (byte)Region)
