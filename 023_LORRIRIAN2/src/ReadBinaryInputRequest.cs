@@ -71,10 +71,10 @@ namespace LORRIRIA.N2
             // Read and validate the command
 
             byte commandRead = reader.ReadUInt4();
-            // A command mismatch throws instead of returning an error, so TryParse can still throw
-            // on frames meant for another command.
+            // A command mismatch returns an error, so TryParse reports frames meant for another
+            // command through its error code.
             if (commandRead != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // Read and validate the message length
 
