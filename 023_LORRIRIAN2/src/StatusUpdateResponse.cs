@@ -13,7 +13,7 @@ namespace LORRIRIA.N2
 		/// <summary>
 		/// Number of bytes used for the message.
 		/// </summary>
-		public const int MessageLength = 2;
+		public const int MessageLength = 28;
 
 		#endregion
 
@@ -68,6 +68,8 @@ namespace LORRIRIA.N2
 
 		protected override N2Error ReadMessage(N2FrameReader reader)
 		{
+			reader.ClearChecksum();
+
 			// The length must equal MessageLength before the 16-character model number and two
 			// 16-bit fields are read.
 			if (reader.Length != MessageLength)
