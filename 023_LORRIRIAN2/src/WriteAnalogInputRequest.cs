@@ -174,6 +174,20 @@ namespace LORRIRIA.N2 {
             if ( m_attribute == AnalogInputAttribute.Status ) return N2Error.InvalidData;
             if ( m_attribute == AnalogInputAttribute.AnalogValue ) return N2Error.InvalidData;
 
+            switch ( GetMessageFormat(m_attribute) ) {
+            case MessageFormat.ByteValue :
+                m_byteValue = reader.ReadUInt8();
+                break;
+            case MessageFormat.IntegerValue :
+                m_floatOrIntegerValue.AsInt = reader.ReadInt32();
+                break;
+            case MessageFormat.FloatValue :
+                m_floatOrIntegerValue.AsFloat = reader.ReadFloat32();
+                break;
+            default :                                                      // Suppress missing case clause
+                break;
+            }
+
             return ReadRequestChecksum( reader );
         }
 
