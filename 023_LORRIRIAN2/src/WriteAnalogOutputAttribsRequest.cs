@@ -166,7 +166,7 @@ namespace LORRIRIA.N2
                 return result;
 
             // Get the region.
-            byte regionValue = reader.ReadUInt4();
+            byte regionValue = reader.ReadUInt8();
             // Only the analog output region is accepted, so a request aimed at any other region
             // yields InvalidData.
             if (regionValue != (byte)Region)
@@ -174,7 +174,7 @@ namespace LORRIRIA.N2
 
             // Object number
             m_objectNumber = reader.ReadUInt8();
-            m_configuration = reader.ReadUInt4();
+            m_configuration = reader.ReadUInt8();
 			m_lowLinearRanging = reader.ReadFloat32();
 			m_highLinearRanging = reader.ReadFloat32();
             
