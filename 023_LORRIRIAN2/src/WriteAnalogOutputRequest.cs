@@ -170,7 +170,7 @@ namespace LORRIRIA.N2
             byte command = reader.ReadUInt4();
             // validate the command
             if (command != (byte)this.Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
             // get the remaining length
             long remainingLength = (reader.Length - BaseMessageLength);
             // check the remaining length
@@ -206,6 +206,16 @@ namespace LORRIRIA.N2
             // validate the attribute
             if (m_attribute == AnalogOutputAttribute.AnalogValue)
                 return N2Error.InvalidData;
+            // read the value
+            switch (GetMessageFormat(m_attribute))
+            {
+                case MessageFormat.ByteValue:
+                    m_byteValue = reader.ReadUInt8();
+                    break;
+                case MessageFormat.FloatValue:
+                    m_floatValue = reader.ReadFloat32();
+                    break;
+            }
             // read the checksum
             return ReadRequestChecksum(reader);
         }
