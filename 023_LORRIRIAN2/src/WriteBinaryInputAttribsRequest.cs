@@ -152,13 +152,13 @@ namespace LORRIRIA.N2
 
             if (reader.ReadUInt4() != (byte)Command)
             {
-                // A command mismatch throws, so TryParse does not turn it into an error code.
-                throw new FormatException();
+                // A command mismatch is reported as an error code rather than an exception.
+                return N2Error.InvalidData;
             }
 
             if (reader.ReadUInt4() != SubCommand)
             {
-                throw new FormatException();
+                return N2Error.InvalidData;
             }
 
 
