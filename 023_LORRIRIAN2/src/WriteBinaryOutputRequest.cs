@@ -236,8 +236,18 @@ namespace LORRIRIA.N2
                 return N2Error.InvalidData;
             }
             
-            // The value payload is not read into m_byteValue or m_integerValue here; only the
-            // checksum follows the attribute.
+            // The value payload follows the attribute, sized by the attribute's format, and the
+            // checksum follows the value.
+            switch (GetMessageFormat(m_attribute))
+            {
+                case MessageFormat.ByteValue:
+                    m_byteValue = reader.ReadUInt8();
+                    break;
+                case MessageFormat.IntegerValue:
+                    m_integerValue = reader.ReadInt16();
+                    break;
+            }
+            
             return ReadRequestChecksum(reader);
         }
 
