@@ -196,8 +196,8 @@ namespace LORRIRIA.N2
             byte command = reader.ReadUInt4();
             if (command != (byte)Command)
                 throw new FormatException();
-            // The length alone is checked here; it is not compared with the region read later, so
-            // a frame whose length fits another region still passes this step.
+            // The length alone is checked here; it is compared with the region once that is read,
+            // so a frame whose length fits another region still passes this step.
             switch (reader.Length - BaseMessageLength)
             {
                 case (byte)MessageFormat.ByteValue:
@@ -216,6 +216,8 @@ namespace LORRIRIA.N2
                 return N2Error.InvalidData;
             if (!IsValidRegion((N2Region)region))
                 return N2Error.InvalidData;
+            if (reader.Length - BaseMessageLength != (int)GetMessageFormat((N2Region)region))
+                return N2Error.DataField;
             m_region = (N2Region)region;
             m_objectNumber = reader.ReadUInt8();
             switch (GetMessageFormat(m_region))
