@@ -195,8 +195,7 @@ namespace LORRIRIA.SerialPort
 					case LORRIRIA.SerialPort.Parity.None: m_port.Parity = IO.Parity.None; break;
 					case LORRIRIA.SerialPort.Parity.Even: m_port.Parity = IO.Parity.Even; break;
 					case LORRIRIA.SerialPort.Parity.Odd: m_port.Parity = IO.Parity.Odd; break;
-					// Mark has no case here, so setting it throws even though GetParity can report
-					// it.
+					case LORRIRIA.SerialPort.Parity.Mark: m_port.Parity = IO.Parity.Mark; break;
 					case LORRIRIA.SerialPort.Parity.Space: m_port.Parity = IO.Parity.Space; break;
 					default:
 						throw new ArgumentOutOfRangeException();
