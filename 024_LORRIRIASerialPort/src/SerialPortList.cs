@@ -189,7 +189,7 @@ namespace LORRIRIA.SerialPort
                 if (className == null)
                     throw new ArgumentNullException();
                 if (service == null)
-                    throw new ArgumentNullException();
+                    service = string.Empty;
 
                 m_portName = portName;
                 m_friendlyName = friendlyName;
