@@ -173,7 +173,7 @@ namespace LORRIRIA.SerialPort
         m_portName = XmlTool.ReadNode(node, NodeName(Node.PortName), "COM1");
         m_baudRate = (BaudRate)XmlTool.ReadNode(node, NodeName(Node.BaudRate), typeof(BaudRate), BaudRate.Baud_19200);
         m_dataBits = (DataBits)XmlTool.ReadNode(node, NodeName(Node.DataBits), typeof(DataBits), DataBits.Eight);
-        m_parity = (Parity)XmlTool.ReadNode(node, NodeName(Node.Parity), typeof(Parity), Parity.None);
+        m_parity = (Parity)XmlTool.ReadNode(node, NodeName(Node.Parity), typeof(Parity), Parity.Even);
         m_stopBits = (StopBits)XmlTool.ReadNode(node, NodeName(Node.StopBits), typeof(StopBits), StopBits.One);
         m_handshake = (Handshake)XmlTool.ReadNode(node, NodeName(Node.Handshake), typeof(Handshake), Handshake.None);
         // A stored value is taken as written, even if it is below MIN_RX_BUFFER, because it goes
