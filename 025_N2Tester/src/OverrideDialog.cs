@@ -184,8 +184,9 @@ namespace N2.Tester
 
         private void UpdateInterface()
         {
-            // OK is enabled only for non-empty text, so an empty box never sends a request.
-            m_okButton.Enabled = (String.IsNullOrEmpty(m_valueTextBox.Text) == false);
+            // OK is enabled only for non-empty text with no error shown, so an empty or invalid
+            // box never sends a request.
+            m_okButton.Enabled = (String.IsNullOrEmpty(m_valueTextBox.Text) == false) && String.IsNullOrEmpty(m_errorProvider.GetError(m_valueTextBox));
         }
 
         private N2Port m_port;
