@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 
 using LORRIRIA;
@@ -162,9 +163,9 @@ namespace N2.Tester
         /// </summary>
         private void UpdateInterface()
         {
-            // OK depends only on the text being non-empty, not on whether the last parse
-            // succeeded.
-            m_okButton.Enabled = !String.IsNullOrEmpty(m_valueTextBox.Text);
+            // OK depends on the text being non-empty and on the last parse having succeeded.
+            m_okButton.Enabled = !String.IsNullOrEmpty(m_valueTextBox.Text) &&
+                                 String.IsNullOrEmpty(m_errorProvider.GetError(m_valueTextBox));
         }
 
         #endregion
@@ -204,7 +205,8 @@ namespace N2.Tester
                         valid = byte.TryParse(m_valueTextBox.Text, out m_byteValue);
                         break;
                     case N2Region.InternalFloat:
-                        valid = float.TryParse(m_valueTextBox.Text, out m_floatValue);
+                        valid = float.TryParse(m_valueTextBox.Text, NumberStyles.Float,
+                                               CultureInfo.InvariantCulture, out m_floatValue);
                         break;
                     case N2Region.InternalInteger:
                         valid = short.TryParse(m_valueTextBox.Text, out m_integerValue);
