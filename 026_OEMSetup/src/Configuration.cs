@@ -144,8 +144,8 @@ namespace OEMSetup
                         
                         // An item with neither attribute true keeps None.
                         var bits = RequiredOSBits.None;
-                        if (x32) bits = RequiredOSBits.x32;
-                        if (x64) bits = RequiredOSBits.x64;
+                        if (x32) bits |= RequiredOSBits.x32;
+                        if (x64) bits |= RequiredOSBits.x64;
 
                         m_launchList.Add(new LaunchItem(bits, node.InnerText));
                     }

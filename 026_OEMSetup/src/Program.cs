@@ -264,9 +264,9 @@ namespace OEMSetup
 
 				if (item.OSBits != Configuration.RequiredOSBits.None)
 				{
-					// An item flagged for one bitness is skipped on the other; None runs
-					// everywhere.
-					if (item.OSBits.HasFlag(Configuration.RequiredOSBits.x32) && Environment.Is64BitOperatingSystem)
+					// An item is skipped on a bitness it is not flagged for; None, or both flags,
+					// runs everywhere.
+					if (!item.OSBits.HasFlag(Configuration.RequiredOSBits.x64) && Environment.Is64BitOperatingSystem)
 					{
 						if (DebugMode)
 						{
@@ -275,7 +275,7 @@ namespace OEMSetup
 						can_run = false;
 					}
 
-					if (item.OSBits.HasFlag(Configuration.RequiredOSBits.x64) && !Environment.Is64BitOperatingSystem)
+					if (!item.OSBits.HasFlag(Configuration.RequiredOSBits.x32) && !Environment.Is64BitOperatingSystem)
 					{
 						if (DebugMode)
 						{
