@@ -117,8 +117,9 @@ namespace OEMSetup
 			try
 			{
 				// Color.FromName does not throw on an unknown name; it returns a colour with zero
-				// ARGB components, so defaultColor is returned only when an exception is thrown.
-				return Color.FromName(s);
+				// ARGB components, so defaultColor is returned for any name that is not a known colour.
+				Color c = Color.FromName(s);
+				return c.IsKnownColor ? c : defaultColor;
 			}
 			catch
 			{
