@@ -57,7 +57,10 @@ namespace OEMSetup
         public static void Main()
         {
             Application.EnableVisualStyles();
-            Application.Run(new Dialog());
+            using (Dialog dialog = new Dialog())
+            {
+                dialog.ShowDialog();
+            }
         }
 
         [Browsable(true)]
