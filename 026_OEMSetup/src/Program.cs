@@ -370,7 +370,7 @@ namespace OEMSetup
 				catch
 				{
 				}
-				if (wait)
+				if (wait && process != null)
 				{
 					process.WaitForExit();
 				}
