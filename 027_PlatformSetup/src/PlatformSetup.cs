@@ -97,9 +97,9 @@ namespace PlatformSetup
         {   // Simple OS platform bits, returns 0 if the architecture is unknown
             Win32.SYSTEM_INFO sysInfo = new Win32.SYSTEM_INFO();
 
-            // GetSystemInfo reports the architecture seen by this process, so a 32-bit process on
-            // 64-bit Windows reads as Intel and gets 32.
-            Win32.GetSystemInfo(out sysInfo);
+            // GetNativeSystemInfo reports the architecture of the OS, even for a 32-bit process on
+            // 64-bit Windows.
+            Win32.GetNativeSystemInfo(ref sysInfo);
 
             // http://msdn.microsoft.com/en-us/library/windows/desktop/ms724958(v=vs.85).aspx
             switch (sysInfo.processorArchitecture)
