@@ -97,7 +97,7 @@ namespace Lon.Tester
 			{
 				this.DialogResult = DialogResult.OK;
 			}
-			else
+			else if (this.DialogResult != DialogResult.Abort)
 			{
 				this.DialogResult = DialogResult.Cancel;
 			}
