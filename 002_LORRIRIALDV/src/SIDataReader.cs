@@ -443,7 +443,8 @@ namespace LORRIRIA.LDV
 
                     lock (m_sharedDataLock)
                     {
-                        m_queryState = queryState;
+                        if (m_queryState != QueryState.Error)
+                            m_queryState = queryState;
                         // The result is only published once the query has finished, so SIData
                         // stays null after an error or cancel.
                         if (m_queryState == QueryState.Finished) m_siData = siData;
