@@ -61,7 +61,12 @@ namespace LORRIRIA
 
             void NewDocument()
             {
-                if (m_xml != null) m_xml.NodeChanged -= new XmlNodeChangedEventHandler(OnXmlDocument_NodeChanged);
+                if (m_xml != null)
+                {
+                    m_xml.NodeChanged -= new XmlNodeChangedEventHandler(OnXmlDocument_NodeChanged);
+                    m_xml.NodeInserted -= new XmlNodeChangedEventHandler(OnXmlDocument_NodeChanged);
+                    m_xml.NodeRemoved -= new XmlNodeChangedEventHandler(OnXmlDocument_NodeChanged);
+                }
                 m_xml = new XmlDocument();
                 // No resolver is used, so external entities and DTDs referenced by the file are
                 // not fetched.
@@ -70,6 +75,8 @@ namespace LORRIRIA
                 // class of the settings instance.
                 m_xml.AppendChild(m_xml.CreateElement(m_filetype));
                 m_xml.NodeChanged += new XmlNodeChangedEventHandler(OnXmlDocument_NodeChanged);
+                m_xml.NodeInserted += new XmlNodeChangedEventHandler(OnXmlDocument_NodeChanged);
+                m_xml.NodeRemoved += new XmlNodeChangedEventHandler(OnXmlDocument_NodeChanged);
             }
 
             void Load()
@@ -78,6 +85,8 @@ namespace LORRIRIA
                 // Load replaces the whole document content; a malformed file throws here and
                 // leaves the constructor unfinished.
                 m_xml.Load(m_filename);
+                // Loading raises insert and remove events; the loaded file is unmodified.
+                m_modified = false;
             }
 
             public void Save()
@@ -215,6 +224,15 @@ namespace LORRIRIA
             return section;
         }
 
+        ProgramSetting FindSetting(string name)
+        {
+            ProgramSetting setting;
+            // Another view of the same section may have created the node since this one loaded.
+            foreach (XmlNode node in m_root.ChildNodes)
+                if (ProgramSetting.TryParse(node, out setting) && setting.Name == name) return setting;
+            return null;
+        }
+
         void LoadNodes()
         {
             // Only direct children are scanned; nested sections are loaded when their own
@@ -265,7 +283,8 @@ namespace LORRIRIA
             // also grow the file.
             if (!m_settings.ContainsKey(name))
             {
-                setting = ProgramSetting.Create(m_root, name);
+                setting = FindSetting(name);
+                if (setting == null) setting = ProgramSetting.Create(m_root, name);
                 m_settings.Add(name, setting);
             }
 
