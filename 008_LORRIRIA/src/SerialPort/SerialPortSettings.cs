@@ -95,8 +95,7 @@ namespace LORRIRIA.SerialPort
 		#region Xml Functions
 
 		/// <summary>
-		/// Missing elements keep the defaults passed here. Parity falls back to None, while
-		/// Initialize sets Even, so the two defaults differ.
+		/// Missing elements keep the defaults passed here, the same as Initialize sets.
 		/// </summary>
 		protected virtual void LoadXml(XmlNode parent)
 		{
@@ -109,7 +108,7 @@ namespace LORRIRIA.SerialPort
 				m_portName = XmlTool.ReadNode(node, NodeName(Node.PortName), "COM1");
 				m_baudRate = (BaudRate)XmlTool.ReadNode(node, NodeName(Node.BaudRate), typeof(BaudRate), BaudRate.Baud_19200);
 				m_dataBits = (DataBits)XmlTool.ReadNode(node, NodeName(Node.DataBits), typeof(DataBits), DataBits.Eight);
-				m_parity = (System.IO.Ports.Parity)XmlTool.ReadNode(node, NodeName(Node.Parity), typeof(System.IO.Ports.Parity), System.IO.Ports.Parity.None);
+				m_parity = (System.IO.Ports.Parity)XmlTool.ReadNode(node, NodeName(Node.Parity), typeof(System.IO.Ports.Parity), System.IO.Ports.Parity.Even);
 				m_stopBits = (System.IO.Ports.StopBits)XmlTool.ReadNode(node, NodeName(Node.StopBits), typeof(System.IO.Ports.StopBits), System.IO.Ports.StopBits.One);
 				m_handshake = (Handshake)XmlTool.ReadNode(node, NodeName(Node.Handshake), typeof(Handshake), Handshake.None);
 				// The ushort overload is chosen here, so a stored size up to 65535 loads, and a
