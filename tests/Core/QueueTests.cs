@@ -20,6 +20,11 @@ namespace Tests.Core
 			Assert.Equal(2u, queue.Count);
 			Assert.Equal(1, queue.Dequeue());
 
+			// The byte asked for is already queued: the wait returns at once.
+			timer.Reset();
+			queue.Wait(1, 3000);
+			Assert.InRange(timer.MilliSeconds, 0, 1500);
+
 			// No byte comes: the wait ends at its timeout.
 			timer.Reset();
 			queue.Wait(3, 200);
