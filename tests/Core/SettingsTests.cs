@@ -20,15 +20,23 @@ namespace Tests.Core
 			try
 			{
 				FileSettings settings = new FileSettings();
+				Assert.False(settings.Modified);
 				settings["PortName"].AsString = "/dev/ttyUSB0";
+				Assert.True(settings.Modified);
 				settings["Baud"].AsInt = 19200;
 				settings.Section("Display")["Fahrenheit"].AsBool = true;
+				// Two views of one section both ask for a new setting: they share one node.
+				LORRIRIA.ProgramSettings first = settings.Section("Window"), second = settings.Section("Window");
+				first["Left"].AsInt = 10;
+				second["Left"].AsInt = 20;
 				settings.Save();
+				Assert.False(settings.Modified);
 
 				FileSettings read = new FileSettings();
 				Assert.Equal("/dev/ttyUSB0", read["PortName"].AsString);
 				Assert.Equal(19200, read["Baud"].AsInt);
 				Assert.True(read.Section("Display")["Fahrenheit"].AsBool);
+				Assert.Equal(20, read.Section("Window")["Left"].AsInt);
 				Assert.Equal(7, read["Missing"].GetAsInt(7));
 			}
 			finally { File.Delete(FileSettings.Path); }
