@@ -57,6 +57,8 @@ namespace LORRIRIA.Controls
         //===========================================================================
         private void CreateImage()
         {
+            if (m_image != null)
+                m_image.Dispose();
             if (Width == 0 || Height == 0)
             {
                 m_image = null;
@@ -273,6 +275,14 @@ namespace LORRIRIA.Controls
             }
         }
 
+
+        //===========================================================================
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_image != null)
+                m_image.Dispose();
+            base.Dispose(disposing);
+        }
 
         //===========================================================================
         public override Rectangle DisplayRectangle
