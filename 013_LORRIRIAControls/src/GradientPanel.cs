@@ -53,14 +53,15 @@ namespace LORRIRIA.Controls
 			base.OnPaint(e);
 
 			// With GradientType.None only the plain BackColor painted by the base class shows.
-			if (m_backGradientType != GradientType.None)
+			if (m_backGradientType != GradientType.None && DisplayRectangle.Width > 0 && DisplayRectangle.Height > 0)
 			{
 				System.Drawing.Drawing2D.LinearGradientBrush	brush;
 				
 				brush = GradientTool.CreateBrush( DisplayRectangle, 
 												  BackColor, m_backGradientEndColor, 
 												  m_backGradientType );
-				e.Graphics.FillRectangle( brush, DisplayRectangle );
+				using( brush )
+					e.Graphics.FillRectangle( brush, DisplayRectangle );
 			}
 
 			Rectangle	outerRect;
