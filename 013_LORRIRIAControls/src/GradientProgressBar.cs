@@ -106,8 +106,8 @@ namespace LORRIRIA.Controls
 				// Draw the gradient progess bar
 				if (rect.Width > 0)
 				{
-					LinearGradientBrush brush = new LinearGradientBrush(rect, m_color1, m_color2, m_angle);
-					g.FillRectangle(brush, rect);
+					using (LinearGradientBrush brush = new LinearGradientBrush(rect, m_color1, m_color2, m_angle))
+						g.FillRectangle(brush, rect);
 				}
 
 			}
