@@ -127,10 +127,8 @@ namespace LORRIRIA.Controls
 
 			int left = rect.Left + hLftWid;
 			int top = rect.Top + hTopWid;
-			// Built from Width and Height only, so right and bottom ignore rect's X and Y; they
-			// match only when rect starts at the origin.
-			int right = rect.Width - 1 - hRgtWid;
-			int bottom = rect.Height - 1 - hBtmWid;
+			int right = rect.Right - 1 - hRgtWid;
+			int bottom = rect.Bottom - 1 - hBtmWid;
 
 			Pen pen = null;
 
