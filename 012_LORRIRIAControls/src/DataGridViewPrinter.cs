@@ -259,7 +259,6 @@ namespace LORRIRIA.Controls
                     // column becomes 62.
                     if (m_dataGridView.RowHeadersBorderStyle != DataGridViewHeaderBorderStyle.None)
                     {
-                        m_rowHeaderHeight += CELL_BORDERWIDTH * 2;
                         TheWidth += CELL_BORDERWIDTH * 2;
                     }
 
@@ -270,6 +269,9 @@ namespace LORRIRIA.Controls
                     // matches Columns[c].
                     m_columnsWidth.Add(TheWidth);
                 }
+                // The header row gets the same border allowance once, not once a column.
+                if (m_dataGridView.RowHeadersBorderStyle != DataGridViewHeaderBorderStyle.None)
+                    m_rowHeaderHeight += CELL_BORDERWIDTH * 2;
 
                 // Adjust the layout of the pages printed
                 // Preparation
@@ -320,7 +322,7 @@ namespace LORRIRIA.Controls
                         if (m_dataGridView.Columns[c].Visible != false)
                         {
                             WidthSoFar += m_columnsWidth[c];
-                            if (WidthSoFar > WidthLimit)
+                            if (WidthSoFar > WidthLimit && c > StartColumn)
                             {
                                 WidthSoFar -= m_columnsWidth[c];
                                 m_columnPoints.Add(new int[] { StartColumn, ColumnsCount });
