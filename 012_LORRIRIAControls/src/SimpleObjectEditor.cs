@@ -831,7 +831,7 @@ namespace LORRIRIA.Controls
 
                 // update the column size
                 lefts = Math.Max(lefts, ww);
-                rights = Math.Max(lefts, cw);
+                rights = Math.Max(rights, cw);
 
                 // update the row size
                 width = Math.Max(width, sw);
@@ -851,7 +851,7 @@ namespace LORRIRIA.Controls
             }
 
             // update the optimum size
-            m_optimumSize = new Size(width, top);
+            m_optimumSize = new Size(Math.Max(width, lefts + colwidth + rights), top);
         }
         #endregion
 
