@@ -26,8 +26,12 @@ namespace Tests.Controls
 			GradientPanel gradient = new GradientPanel { Size = new Size(200, 40), BackColor = Color.Red, BackGradientEndColor = Color.Blue, BackGradientType = GradientType.LeftRight };
 			BorderPanel border = new BorderPanel { Size = new Size(200, 40), BackColor = Color.White, TopBorderColor = Color.Lime, TopBorderWidth = 3 };
 			LORRIRIA.Controls.GroupBox group = new LORRIRIA.Controls.GroupBox { Size = new Size(200, 60), Text = "Group", BackGradientType = GradientType.VerticalCenter };
-			using (Ui.Show(gradient, border, group))
+			// No wider than its border: no inner area to fill.
+			GradientPanel thin = new GradientPanel { Size = new Size(2, 40) };
+			thin.OuterBorder.LeftWidth = thin.OuterBorder.RightWidth = 1;
+			using (Ui.Show(gradient, border, group, thin))
 			{
+				Paint(thin).Dispose();
 				using (Bitmap b = Paint(gradient))
 				{
 					Assert.True(Near(Color.Red, b.GetPixel(2, 20)), b.GetPixel(2, 20).ToString());
