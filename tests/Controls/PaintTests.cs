@@ -66,6 +66,11 @@ namespace Tests.Controls
 					on = b.GetPixel(15, 18);
 				Assert.True(on.R > on.G + 40 && on.R > on.B + 40, on.ToString());
 				Assert.True(on.GetBrightness() > off.GetBrightness(), on + " " + off);
+				// A value past the last colour shows the last one, Color2 (yellow).
+				led.Value = 3;
+				using (Bitmap b = Paint(led))
+					on = b.GetPixel(15, 18);
+				Assert.True(on.G > on.B + 40, on.ToString());
 			}
 		}
 
