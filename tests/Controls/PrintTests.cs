@@ -42,5 +42,22 @@ namespace Tests.Controls
 				dialog.Close();
 			}
 		}
+
+		[Fact]
+		public void DataGridViewPrinter_ColumnWiderThanThePage_GetsOnePageOfItsOwn()
+		{
+			DataGridView grid = new DataGridView { Size = new Size(300, 200) };
+			grid.Columns.Add("name", "Name");
+			grid.Columns.Add("value", "Value");
+			grid.Rows.Add(new string('W', 300), "1");
+			PrintDocument document = new PrintDocument { PrintController = new PreviewPrintController() };
+			DataGridViewPrinter printer = new DataGridViewPrinter(grid, document, false, true, "Title", new Font("Tahoma", 12, FontStyle.Bold), Color.Black, true);
+			int pages = 0;
+			document.PrintPage += (s, e) => { pages++; e.HasMorePages = printer.PrintPage(e.Graphics); };
+			using (Ui.Show(grid))
+				document.Print();
+			// One band for the wide first column, one for the second.
+			Assert.Equal(2, pages);
+		}
 	}
 }
