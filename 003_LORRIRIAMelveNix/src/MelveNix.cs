@@ -159,7 +159,7 @@ namespace LORRIRIA.MelveNix
             bool n = false;
             // Hardware IDs are lowered before matching, so entries in FTDI_MELVENIX_PIDVIDS must be
             // lowercase, as "vid_1cea&pid_0010" is.
-            hardwareID = hardwareID.ToLower();
+            hardwareID = hardwareID.ToLowerInvariant();
             foreach (string contains in FTDI_MELVENIX_PIDVIDS)
                 n |= hardwareID.Contains(contains);
 
