@@ -76,7 +76,7 @@ namespace LORRIRIA.MelveNix
         {
             bool oService = MelveNixDevice.ArrayContains(FTDI_USBSERVICE_NAMES, service.ToLower());
             bool oHardware = false;
-            hardwareID = hardwareID.ToLower();
+            hardwareID = hardwareID.ToLowerInvariant();
             // The hardware ID may hold several IDs in one string, so a substring test is used
             // rather than equality.
             foreach (string pidvid in FTDI_MELVENIX_PIDVIDS) oHardware |= hardwareID.Contains(pidvid);
