@@ -11,9 +11,8 @@ namespace LORRIRIA.MelveNix {
 
         private void UpdateText() {
             // With no title set, the caption falls back to the file's own title and creation time
-            // in general date/time form; this dereferences m_file, so the data file must be set
-            // first.
-            if (String.IsNullOrEmpty(m_title)) { this.Text = string.Format("{0} ({1:g})", m_file.Title, m_file.DateCreated); }
+            // in general date/time form; with no file either, it is left empty.
+            if (String.IsNullOrEmpty(m_title) && m_file != null) { this.Text = string.Format("{0} ({1:g})", m_file.Title, m_file.DateCreated); }
             else { this.Text = m_title; }
         }
  
