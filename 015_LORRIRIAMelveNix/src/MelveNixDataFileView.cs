@@ -25,10 +25,9 @@ namespace LORRIRIA.MelveNix
         //--------------------------------------------------------------
         private void UpdateText()
         {
-            if (string.IsNullOrEmpty(m_title))
+            if (string.IsNullOrEmpty(m_title) && m_file != null)
             {
-                // Needs a file; with no title set and no file, this line fails. The g format gives
-                // a short date and time.
+                // The g format gives a short date and time.
                 this.Text = string.Format("{0} ({1:g})", m_file.Title, m_file.DateCreated);
             }
             else
@@ -89,7 +88,7 @@ namespace LORRIRIA.MelveNix
         private void OnForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // The form closes the file it shows, including one passed in through DataFile.
-            m_file.Close();
+            if (m_file != null) m_file.Close();
         }
     }
 }
