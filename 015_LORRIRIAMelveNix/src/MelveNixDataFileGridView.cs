@@ -21,11 +21,10 @@ namespace LORRIRIA.MelveNix
         /// </summary>
         private void UpdateText()
         {
-            if (String.IsNullOrEmpty(m_title))
+            if (String.IsNullOrEmpty(m_title) && m_file != null)
             {
                 // With no explicit title, the file's own title and its creation time in general
-                // date format are shown, for example "Log (3/14/2015 9:05 AM)". This dereferences
-                // m_file, so a non-empty title must already be set whenever the file is null.
+                // date format are shown, for example "Log (3/14/2015 9:05 AM)".
                 this.Text = String.Format("{0} ({1:g})", m_file.Title, m_file.DateCreated);
             }
             else
@@ -84,7 +83,7 @@ namespace LORRIRIA.MelveNix
         {
             // Closing the form closes the data file, so the file must not be used elsewhere after
             // this view closes.
-            m_file.Close();
+            if (m_file != null) m_file.Close();
         }
     }
 }
