@@ -179,6 +179,7 @@ namespace LORRIRIA.MelveNix
             {
                 components.Dispose();
             }
+            if (disposing && m_displayUnitsList != null) m_displayUnitsList.Changed -= this.OnDisplayUnitsList_Changed;
             base.Dispose(disposing);
         }
 
