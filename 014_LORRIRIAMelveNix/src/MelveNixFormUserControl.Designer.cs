@@ -13,6 +13,7 @@ namespace LORRIRIA.MelveNix {
             if (disposing && (components != null)) {
                 components.Dispose();
             }
+            if (disposing && m_displayUnitsList != null) m_displayUnitsList.Changed -= OnDisplayUnitsList_Changed;
             base.Dispose(disposing);
         }
 
