@@ -179,6 +179,12 @@ namespace LORRIRIA.MelveNix
 			OnDisplayUnitsChanged(e.UnitsCategory, e.Units);
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing && m_displayUnitsList!=null)m_displayUnitsList.Changed -= OnDisplayUnitsList_Changed;
+			base.Dispose(disposing);
+		}
+
 		protected virtual void OnDataChannelChanged()
 		{
 		}
