@@ -87,6 +87,8 @@ namespace LORRIRIA.MelveNix
                                          Units units)
         {
             CheckReadOnly();
+            // The data table already defines ID, so a column of that name would define it twice.
+            if (Enum.IsDefined(typeof(ReservedColumnNames), name)) throw new MelveNixDataFileException(String.Format("'{0}' is a Reserved Name", name));
 
             // Names must be unique, since the name map can hold only one index per name.
             if (this.Contains(name)) throw new DuplicateNameException();
