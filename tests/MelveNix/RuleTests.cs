@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using LORRIRIA;
+using LORRIRIA.MelveNix;
 using LORRIRIA.Modbus;
 using MelveNixControlPro;
 using Xunit;
@@ -50,6 +51,30 @@ namespace Tests.MelveNix
 				Assert.False(port.Open());	// "XYZ" is no AT command: the modem answers ERROR
 				Assert.Equal("The modem did not accept the initialize string.", status);
 				port.Close();
+			}
+		}
+
+		class Points : MelveNixDataPointInfoList
+		{
+			[UInt16Info("", "Setpoint", 40001)] public static readonly string Setpoint = "Setpoint";
+			[UInt16Info("", "Supply", 30001)] public static readonly string Supply = "Supply";
+			public Points() : base(MelveNixProductID.KNSX, "2.05") { }
+		}
+
+		/// <summary>The data point selection takes points only up to the limit its caller sets (data capture: 20).</summary>
+		[Fact]
+		public void DataPointSelectionStopsAtItsLimit()
+		{
+			using (DataPointSelectionDialog dlg = new DataPointSelectionDialog(new Points()) { MaxSelections = 1 })
+			{
+				dlg.Show();
+				TreeView tree = Ui.Get<TreeView>(dlg, "m_treeView");
+				Button add = Ui.Get<Button>(dlg, "m_addButton");
+				tree.SelectedNode = tree.Nodes[0];
+				add.PerformClick();
+				tree.SelectedNode = tree.Nodes[0];
+				Assert.False(add.Enabled);
+				Assert.True(Ui.Get<Button>(dlg, "m_okButton").Enabled);
 			}
 		}
 
