@@ -299,6 +299,9 @@ namespace LORRIRIA.MelveNix.KNSX
                 foreach (Control control in m_flowLayoutPanel.Controls)
                 {
                     // Update this control size.
+                    control.MaximumSize = Size.Empty;
+                    control.MinimumSize = m_buttonSize;
+                    control.MaximumSize = m_buttonSize;
                     control.Size = m_buttonSize;
                 }
 
