@@ -253,6 +253,7 @@ namespace LORRIRIA.MelveNix.KNSX
             // handle created there, before the item has a parent, is never placed under Mono.
             Graphics g = Graphics.FromHwnd(IntPtr.Zero);
             SizeF labelSize = g.MeasureString(m_label.Text, m_label.Font);
+            g.Dispose();
             // The measured text size gets 5% extra so the label does not clip or wrap. Example: 80
             // x 40 measured gives a label of 84 x 42.
             int lWidth = (int)(1.05f * labelSize.Width);
