@@ -85,14 +85,17 @@ namespace LORRIRIA.MelveNix.KNSX
         protected override void OnDisplayUnitsChanged(UnitsCategory category, Units units)
         {
             base.OnDisplayUnitsChanged(category, units);
-            // Readings already on screen are not reconverted here. They change on the next
-            // UpdateDisplay that finds new data.
+            // Readings already on screen are reconverted at once, without waiting for new data.
             UpdateDisplayUnits();
+            m_lastUpdateTime = DateTime.MinValue;
+            UpdateDisplay();
         }
         protected override void OnDisplayUnitsListChanged()
         {
             base.OnDisplayUnitsListChanged();
             UpdateDisplayUnits();
+            m_lastUpdateTime = DateTime.MinValue;
+            UpdateDisplay();
         }
         public void UpdateDisplay()
         {
