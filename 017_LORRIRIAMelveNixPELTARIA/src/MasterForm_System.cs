@@ -33,12 +33,16 @@ namespace LORRIRIA.MelveNix.PELTARIA
         {
             base.OnDisplayUnitsChanged(category, units);
             UpdateDisplayUnits();
+            m_lastUpdateTime = DateTime.MinValue;
+            UpdateDisplay();
         }
 
         protected override void OnDisplayUnitsListChanged()
         {
             base.OnDisplayUnitsListChanged();
             UpdateDisplayUnits();
+            m_lastUpdateTime = DateTime.MinValue;
+            UpdateDisplay();
         }
 
         protected override void OnMelveNixFormChanged()
