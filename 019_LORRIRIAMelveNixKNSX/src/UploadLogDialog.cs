@@ -291,8 +291,11 @@ namespace LORRIRIA.MelveNix.KNSX
 				//
 				string ext = Path.GetExtension(filepath);
 				if (ext.StartsWith('.'.ToString())) ext = ext.Substring(1);
-				// An existing file at the chosen path is deleted before the export or save writes
-				// it.
+				// An existing file at the path written (the chosen one, or for any other extension
+				// than csv the same name with the data file's extension) is deleted before the
+				// export or save writes it.
+				if (String.Compare(ext, "csv", true) != 0)
+					filepath = Path.ChangeExtension(filepath, MelveNixDataFile.FileDialog.Extension);
 				File.Delete(filepath);
 				if (String.Compare(ext, "csv", true) == 0)
 				{
@@ -534,7 +537,7 @@ namespace LORRIRIA.MelveNix.KNSX
 										//
 										// Check if we have reached the requested number of entries
 										//
-										finished |= m_uploadedEntries >= m_requestedEntries;
+										finished |= m_uploadedEntries > m_requestedEntries;
 										break;
 									case UploadPeriod.All:
 										//
