@@ -747,7 +747,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 				return;
 
 			// The registers must hold a valid date; otherwise the DateTime constructor throws
-			// ArgumentOutOfRangeException.
+			// ArgumentOutOfRangeException and the display keeps what it shows.
 			int month = m_clockRegs[0] + 1; // register month is 0..11
 			int day = m_clockRegs[1];
 			int year = m_clockRegs[2];
@@ -763,7 +763,15 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			// three seconds later displays 12:00:03.
 			TimeSpan age = DateTime.Now - m_clockRegs.LastReadTime;
 
-			DateTime when = new DateTime(blockYear + year, month, day, hour, minute, second);
+			DateTime when;
+			try
+			{
+				when = new DateTime(blockYear + year, month, day, hour, minute, second);
+			}
+			catch (ArgumentOutOfRangeException)
+			{
+				return;
+			}
 			when = when.Add(age);
 
 			m_hourIndicator.Value = when.Hour;
@@ -830,6 +838,9 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
 		private void ReadRegisters()
 		{
+			if (this.DataChannel == null)
+				return;
+
 			// Nothing is polled while any request from this form is still outstanding. Each group
 			// is read at most every READ_INTERVAL seconds, or at the first idle tick once it has
 			// been invalidated.
