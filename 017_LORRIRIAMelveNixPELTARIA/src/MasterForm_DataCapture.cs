@@ -217,8 +217,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             // still written once before stopping.
             if (timestamp >= m_endTime)
             {
-                m_running = false;
-                m_timer.Enabled = false;
+                StopCapture();
             }
 
             UpdateInterface();
