@@ -1,7 +1,12 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using LORRIRIA;
 using LORRIRIA.MelveNix;
+using LORRIRIA.Modbus;
+using LORRIRIA.Modbus.Packets;
 using MelveNixControlPro;
 using Xunit;
 
@@ -155,6 +160,32 @@ namespace Tests.Products
 				// The log is written to a Jet data file as it is read; creating one needs the Jet OLE DB provider.
 				Assert.IsType<System.Runtime.InteropServices.COMException>(error);
 			}
+		}
+
+		/// <summary>
+		/// The upload reads on past an entry whose time stamp the device flags as not set (flag 4); the end-of-log
+		/// flag (1) or the empty-log flag (2) ends it. The reply is parsed as the port parses the device's.
+		/// </summary>
+		[Theory]
+		[InlineData("KNSX", 4, false)]
+		[InlineData("PELTARIA", 4, false)]
+		[InlineData("PELTARIA", 2, true)]
+		public void UploadLogEndsOnlyAtEndOfLog(string family, byte flags, bool end)
+		{
+			string dir = Path.GetDirectoryName(new Uri(typeof(Host).Assembly.CodeBase).LocalPath);
+			Type log = Assembly.LoadFile(Path.Combine(dir, "LORRIRIA.MelveNix." + family + ".001.dll")).GetType("LORRIRIA.MelveNix." + family + ".Packets.ReadDataLog");
+			RequestPacket request = (RequestPacket)Activator.CreateInstance(log.GetNestedType("Request"), (byte)1);
+			// [slave, 0x65, version, sub-function 3, flags, log count 5, entry (31 bytes: Jan 1 24 ...), state (6)]
+			byte[] reply = new byte[46];
+			new byte[] { 1, 0x65, 1, 3, flags, 0, 5, 0, 1, 24 }.CopyTo(reply, 0);
+			ushort crc = ModbusTool.CRC16(reply, 44);
+			reply[44] = (byte)crc;
+			reply[45] = (byte)(crc >> 8);
+			ByteQueue rx = new ByteQueue(64);
+			foreach (byte b in reply) rx.Enqueue(b);
+			ResponsePacket response = request.CreateResponsePacket();
+			Assert.True(response.WaitForResponse(request, rx));
+			Assert.Equal(end, (bool)response.GetType().GetProperty("EOL").GetValue(response));
 		}
 	}
 }
