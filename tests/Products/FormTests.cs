@@ -209,6 +209,23 @@ namespace Tests.Products
 			}
 		}
 
+		/// <summary>A device whose clock reads day 0 (never set) leaves the clock display as it is; the form's tick goes on.</summary>
+		[Theory]
+		[InlineData(1, "1:KNSX")]
+		[InlineData(2, "2:PELTARIA")]
+		public void ControlFormTakesAClockOfDayZero(byte address, string device)
+		{
+			using (Host host = new Host(18, address, device))
+			{
+				host.Menu("Control");
+				Form form = Mdi(host, "ControlForm");
+				object clock = Host.Get<object>(form, "m_clockRegs");
+				Assert.True(Host.WaitFor(() => (bool)clock.GetType().GetProperty("Valid").GetValue(clock), 20000));
+				clock.GetType().GetProperty("Item").SetValue(clock, (ushort)0, new object[] { 1 });
+				Host.Call(form, "UpdateClock");
+			}
+		}
+
 		/// <summary>Holding registers 40001-40009 as the device keeps them.</summary>
 		static ushort[] Setpoints(MelveNixDataChannel channel)
 		{
