@@ -47,7 +47,10 @@ namespace FirmwareUpdate
 
         public void Close()
         {
-            this.m_stream.Close();
+            if (this.m_stream != null)
+            {
+                this.m_stream.Close();
+            }
             base.Close();
         }
 
