@@ -120,7 +120,7 @@ namespace MelveNixControlPro
                 startInfo.UseShellExecute = true;
 
                 Process process = Process.Start(startInfo);
-                if (wait)
+                if (wait && process != null)
                     process.WaitForExit();
             }
         }
