@@ -486,7 +486,8 @@ namespace LORRIRIA.SerialPort
                             // Zero matches no case, so a failed event query skips this pass.
                             eventType = 0;
                         }
-                        switch (eventType)
+                        foreach (uint flag in new uint[] { eventType & FTDI.FT_EVENTS.FT_EVENT_LINE_STATUS, eventType & FTDI.FT_EVENTS.FT_EVENT_MODEM_STATUS, eventType & FTDI.FT_EVENTS.FT_EVENT_RXCHAR })
+                        switch (flag)
                         {
                             case FTDI.FT_EVENTS.FT_EVENT_LINE_STATUS:
                             {
@@ -797,9 +798,15 @@ namespace LORRIRIA.SerialPort
             lock (m_lock)
             {
                 uint written = 0;
-                // The driver status and the written count are ignored, so a failed or partial
-                // write raises no error here.
-                m_port.Write(buffer, count, ref written);
+                FTDI.FT_STATUS ftS = m_port.Write(buffer, count, ref written);
+                if (ftS != FTDI.FT_STATUS.FT_OK)
+                {
+                    throw new IOException(GetFTStatusMessage(ftS));
+                }
+                if (written != count)
+                {
+                    throw new TimeoutException();
+                }
             }
         }
 
