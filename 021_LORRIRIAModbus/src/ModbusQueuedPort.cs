@@ -491,6 +491,7 @@ namespace LORRIRIA.Modbus
 		{
 			lock(m_lock)
 			{
+				m_holdQueue.Clear(iresponsehandler);
 				for(byte index=0 ; index<3 ; index++)
 				{
 					m_queues[index].Clear(iresponsehandler);
