@@ -309,6 +309,7 @@ namespace LORRIRIA.Modbus
             m_requestThreadCancel = new CancellationTokenSource();
             m_requestThread = new Thread(() => RequestThread(m_requestThreadCancel.Token));
             m_requestThread.Priority = System.Threading.ThreadPriority.AboveNormal;
+            m_requestThread.IsBackground = true;
             m_requestThread.Start();
         }
 
