@@ -102,7 +102,8 @@ namespace LORRIRIA.Modbus
             {
                 return m_value;
             }
-            // Writes to read-only registers and writes of an unchanged value are silently ignored.
+            // Writes to read-only registers, and writes of an unchanged value once the register has
+            // been read, are silently ignored.
             // The cached value changes before the channel write and is not rolled back if that
             // write fails.
             set
@@ -111,7 +112,7 @@ namespace LORRIRIA.Modbus
                 if (IsReadOnly) return;
 
                 // Don't bother if the value is unchanges
-                if (m_value == value) return;
+                if (IsValid && m_value == value) return;
 
                 // Save the new value and time stamp the write
                 m_value = value;
