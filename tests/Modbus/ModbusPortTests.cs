@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
 using LORRIRIA.Modbus;
 using Xunit;
 
@@ -94,6 +97,54 @@ namespace Tests.Modbus
 				try
 				{
 					Assert.Equal(ModbusError.InvalidCRC, port.ReadHoldingRegisters(1, 0, 1).Error);
+				}
+				finally
+				{
+					port.Close();
+				}
+			}
+		}
+
+		sealed class SentFrames : IModbusDebugWindow
+		{
+			readonly List<string> m_lines = new List<string>();
+
+			public void AddMessage(string message) { lock (m_lines) m_lines.Add(message); }
+
+			public string[] Wait(string prefix, int count)
+			{
+				string[] frames = new string[0];
+				for (int i = 0; i < 50 && frames.Length < count; i++, Thread.Sleep(100))
+					lock (m_lines) frames = m_lines.Where(l => l.StartsWith(prefix)).Distinct().ToArray();
+				return frames;
+			}
+		}
+
+		[Fact]
+		public void DataPointWritesSendTheSetValue()
+		{
+			// Data point writes go out as function 06 through a queued port (the boiler refuses them; the frames sent count).
+			using (var boiler = new StandIn("boiler", 12))
+			{
+				var port = new ModbusQueuedPort();
+				var sent = new SentFrames();
+				port.DebugWindow = sent;
+				port.Settings.PortName = boiler.PortName;
+				port.Settings.Parity = ModbusParity.None;
+				Assert.True(port.Open());
+				try
+				{
+					var channel = new ModbusDataChannel();
+					channel.Port = port;
+					channel.ModbusAddress = 1;
+					channel.AddUInt16("BMS Heat Demand", 40001);
+					channel.AddFloat16("OAR High OA Temperature", 40007, 0.01);
+					channel["BMS Heat Demand"].Value = 0;						// not read yet: the zero is still sent
+					channel["OAR High OA Temperature"].Value = 1.15;			// 115 steps of 0.01, not 114
+					string[] frames = sent.Wait("TX: 01,06,", 2);
+					Assert.Equal(2, frames.Length);
+					Assert.StartsWith("TX: 01,06,00,00,00,00,", frames[0]);
+					Assert.StartsWith("TX: 01,06,00,06,00,73,", frames[1]);
 				}
 				finally
 				{
