@@ -49,9 +49,10 @@ namespace LORRIRIA.N2
 
             try
             {
-                // Commands and regions are packed as 4-bit values, so each ReadUInt4 consumes one
-                // nibble and the nested switches walk the nibbles in order: command, then
-                // sub-command, region or override type.
+                // Commands and read/write regions are packed as 4-bit values, so each ReadUInt4
+                // consumes one nibble and the nested switches walk the nibbles in order: command,
+                // then sub-command, region or override type; General requests follow with a region
+                // byte.
                 byte command = reader.ReadUInt4();
 
                 switch (command)
@@ -206,7 +207,7 @@ namespace LORRIRIA.N2
 
                         break;
                     // Override commands have a type nibble first; Override, SetAttributes and
-                    // GetAttributes then read a further region nibble, while OverrideRelease does
+                    // GetAttributes then read a further region byte, while OverrideRelease does
                     // not.
                     case (byte)N2Command.General:
                         byte type = reader.ReadUInt4();
@@ -214,7 +215,7 @@ namespace LORRIRIA.N2
                         switch (type)
                         {
                             case OverrideAnalogInputRequest.SubCommand:
-                                switch (reader.ReadUInt4())
+                                switch (reader.ReadUInt8())
                                 {
                                     case (byte)N2Region.AnalogInput:
                                         OverrideAnalogInputRequest overrideAnalogInputRequest;
@@ -290,7 +291,7 @@ namespace LORRIRIA.N2
                             case WriteAnalogInputAttribsRequest.SubCommand:
                                 // SetAttributes and GetAttributes have no case for the string
                                 // output regions, so those fall through to UndefinedCommand.
-                                switch (reader.ReadUInt4())
+                                switch (reader.ReadUInt8())
                                 {
                                     case (byte)N2Region.AnalogInput:
                                         WriteAnalogInputAttribsRequest writeAnalogInputAttribsRequest;
@@ -340,7 +341,7 @@ namespace LORRIRIA.N2
 
                                 break;
                             case ReadAnalogInputAttribsRequest.SubCommand:
-                                switch (reader.ReadUInt4())
+                                switch (reader.ReadUInt8())
                                 {
                                     case (byte)N2Region.AnalogInput:
                                         ReadAnalogInputAttribsRequest readAnalogInputAttribsRequest;
