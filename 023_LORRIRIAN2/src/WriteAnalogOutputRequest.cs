@@ -157,8 +157,8 @@ namespace LORRIRIA.N2
         #endregion
         #region + ReadMessage +
         /// <summary>
-        /// The length check accepts either value size before the attribute is known, so it does not
-        /// prove the length matches the attribute read later.
+        /// The length check accepts either value size before the attribute is known; the length is
+        /// compared with the attribute once that is read.
         /// </summary>
         protected override N2Error ReadMessage(N2FrameReader reader)
         {
@@ -206,6 +206,9 @@ namespace LORRIRIA.N2
             // validate the attribute
             if (m_attribute == AnalogOutputAttribute.AnalogValue)
                 return N2Error.InvalidData;
+            // check the length against the attribute
+            if (remainingLength != (int)GetMessageFormat(m_attribute))
+                return N2Error.DataField;
             // read the value
             switch (GetMessageFormat(m_attribute))
             {
