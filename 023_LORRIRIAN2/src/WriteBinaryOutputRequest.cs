@@ -196,7 +196,7 @@ namespace LORRIRIA.N2
             }
             
             // Only the two payload sizes are accepted here; whether the size matches the attribute
-            // is not checked against it.
+            // is checked once the attribute is read.
             switch (reader.Length - BaseMessageLength)
             {
                 case (int)MessageFormat.ByteValue:
@@ -234,6 +234,11 @@ namespace LORRIRIA.N2
             if (m_attribute == BinaryOutputAttribute.Status)
             {
                 return N2Error.InvalidData;
+            }
+            
+            if (reader.Length - BaseMessageLength != (int)GetMessageFormat(m_attribute))
+            {
+                return N2Error.DataField;
             }
             
             // The value payload follows the attribute, sized by the attribute's format, and the
