@@ -214,12 +214,16 @@ namespace LORRIRIA.N2
             m_attribute = (BinaryInputAttribute)(byte)attribute;
 
             // These attributes are rejected only after the object number and attribute have been
-            // consumed. The data width then comes from the attribute, not from the frame length.
+            // consumed. The data width then comes from the attribute, and the frame length must
+            // match it.
             if (m_attribute == BinaryInputAttribute.Status)
                 return N2Error.InvalidData;
 
             if (m_attribute == BinaryInputAttribute.AccumulatorValue)
                 return N2Error.InvalidData;
+
+            if (reader.Length - BaseMessageLength != (int)GetMessageFormat(m_attribute))
+                return N2Error.DataField;
 
             // Read the value
 
