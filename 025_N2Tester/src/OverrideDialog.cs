@@ -65,7 +65,8 @@ namespace N2.Tester
                     case N2Region.InternalFloat:
                         // Parsed values are kept in fields rather than returned; OverrideValue
                         // sends whatever the field for the point's region last held.
-                        isValid = Single.TryParse(m_valueTextBox.Text, out m_floatValue);
+                        isValid = Single.TryParse(m_valueTextBox.Text, System.Globalization.NumberStyles.Float,
+                                                  System.Globalization.CultureInfo.InvariantCulture, out m_floatValue);
                         break;
                     case N2Region.BinaryInput:
                     case N2Region.BinaryOutput:
