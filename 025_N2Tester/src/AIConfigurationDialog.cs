@@ -169,9 +169,10 @@ namespace N2.Tester
 
         float value;
 
-        // Parses with the current culture, so "1,5" and "1.5" can read differently on different
-        // machines. Blank or null text gives NaN.
-        if (text.Length > 0 && float.TryParse(text, out value))
+        // Parses with the invariant culture, as the box's pattern allows only a point. Blank or
+        // null text gives NaN.
+        if (text.Length > 0 && float.TryParse(text, System.Globalization.NumberStyles.Float,
+                                              System.Globalization.CultureInfo.InvariantCulture, out value))
         {
           return value;
         }
