@@ -345,7 +345,10 @@ namespace OEMSetup
 							catch
 							{
 							}
-							process.WaitForExit();
+							if (process != null)
+							{
+								process.WaitForExit();
+							}
 						}
 					}
 				}
