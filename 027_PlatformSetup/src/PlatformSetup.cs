@@ -423,6 +423,12 @@ namespace PlatformSetup
                             WorkingDirectory = Path.GetDirectoryName(filePath),
                         });
 
+                    // A document opened by a program that is already running starts no process.
+                    if (process == null)
+                    {
+                        return true;
+                    }
+
                     // Check visability
                     Win32.BringWindowToTop(process.MainWindowHandle);
 
