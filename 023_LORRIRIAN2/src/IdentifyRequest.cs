@@ -35,12 +35,12 @@ namespace LORRIRIA.N2
             reader.ClearChecksum();
 
             // The address error is held back until after the command is checked, so a wrong
-            // command throws even when the address is bad.
+            // command is reported even when the address is bad.
             var err = ReadRequestAddress(reader);
 
             byte command = reader.ReadUInt4();
             if (command != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             if (err != N2Error.None)
                 return err;
