@@ -45,13 +45,13 @@ namespace LORRIRIA.N2 {
 
             byte command = reader.ReadUInt4();
             if ( command != (int)Command )
-                throw new FormatException();
+                return N2Error.InvalidData;
 
-            // The sub command follows the command, and both throw on a mismatch instead of
-            // returning an N2Error.
+            // The sub command follows the command, and a mismatch of either returns
+            // InvalidData.
             byte subCommand = reader.ReadUInt4();
             if ( subCommand != SubCommand )
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // The length is checked before the address error is returned, so a wrong-length frame
             // reports DataField even with a bad address.
