@@ -68,8 +68,8 @@ namespace LORRIRIA.N2
         #endregion
         #region + ReadMessage +
         /// <summary>
-        /// Command and sub-command mismatches throw FormatException, while a length or address
-        /// error returns an error code; the length is checked after both nibbles are read.
+        /// Command and sub-command mismatches return InvalidData, and a length or address
+        /// error returns its error code; the length is checked after both nibbles are read.
         /// </summary>
         protected override N2Error ReadMessage(N2FrameReader reader)
         {
@@ -81,12 +81,12 @@ namespace LORRIRIA.N2
             byte command = reader.ReadUInt4();
             // validate the command
             if (command != (byte)this.Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
             // read the sub-command
             byte subCommand = reader.ReadUInt4();
             // validate the sub-command
             if (subCommand != SubCommand)
-                throw new FormatException();
+                return N2Error.InvalidData;
             // check the length
             if (reader.Length != MessageLength)
                 return N2Error.DataField;
