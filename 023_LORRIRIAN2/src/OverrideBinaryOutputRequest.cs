@@ -86,7 +86,7 @@ namespace LORRIRIA.N2
             reader.ClearChecksum();
 
             // The address error is held back until the command and length checks have run, so a
-            // frame of another message type still fails with FormatException rather than an
+            // frame of another message type still fails with InvalidData rather than an
             // address error.
             N2Error error = ReadRequestAddress(reader);
 
@@ -96,14 +96,14 @@ namespace LORRIRIA.N2
 
             if (reader.ReadUInt4() != (byte)Command)
             {
-                // A wrong command digit throws instead of returning an error code, so TryParse
-                // does not catch it and the exception reaches the caller.
-                throw new FormatException();
+                // A wrong command digit is returned as an error code, so TryParse reports it
+                // instead of throwing.
+                return N2Error.InvalidData;
             }
 
             if (reader.ReadUInt4() != SubCommand)
             {
-                throw new FormatException();
+                return N2Error.InvalidData;
             }
 
             // The frame length is checked only after the command bytes, so a short frame with the
