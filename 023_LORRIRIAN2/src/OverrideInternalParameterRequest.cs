@@ -192,12 +192,12 @@ namespace LORRIRIA.N2
                 return error;
             byte command = reader.ReadUInt4();
             if (command != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
             byte subCommand = reader.ReadUInt4();
-            // A different sub-command throws, so other General-command frames never parse as an
-            // override.
+            // A different sub-command returns InvalidData, so other General-command frames never
+            // parse as an override.
             if (subCommand != SubCommand)
-                throw new FormatException();
+                return N2Error.InvalidData;
             // Here the region takes a full byte, where read and write requests pack it into a
             // nibble.
             byte region = reader.ReadUInt8();
