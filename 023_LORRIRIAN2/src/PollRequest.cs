@@ -102,14 +102,14 @@ namespace LORRIRIA.N2
             // Get the main command.
             byte mainCommand = reader.ReadUInt4();
             if (mainCommand != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // Get the subcommand.
             byte subCommand = reader.ReadUInt4();
 			// Either poll sub command is accepted, and m_acknowledge is set from it, so after
 			// a read Acknowledge matches the frame.
 			if (subCommand != SubCommandAck && subCommand != SubCommandNoAck)
-                throw new FormatException();
+                return N2Error.InvalidData;
             m_acknowledge = subCommand == SubCommandAck;
 
             return ReadRequestChecksum(reader);
