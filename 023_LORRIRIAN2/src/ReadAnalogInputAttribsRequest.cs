@@ -55,8 +55,8 @@ namespace LORRIRIA.N2
 		#endregion
 
 		/// <summary>
-		/// Same check order as the write request: command and subcommand mismatches throw
-		/// FormatException, then the length is checked, then the deferred address error is
+		/// Same check order as the write request: command and subcommand mismatches return
+		/// InvalidData, then the length is checked, then the deferred address error is
 		/// returned.
 		/// </summary>
 		protected override N2Error ReadMessage(N2FrameReader reader)
@@ -65,10 +65,10 @@ namespace LORRIRIA.N2
 			N2Error error = ReadRequestAddress(reader);
 
 			byte function = reader.ReadUInt4();
-			if (function != (byte)Command) throw new FormatException();
+			if (function != (byte)Command) return N2Error.InvalidData;
 			
 			byte subCommand = reader.ReadUInt4();
-			if (subCommand != SubCommand) throw new FormatException();
+			if (subCommand != SubCommand) return N2Error.InvalidData;
 
 			if (reader.Length != MessageLength) return N2Error.DataField;
 			if (error != N2Error.None) return error;
