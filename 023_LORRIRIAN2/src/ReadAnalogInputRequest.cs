@@ -49,10 +49,10 @@ namespace LORRIRIA.N2
 
 			// Read the command
 			byte filterCommand = reader.ReadUInt4();
-			// A frame with another command is not this message type at all, so this throws instead
-			// of returning an error code.
+			// A frame with another command is not this message type at all, so this returns
+			// InvalidData.
 			if (filterCommand != (byte)this.Command)
-				throw new FormatException();
+				return N2Error.InvalidData;
 
 			// Validate the length.
 			if (reader.Length != 12)
