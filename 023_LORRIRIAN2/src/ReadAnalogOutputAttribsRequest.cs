@@ -88,7 +88,7 @@ namespace LORRIRIA.N2
 
 		/// <summary>
 		/// The address result is deferred until the command and sub command checks pass, so those
-		/// mismatches throw rather than return an error.
+		/// mismatches are reported first, as InvalidData.
 		/// </summary>
 		protected override N2Error ReadMessage(N2FrameReader reader)
 		{
@@ -99,12 +99,12 @@ namespace LORRIRIA.N2
 			// Get the command byte.
 			byte command = reader.ReadUInt4();
 			if (command != (byte)Command)
-				throw new FormatException();
+				return N2Error.InvalidData;
 
 			// Get the sub command byte.
 			byte subCommand = reader.ReadUInt4();
 			if (subCommand != SubCommand)
-				throw new FormatException();
+				return N2Error.InvalidData;
 
 			// Get the data count.
 			if (reader.Length != MessageLength)
