@@ -73,7 +73,7 @@ namespace LORRIRIA.N2
         #region + ReadMessage +
         /// <summary>
         /// Order matters: the address and command are read before the length check so a wrong
-        /// command throws FormatException, while an address error is only reported after the length
+        /// command returns InvalidData, while an address error is only reported after the length
         /// passes.
         /// </summary>
         protected override N2Error ReadMessage(N2FrameReader reader)
@@ -86,7 +86,7 @@ namespace LORRIRIA.N2
             byte command = reader.ReadUInt4();
             // check the command
             if (command != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
             // check the length
             if (reader.Length != MessageLength)
                 return N2Error.DataField;
