@@ -86,14 +86,14 @@ namespace LORRIRIA.N2
 
             if (reader.ReadUInt4() != (byte)Command)
             {
-                // A command mismatch throws rather than returning an N2Error, so TryParse passes
-                // it on as an exception.
-                throw new FormatException();
+                // A command mismatch returns an N2Error, so TryParse reports it through its
+                // error code.
+                return N2Error.InvalidData;
             }
 
             if (reader.ReadUInt4() != SubCommand)
             {
-                throw new FormatException();
+                return N2Error.InvalidData;
             }
 
 
