@@ -87,16 +87,15 @@ namespace LORRIRIA.N2
             reader.ClearChecksum();
             
             // An address error is held back until the command and length have been checked, so a
-            // wrong command still throws and a wrong length still reports DataField first.
+            // wrong command still reports InvalidData and a wrong length DataField first.
             N2Error error = ReadRequestAddress(reader);
 
             byte command = reader.ReadUInt4();
                 
             if (command != (byte)Command)
             {
-                // A mismatched command is thrown rather than returned; the caller's Read is
-                // expected to turn exceptions into an error code.
-                throw new FormatException();
+                // A mismatched command is returned as an error code rather than thrown.
+                return N2Error.InvalidData;
             }
                 
             // The frame must be exactly 12 characters; any other length is DataField before any
