@@ -113,11 +113,11 @@ namespace LORRIRIA.N2
             // it.
             reader.ClearChecksum();
             N2Error error = ReadRequestAddress(reader);
-            // A command mismatch throws rather than returning an error, so a frame of another
-            // command type never parses as this one.
+            // A command mismatch returns InvalidData, so a frame of another command type never
+            // parses as this one.
             byte command = reader.ReadUInt4();
             if (command != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
             // The length is checked before the address error is reported, so a wrong-length frame
             // yields DataField even if the address was also bad.
             if (reader.Length != MessageLength)
