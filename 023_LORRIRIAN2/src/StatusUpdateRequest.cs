@@ -66,15 +66,14 @@ namespace LORRIRIA.N2
 
 			// Get the main command.
 			byte mainCommand = reader.ReadUInt4();
-			// A command mismatch throws rather than returning an N2Error, so callers of TryParse
-			// may see an exception.
+			// A command mismatch returns an N2Error, so callers of TryParse see an error code.
 			if (mainCommand != (byte)Command)
-				throw new FormatException();
+				return N2Error.InvalidData;
 
 			// Get the subcommand.
 			byte subCommand = reader.ReadUInt4();
 			if (subCommand != SubCommand)
-				throw new FormatException();
+				return N2Error.InvalidData;
 
 			return ReadRequestChecksum(reader);
 		}
