@@ -184,8 +184,8 @@ namespace LORRIRIA.N2
 
         #region I/O
         /// <summary>
-        /// Address and checksum errors come back as an N2Error, while a wrong command or
-        /// sub-command throws FormatException.
+        /// Address and checksum errors come back as an N2Error, and so does a wrong command or
+        /// sub-command (InvalidData).
         /// </summary>
         protected override N2Error ReadMessage(N2FrameReader reader)
         {
@@ -198,11 +198,11 @@ namespace LORRIRIA.N2
 
             byte command = reader.ReadUInt4();
             if (command != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             byte subCommand = reader.ReadUInt4();
             if (subCommand != SubCommand)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // A field that is out of range has already been stored when InvalidData is returned,
             // and the later fields are left unread.
