@@ -69,14 +69,14 @@ namespace LORRIRIA.N2
 
 			// Get the main command.
 			byte mainCommand = reader.ReadUInt4();
-			// A wrong main or sub command throws FormatException instead of returning an N2Error.
+			// A wrong main or sub command returns InvalidData.
 			if (mainCommand != (byte)Command)
-				throw new FormatException();
+				return N2Error.InvalidData;
 
 			// Get the subcommand.
 			byte subCommand = reader.ReadUInt4();
 			if (subCommand != SubCommand)
-				throw new FormatException();
+				return N2Error.InvalidData;
 
 			return ReadRequestChecksum(reader);
 		}
