@@ -148,8 +148,8 @@ namespace LORRIRIA.N2
 		#endregion
 
 		/// <summary>
-		/// Parses a request frame. A command or subcommand mismatch throws FormatException rather
-		/// than returning an error code, so callers of TryParse must be ready for the exception.
+		/// Parses a request frame. A command or subcommand mismatch returns InvalidData, so
+		/// callers of TryParse get an error code.
 		/// </summary>
 		protected override N2Error ReadMessage(N2FrameReader reader)
 		{
@@ -159,10 +159,10 @@ namespace LORRIRIA.N2
 			N2Error error = ReadRequestAddress(reader);
 
 			byte function = reader.ReadUInt4();
-			if (function != (byte)Command) throw new FormatException();
+			if (function != (byte)Command) return N2Error.InvalidData;
 			
 			byte subCommand = reader.ReadUInt4();
-			if (subCommand != SubCommand) throw new FormatException();
+			if (subCommand != SubCommand) return N2Error.InvalidData;
 
 			// The length is checked only after the command nibbles have been read, so the checks
 			// run in the same order as the fields on the wire.
