@@ -139,14 +139,14 @@ namespace LORRIRIA.N2 {
             reader.ClearChecksum();
 
             // The address error is kept and returned only after the command and length checks, so
-            // a wrong command throws and a bad length reports DataField first.
+            // a wrong command reports InvalidData and a bad length DataField first.
             N2Error error = ReadRequestAddress( reader );
 
-            // A mismatched command throws instead of returning an N2Error, so TryParse can raise
-            // on such a frame.
+            // A mismatched command returns an N2Error, so TryParse reports such a frame through
+            // its error code.
             byte command = reader.ReadUInt4();
             if ( command != (int)Command )
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // General write requests can have byte, 32-bit integer, or float values
             switch ( reader.Length - BaseMessageLength ) {
