@@ -12,7 +12,7 @@ namespace LORRIRIA.N2
 
         /// <summary>
         /// Sub command sent in the low nibble after the General command; the read side rejects any
-        /// other value with a FormatException.
+        /// other value with InvalidData.
         /// </summary>
         public const byte SubCommand = 0x07;
 
@@ -138,7 +138,7 @@ namespace LORRIRIA.N2
 
         /// <summary>
         /// Address errors are held back until the command, sub command and length have been
-        /// checked, so a wrong command or sub command throws before an address error is reported.
+        /// checked, so a wrong command or sub command is reported before an address error.
         /// </summary>
         protected override N2Error ReadMessage(N2FrameReader reader)
         {
@@ -149,12 +149,12 @@ namespace LORRIRIA.N2
             // Get the command byte.
             byte command = reader.ReadUInt4();
             if (command != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // Get the sub command byte.
 			byte subCommand = reader.ReadUInt4();
             if (subCommand != SubCommand)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // Get the data count.
             if (reader.Length != MessageLength)
