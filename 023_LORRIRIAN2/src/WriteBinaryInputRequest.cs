@@ -173,7 +173,7 @@ namespace LORRIRIA.N2
 
             byte commandRead = reader.ReadUInt4();
             if (commandRead != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
 
             // Read and validate the message length
 
