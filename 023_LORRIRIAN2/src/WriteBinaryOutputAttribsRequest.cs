@@ -78,12 +78,12 @@ namespace LORRIRIA.N2
 
             if (reader.ReadUInt4() != (byte)Command)
             {
-                throw new FormatException();
+                return N2Error.InvalidData;
             }
 
             if (reader.ReadUInt4() != SubCommand)
             {
-                throw new FormatException();
+                return N2Error.InvalidData;
             }
 
             if (reader.Length != MessageLength)
