@@ -192,7 +192,7 @@ namespace LORRIRIA.N2
                 
             if (command != (byte)Command)
             {
-                throw new FormatException();
+                return N2Error.InvalidData;
             }
             
             // Only the two payload sizes are accepted here; whether the size matches the attribute
