@@ -195,7 +195,7 @@ namespace LORRIRIA.N2
             N2Error error = ReadRequestAddress(reader);
             byte command = reader.ReadUInt4();
             if (command != (byte)Command)
-                throw new FormatException();
+                return N2Error.InvalidData;
             // The length alone is checked here; it is compared with the region once that is read,
             // so a frame whose length fits another region still passes this step.
             switch (reader.Length - BaseMessageLength)
