@@ -41,6 +41,9 @@ namespace Tests.N2
 			Assert.Null(response);
 			Assert.Equal(N2Error.DataField, ReadAnalogInputResponse.TryParse(Bytes("A0242F0FD\r"), out response));
 			Assert.Throws<N2ErrorException>(() => new ReadAnalogInputResponse(Bytes("A0242F00000FD\r")));
+			Assert.Equal(120f, new ReadAnalogInputResponse(Bytes("A0242F00000FE\r")).AnalogValue);
+			StatusUpdateResponse statusUpdate;
+			Assert.Equal(N2Error.None, StatusUpdateResponse.TryParse(Bytes("AMelveNix Boiler 0010000349\r"), out statusUpdate));
 		}
 
 		[Fact]
@@ -84,6 +87,8 @@ namespace Tests.N2
 			Assert.IsType<SynchTimeRequest>(request);
 			Assert.Equal(N2Error.None, MessageFactory.TryParseRequest(Bytes(Text(new OverrideReleaseRequest(N2Region.InternalFloat) { Address = 7, ObjectNumber = 2 })), out request));
 			Assert.Equal(N2Region.InternalFloat, ((OverrideReleaseRequest)request).Region);
+			Assert.Equal(N2Error.None, MessageFactory.TryParseRequest(Bytes(Text(new OverrideAnalogOutputRequest { Address = 7, ObjectNumber = 1, Value = 5f })), out request));
+			Assert.IsType<OverrideAnalogOutputRequest>(request);
 			Assert.Equal(N2Error.UndefinedCommand, MessageFactory.TryParseRequest(Bytes(">0739A\r"), out request));
 			Assert.Null(request);
 			Assert.Equal(N2Error.InvalidData, MessageFactory.TryParseRequest(Bytes(">0\r"), out request));
