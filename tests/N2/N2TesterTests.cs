@@ -220,6 +220,54 @@ namespace Tests.N2
 		}
 
 		[Fact]
+		public void RealValuesReadWithAPointUnderACommaCulture()
+		{
+			Open("MelveNix Boiler", "100");
+			Until(() => Identified(0));
+			System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			foreach (string item in new[] { "m_gridWriteMenuItem=175.5", "m_gridOverrideMenuItem=99.5" })
+			{
+				Select("Supply Setpoint");
+				Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+				try
+				{
+					Modal(() => Get<ToolStripMenuItem>(item.Split('=')[0]).PerformClick(), dialog =>
+					{
+						((Control)Get(dialog, "m_valueTextBox")).Text = item.Split('=')[1];
+						((Button)Get(dialog, "m_okButton")).PerformClick();
+						return true;
+					});
+				}
+				finally
+				{
+					Thread.CurrentThread.CurrentCulture = culture;
+				}
+				Settle();
+				Assert.StartsWith(item.Split('=')[1] + " ", Read("Supply Setpoint"));
+			}
+		}
+
+		[Fact]
+		public void ValueThatDoesNotParseLeavesOkDisabled()
+		{
+			Open("MelveNix Boiler", "100");
+			Until(() => Identified(0));
+			foreach (string menu in new[] { "m_gridWriteMenuItem", "m_gridOverrideMenuItem" })
+			{
+				bool okEnabled = true;
+				Select("Cascade Position");
+				Modal(() => Get<ToolStripMenuItem>(menu).PerformClick(), dialog =>
+				{
+					((Control)Get(dialog, "m_valueTextBox")).Text = "300";
+					okEnabled = ((Button)Get(dialog, "m_okButton")).Enabled;
+					dialog.Close();
+					return true;
+				});
+				Assert.False(okEnabled, menu);
+			}
+		}
+
+		[Fact]
 		public void OverrideEachRegionAndRelease()
 		{
 			Open("MelveNix Boiler", "100");
