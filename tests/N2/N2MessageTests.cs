@@ -83,6 +83,7 @@ namespace Tests.N2
 			RequestMessage request;
 			Assert.Equal(N2Error.None, MessageFactory.TryParseRequest(Bytes(Text(new PollRequest(true) { Address = 7 })), out request));
 			Assert.IsType<PollRequest>(request);
+			Assert.True(((PollRequest)request).Acknowledge);
 			Assert.Equal(N2Error.None, MessageFactory.TryParseRequest(Bytes(Text(new SynchTimeRequest { Address = 7 })), out request));
 			Assert.IsType<SynchTimeRequest>(request);
 			Assert.Equal(N2Error.None, MessageFactory.TryParseRequest(Bytes(Text(new OverrideReleaseRequest(N2Region.InternalFloat) { Address = 7, ObjectNumber = 2 })), out request));
