@@ -519,7 +519,7 @@ namespace LORRIRIA.LDV
 
             // Reads a fixed 11-byte address block whatever the format. Bit 7 of byte 2 is then
             // checked to pick the address class.
-            byte[] bytes = reader.ReadBytes(11);
+            byte[] bytes = reader.ReadBytes(LDV32.ADDRDTL_LENGTH);
             Buffer buffer = new Buffer(bytes);
             BitField srcFormat = new BitField(buffer, 2, 7, 1);
             BitField dstFormat = new BitField(buffer, 4, 7, 1);
