@@ -1366,7 +1366,7 @@ namespace LORRIRIA.LDV
             // Masking after the shift drops any bits of value that do not fit in the field.
             // Example: a 7-bit field at bit 0 given 0xFF stores 0x7F, and a 1-bit field given 2
             // stores 0.
-            set &= (short)m_mask;
+            set &= m_mask;
 
             m_buffer[m_index] = (byte)(set | current);
         }
