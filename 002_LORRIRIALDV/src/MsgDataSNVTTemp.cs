@@ -95,8 +95,8 @@ namespace LORRIRIA.LDV
     {
         #region Constants
         private const string UNITS = "°C";
-        public const float MinValue = (float)-Single.MaxValue;
-        public const float MaxValue = (float)Single.MaxValue;
+        public const float MinValue = -Single.MaxValue;
+        public const float MaxValue = Single.MaxValue;
         #endregion /Constants
 
         #region Constructors
