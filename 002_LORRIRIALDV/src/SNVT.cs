@@ -45,7 +45,7 @@ namespace LORRIRIA.LDV
 		/// </summary>
 		protected double Scale( int a, int b, int c, double raw )
 		{
-			return (double)a * Math.Pow( 10, b ) * (raw + c);
+			return a * Math.Pow( 10, b ) * (raw + c);
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace LORRIRIA.LDV
 		/// </summary>
 		protected double Unscale( int a, int b, int c, double value )
 		{
-			return	(double)value / ((double)a * Math.Pow( 10, b )) - (double)c;
+			return	value / (a * Math.Pow( 10, b )) - c;
 		}
 		#endregion
 		
