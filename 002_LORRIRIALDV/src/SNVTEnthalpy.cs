@@ -42,9 +42,9 @@ namespace LORRIRIA.LDV
 
 			short val1 = 0;
 				
-			if (value < (double) SNVTEnthalpy.MinValue)
+			if (value < SNVTEnthalpy.MinValue)
 				val1 = SNVTEnthalpy.MinValue;
-			else if (value > (double) SNVTEnthalpy.MaxValue)
+			else if (value > SNVTEnthalpy.MaxValue)
 				val1 = SNVTEnthalpy.MaxValue;
 			else
 				val1 = (short) value;
@@ -77,9 +77,9 @@ namespace LORRIRIA.LDV
 				
 				short val1 = 0;
 					
-				if (raw < (double) SNVTEnthalpy.MinValue)
+				if (raw < SNVTEnthalpy.MinValue)
 					val1 = SNVTEnthalpy.MinValue;
-				else if (raw > (double) SNVTEnthalpy.MaxValue)
+				else if (raw > SNVTEnthalpy.MaxValue)
 					val1 = SNVTEnthalpy.MaxValue;
 				else
 					val1 = (short) Math.Round (raw);
