@@ -89,8 +89,7 @@ namespace CommTest {
 
             // Only the number is compared. "COM2" sorts before "COM10", and "COM3" and "LPT3"
             // compare equal. Any other object counts as smaller than this one.
-            int result = this.m_number.CompareTo(obj2.m_number);
-            return result;
+            return this.m_number.CompareTo(obj2.m_number);
         }
         /// <summary>
         /// Gets the port name part of the port name for this object.
