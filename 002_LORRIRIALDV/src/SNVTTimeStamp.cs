@@ -49,8 +49,7 @@ namespace LORRIRIA.LDV
         {
             // DateTime throws if the stored parts are out of range, for example an instance that
             // was never set, where month and day are 0.
-            DateTime value = new DateTime(m_year, m_month, m_day, m_hour, m_minute, m_second);
-            return value;
+            return new DateTime(m_year, m_month, m_day, m_hour, m_minute, m_second);
         }
 
         /// <summary>
