@@ -46,7 +46,7 @@ namespace LORRIRIA.LDV
 		protected ushort BaseValue
 		{
 			get { return m_value; }
-			set { m_value = (ushort)value;  }
+			set { m_value = value;  }
 		}
 		#endregion
 
