@@ -51,7 +51,7 @@ namespace LORRIRIA.LDV
 		protected byte BaseValue
 		{
 			get { return m_value; }
-			set { m_value = (byte)value;  }
+			set { m_value = value;  }
 		}
 		#endregion
 
