@@ -59,7 +59,7 @@ namespace LORRIRIA.LDV
 		public ushort Value
 		{
 			get { return BaseValue; }
-			set { BaseValue = (ushort)value; }
+			set { BaseValue = value; }
 		}
 		#endregion
 
