@@ -190,7 +190,7 @@ namespace LORRIRIA.LDV
 
         private void LdvEventThread()
         {
-            byte[] buffer = new byte[257];
+            byte[] buffer = new byte[LDV32.MAX_APPBUFFER_LENGTH];
 
             // Events from the LDV32 dll are not guaranteed to only indicate one event.
             // If user code posts two consecutive messages to the driver fast enough,
