@@ -804,7 +804,7 @@ namespace LORRIRIA.LDV
                 // Writes into a fixed 257-byte array, then trims it to the bytes actually written.
                 // Output longer than 257 bytes makes Write throw, because a MemoryStream built
                 // over an array cannot grow.
-                byte[] bytes = new byte[257];
+                byte[] bytes = new byte[LDV32.MAX_APPBUFFER_LENGTH];
                 MemoryStream stream = new MemoryStream(bytes);
 
                 Write(stream);
