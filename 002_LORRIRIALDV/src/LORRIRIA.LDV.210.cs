@@ -673,16 +673,16 @@ namespace LORRIRIA.LDV
 
             dataLength = m_niHeader.Length;
 
-            if (dataLength <= 3)
+            if (dataLength <= LDV32.MSGHDR_LENGTH)
                 return;
 
             m_msgHeader = MsgHeaderFactory.Parse(reader);
             // The message header is counted as 3 bytes.
-            dataLength -= 3;
+            dataLength -= LDV32.MSGHDR_LENGTH;
 
             // An address is parsed only when at least 11 bytes remain, the size of one address
             // block. Fewer bytes means everything left is taken as data.
-            if (dataLength >= 11)
+            if (dataLength >= LDV32.ADDRDTL_LENGTH)
             {
                 // The NI queue decides how the address block is read: as a receive, response or
                 // send address.
