@@ -240,7 +240,6 @@ namespace LORRIRIA.LDV
 
 		private void QueryThread()
 		{
-			StopWatchTimer		timerNIRB		= new StopWatchTimer();
 			StopWatchTimer		timerThread		= new StopWatchTimer();
 
 			NvIndex				nvIndex			= null;
@@ -250,7 +249,6 @@ namespace LORRIRIA.LDV
 			NvConfigData		nvConfigData	= null;
 
 
-			timerNIRB.Start();
 			timerThread.Start();
 
 			while (true)
@@ -294,8 +292,6 @@ namespace LORRIRIA.LDV
 							// the reply to the first request of this run.
 							SetResponse(null, null);
 
-							timerNIRB.Start();
-
 							// An empty queue goes straight to Finished, so the caller still gets
 							// an empty NvConfigData rather than null, and progress stays at 0
 							// because length is 0.
@@ -330,8 +326,6 @@ namespace LORRIRIA.LDV
 							// A reply that is not a QueryNvConfigResponse is consumed and ends the
 							// run with an error.
 							queryState		= QueryState.Response;
-
-							timerNIRB.Reset();
 
 							break;
 
