@@ -62,7 +62,7 @@ namespace LORRIRIA.SerialPort
         {
             // Modem status bit 0x10 is CTS. It throws IOException when the driver call fails, for
             // example when the port is closed.
-            return (GetModemStatus() & 0x10) == 0x10;
+            return (GetModemStatus() & FTDI.FT_MODEM_STATUS.FT_CTS) == FTDI.FT_MODEM_STATUS.FT_CTS;
         }
 
         private DataBits GetDataBits()
@@ -86,12 +86,12 @@ namespace LORRIRIA.SerialPort
 
         private bool GetDCD()
         {
-            return (GetModemStatus() & 0x80) == 0x80;
+            return (GetModemStatus() & FTDI.FT_MODEM_STATUS.FT_DCD) == FTDI.FT_MODEM_STATUS.FT_DCD;
         }
 
         private bool GetDSR()
         {
-            return (GetModemStatus() & 0x20) == 0x20;
+            return (GetModemStatus() & FTDI.FT_MODEM_STATUS.FT_DSR) == FTDI.FT_MODEM_STATUS.FT_DSR;
         }
 
         private Handshake GetHandshake()
@@ -495,27 +495,27 @@ namespace LORRIRIA.SerialPort
                                 if (m_port.GetLineStatus(ref lineStatus) == FTDI.FT_STATUS.FT_OK)
                                 {
                                     SerialError error = default(SerialError);
-                                    // 14 = 8|4|2, so one error event reports every flag found
-                                    // together. For example, status 0x0A gives Frame|Overrun.
-                                    if ((lineStatus & 14) != 0)
+                                    // The mask holds all three error bits, so one error event reports every flag
+                                    // found together. For example, status 0x0A gives Frame|Overrun.
+                                    if ((lineStatus & FT_LINE_STATUS_ERROR) != 0)
                                     {
-                                        if ((lineStatus & 8) != 0)
+                                        if ((lineStatus & FTDI.FT_LINE_STATUS.FT_FE) != 0)
                                         {
                                             error |= SerialError.Frame;
                                         }
-                                        if ((lineStatus & 2) != 0)
+                                        if ((lineStatus & FTDI.FT_LINE_STATUS.FT_OE) != 0)
                                         {
                                             error |= SerialError.Overrun;
                                         }
-                                        if ((lineStatus & 4) != 0)
+                                        if ((lineStatus & FTDI.FT_LINE_STATUS.FT_PE) != 0)
                                         {
                                             error |= SerialError.RxParity;
                                         }
                                         OnSerialErrorReceived(new SerialErrorReceivedEventArgs(error));
                                     }
-                                    // Bit 16 is a break condition. It is reported as a pin change,
+                                    // FT_BI is a break condition. It is reported as a pin change,
                                     // not an error.
-                                    if ((lineStatus & 16) != 0)
+                                    if ((lineStatus & FTDI.FT_LINE_STATUS.FT_BI) != 0)
                                     {
                                         OnSerialPinChanged(new SerialPinChangedEventArgs(SerialPinChange.Break));
                                     }
@@ -530,19 +530,19 @@ namespace LORRIRIA.SerialPort
                                 if (m_port.GetModemStatus(ref modemStatus) == FTDI.FT_STATUS.FT_OK)
                                 {
                                     SerialPinChange change = default(SerialPinChange);
-                                    if ((modemStatus & 16) != 0)
+                                    if ((modemStatus & FTDI.FT_MODEM_STATUS.FT_CTS) != 0)
                                     {
                                         change |= SerialPinChange.CTS;
                                     }
-                                    if ((modemStatus & 128) != 0)
+                                    if ((modemStatus & FTDI.FT_MODEM_STATUS.FT_DCD) != 0)
                                     {
                                         change |= SerialPinChange.CD;
                                     }
-                                    if ((modemStatus & 32) != 0)
+                                    if ((modemStatus & FTDI.FT_MODEM_STATUS.FT_DSR) != 0)
                                     {
                                         change |= SerialPinChange.DSR;
                                     }
-                                    if ((modemStatus & 64) != 0)
+                                    if ((modemStatus & FTDI.FT_MODEM_STATUS.FT_RI) != 0)
                                     {
                                         change |= SerialPinChange.Ring;
                                     }
