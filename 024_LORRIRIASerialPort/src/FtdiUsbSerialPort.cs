@@ -108,7 +108,7 @@ namespace LORRIRIA.SerialPort
                 }
                 // Any flow-control value other than none or XON/XOFF is reset to none. Only these
                 // two modes are offered.
-                m_flowControl = 0;
+                m_flowControl = FTDI.FT_FLOW_CONTROL.FT_FLOW_NONE;
                 return Handshake.None;
             }
         }
@@ -149,24 +149,24 @@ namespace LORRIRIA.SerialPort
             {
                 switch (m_parity)
                 {
-                    case 0:
+                    case FTDI.FT_PARITY.FT_PARITY_NONE:
                         return Parity.None;
 
-                    case 2:
+                    case FTDI.FT_PARITY.FT_PARITY_EVEN:
                         return Parity.Even;
 
-                    case 1:
+                    case FTDI.FT_PARITY.FT_PARITY_ODD:
                         return Parity.Odd;
 
-                    case 3:
+                    case FTDI.FT_PARITY.FT_PARITY_MARK:
                         return Parity.Mark;
 
-                    case 4:
+                    case FTDI.FT_PARITY.FT_PARITY_SPACE:
                         return Parity.Space;
                 }
                 // An unknown parity code is reset to 0 (none) so the next OpenPort sends a value
                 // this class recognises.
-                m_parity = 0;
+                m_parity = FTDI.FT_PARITY.FT_PARITY_NONE;
                 return Parity.None;
             }
         }
@@ -177,14 +177,14 @@ namespace LORRIRIA.SerialPort
             {
                 switch (m_stopbits)
                 {
-                    case 0:
+                    case FTDI.FT_STOP_BITS.FT_STOP_BITS_1:
                         return StopBits.One;
 
-                    case 2:
+                    case FTDI.FT_STOP_BITS.FT_STOP_BITS_2:
                         return StopBits.Two;
                 }
                 // An unknown stop-bit code is reset to 0 (one stop bit).
-                m_stopbits = 0;
+                m_stopbits = FTDI.FT_STOP_BITS.FT_STOP_BITS_1;
                 return StopBits.One;
             }
         }
@@ -268,23 +268,23 @@ namespace LORRIRIA.SerialPort
                 switch (value)
                 {
                     case Parity.None:
-                        m_parity = 0;
+                        m_parity = FTDI.FT_PARITY.FT_PARITY_NONE;
                         break;
 
                     case Parity.Even:
-                        m_parity = 2;
+                        m_parity = FTDI.FT_PARITY.FT_PARITY_EVEN;
                         break;
 
                     case Parity.Odd:
-                        m_parity = 1;
+                        m_parity = FTDI.FT_PARITY.FT_PARITY_ODD;
                         break;
 
                     case Parity.Mark:
-                        m_parity = 3;
+                        m_parity = FTDI.FT_PARITY.FT_PARITY_MARK;
                         break;
 
                     case Parity.Space:
-                        m_parity = 4;
+                        m_parity = FTDI.FT_PARITY.FT_PARITY_SPACE;
                         break;
 
                     default:
@@ -323,11 +323,11 @@ namespace LORRIRIA.SerialPort
                 switch (value)
                 {
                     case StopBits.One:
-                        m_stopbits = 0;
+                        m_stopbits = FTDI.FT_STOP_BITS.FT_STOP_BITS_1;
                         break;
 
                     case StopBits.Two:
-                        m_stopbits = 2;
+                        m_stopbits = FTDI.FT_STOP_BITS.FT_STOP_BITS_2;
                         break;
 
                     default:
