@@ -455,7 +455,7 @@ namespace LORRIRIA.SerialPort
 
                     // Each pass still polls after the timeout, so an event missed between Reset
                     // and WaitOne costs at most 100 ms.
-                    var val = m_event.WaitOne(100, true);
+                    m_event.WaitOne(100, true);
                     m_event.Reset();
 
                     lock (m_lock)
