@@ -816,7 +816,7 @@ namespace LORRIRIA.SerialPort
             {
                 // BaudRate enum values are taken as the numeric bit rate. For example, 19200 is
                 // passed to the driver unchanged.
-                return (BaudRate) ((int) m_baudRate);
+                return (BaudRate) m_baudRate;
             }
             set
             {
@@ -826,7 +826,7 @@ namespace LORRIRIA.SerialPort
                 CheckClosed();
                 lock (m_lock)
                 {
-                    m_baudRate = (uint)(int)value;
+                    m_baudRate = (uint)value;
                 }
             }
         }
