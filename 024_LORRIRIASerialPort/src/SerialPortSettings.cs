@@ -311,7 +311,7 @@ namespace LORRIRIA.SerialPort
       get { return m_readBufferSizeSize; }
       // The setter raises any value below MIN_RX_BUFFER to that minimum, so assigning 0 or -5
       // stores 100 while 250 stays 250. Fields set directly or loaded from XML bypass this clamp.
-      set { m_readBufferSizeSize = (int)Math.Max(MIN_RX_BUFFER, value); }
+      set { m_readBufferSizeSize = Math.Max(MIN_RX_BUFFER, value); }
     }
 
     /// <summary>
@@ -322,7 +322,7 @@ namespace LORRIRIA.SerialPort
       get { return m_writeBufferSize; }
       // Clamps the same way as the read buffer: a request for 10 bytes becomes 100, and larger
       // values pass through unchanged.
-      set { m_writeBufferSize = (int)Math.Max(MIN_TX_BUFFER, value); }
+      set { m_writeBufferSize = Math.Max(MIN_TX_BUFFER, value); }
     }
 
     #endregion Properties
