@@ -220,7 +220,7 @@ namespace LORRIRIA.SerialPort
                 }
             }
 
-            internal void SetFtidUsbPortInfo(FtdiUsbPortList.Info info)
+            internal void SetFtdiUsbPortInfo(FtdiUsbPortList.Info info)
             {
                 m_ftdiUsbPortInfo = info;
             }
@@ -341,7 +341,7 @@ namespace LORRIRIA.SerialPort
 
                                     if (ftdiList.Contains(info.PortName))
                                     {
-                                        info.SetFtidUsbPortInfo(ftdiList[info.PortName]);
+                                        info.SetFtdiUsbPortInfo(ftdiList[info.PortName]);
                                     }
 
                                     m_list.Add(info.PortName, info);
