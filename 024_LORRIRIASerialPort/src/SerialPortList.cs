@@ -77,8 +77,7 @@ namespace LORRIRIA.SerialPort
 
                 // Checking for the DLL first keeps the managed wrapper from failing to load the
                 // native driver on machines without it.
-                bool driverExists = File.Exists(filepath);
-                if (!driverExists)
+                if (!File.Exists(filepath))
                     return;
 
                 FTDI ftdi = new FTDI();
