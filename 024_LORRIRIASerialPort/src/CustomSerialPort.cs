@@ -43,8 +43,8 @@ namespace LORRIRIA.SerialPort
     public abstract class CustomSerialPort : IDisposable
     {
         #region constants
-        protected const byte XON = (byte)0x11;
-        protected const byte XOFF = (byte)0x13;
+        protected const byte XON = 0x11;
+        protected const byte XOFF = 0x13;
 
         public const int InfiniteTimeout = SerialPortStd.InfiniteTimeout;
 
