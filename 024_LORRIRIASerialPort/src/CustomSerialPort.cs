@@ -148,18 +148,18 @@ namespace LORRIRIA.SerialPort
         /// This cast relies on the local SerialError values matching System.IO.Ports.SerialError
         /// one for one.
         /// </summary>
-        protected SerialError GetSerialError(System.IO.Ports.SerialError parity)
+        protected SerialError GetSerialError(System.IO.Ports.SerialError error)
         {
-            return (SerialError)parity;
+            return (SerialError)error;
         }
 
         /// <summary>
         /// This cast relies on the local SerialPinChange values matching
         /// System.IO.Ports.SerialPinChange one for one.
         /// </summary>
-        protected SerialPinChange GetSerialPinChange(System.IO.Ports.SerialPinChange parity)
+        protected SerialPinChange GetSerialPinChange(System.IO.Ports.SerialPinChange pinChange)
         {
-            return (SerialPinChange)parity;
+            return (SerialPinChange)pinChange;
         }
 
         protected void CheckOpen()
