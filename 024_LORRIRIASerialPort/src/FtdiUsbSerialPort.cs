@@ -648,9 +648,9 @@ namespace LORRIRIA.SerialPort
                 }
                 if (ftS == FTDI.FT_STATUS.FT_OK)
                 {
-                    // 0x11 and 0x13 are the standard XON and XOFF characters, used only when
-                    // XON/XOFF flow control is selected.
-                    ftS = m_port.SetFlowControl(m_flowControl, 0x11, 0x13);
+                    // The XON and XOFF characters are used only when XON/XOFF flow control is
+                    // selected.
+                    ftS = m_port.SetFlowControl(m_flowControl, XON, XOFF);
                 }
                 if (ftS == FTDI.FT_STATUS.FT_OK)
                 {
