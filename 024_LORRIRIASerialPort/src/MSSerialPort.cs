@@ -41,8 +41,8 @@ namespace LORRIRIA.SerialPort
 			// A threshold of 1 raises DataReceived as soon as any byte arrives. Mono lacks this
 			// setter and ParityReplace's (NotImplementedException); there they are skipped.
 			try { m_port.ReceivedBytesThreshold = 1; } catch (NotImplementedException) { }
-			m_port.ReadTimeout = 500;
-			m_port.WriteTimeout = 500;
+			m_port.ReadTimeout = DefaultReadTimeout;
+			m_port.WriteTimeout = DefaultWriteTimeout;
 			m_port.ReadBufferSize = DefaultReadBufferSize;
 			m_port.WriteBufferSize = DefaultWriteBufferSize;
 			try { m_port.ParityReplace = 0; } catch (NotImplementedException) { }
