@@ -31,10 +31,10 @@ namespace LORRIRIA.SerialPort
         /// Driver stop-bit code: 0 means one stop bit, 2 means two.
         /// </summary>
         private byte m_stopbits = 0;
-        private int m_readTimeout = 500;
-        private int m_writeTimeout = 500;
+        private int m_readTimeout = DefaultReadTimeout;
+        private int m_writeTimeout = DefaultWriteTimeout;
         private int m_rxBytesThreshold = 1;
-        private int m_writeBufferSize = 2048;
+        private int m_writeBufferSize = DefaultWriteBufferSize;
         private UInt16 m_flowControl = 0;
         private object m_lock = new object();
         /// <summary>
@@ -49,7 +49,7 @@ namespace LORRIRIA.SerialPort
         /// One-byte scratch buffer for WriteByte. It is only touched under m_lock.
         /// </summary>
         private byte[] m_txBuffer = new byte[1];
-        private ByteQueue m_rxQueue = new ByteQueue(4096);
+        private ByteQueue m_rxQueue = new ByteQueue(DefaultReadBufferSize);
 
         private bool m_rts = false;
         private bool m_dtr = false;
