@@ -28,17 +28,17 @@ namespace LORRIRIA.Controls
 				// and color2 at both edges.
 				case GradientType.HorizontalCenter:
 					LinearGradientBrush brush = new LinearGradientBrush(rect, color1, color2, LinearGradientMode.Horizontal);
-					ColorBlend hct = new ColorBlend();
-					hct.Positions = new float[] { 0f, 0.5f, 1f };
-					hct.Colors = new Color[] { color2, color1, color2 };
-					brush.InterpolationColors = hct;
+					ColorBlend horizontalBlend = new ColorBlend();
+					horizontalBlend.Positions = new float[] { 0f, 0.5f, 1f };
+					horizontalBlend.Colors = new Color[] { color2, color1, color2 };
+					brush.InterpolationColors = horizontalBlend;
 					return brush;
 				case GradientType.VerticalCenter:
 					brush = new LinearGradientBrush(rect, color1, color2, LinearGradientMode.Vertical);
-					ColorBlend vct = new ColorBlend();
-					vct.Positions = new float[] { 0f, 0.5f, 1f };
-					vct.Colors = new Color[] { color2, color1, color2 };
-					brush.InterpolationColors = vct;
+					ColorBlend verticalBlend = new ColorBlend();
+					verticalBlend.Positions = new float[] { 0f, 0.5f, 1f };
+					verticalBlend.Colors = new Color[] { color2, color1, color2 };
+					brush.InterpolationColors = verticalBlend;
 					return brush;
 			}
 			// Same start and end colour gives a flat fill, so an unmatched type still paints
