@@ -100,11 +100,11 @@ namespace LORRIRIA.Controls
             // The outline is placed shadowOffset in from the left and top. Shifting it back
             // up-left leaves the shadow visible on the right and bottom.
             float left = (float)rect.Left + m_shadowOffset;
-            float right = (float)rect.Right - 1F;
+            float right = rect.Right - 1F;
             // The top edge runs through the middle of the caption height, so the caption sits on
             // the border line.
             float top = (float)rect.Top + 2 * m_borderWidth + textSize.Height / 2 + m_shadowOffset;
-            float bottom = (float)rect.Bottom - 1F;
+            float bottom = rect.Bottom - 1F;
             // The radius is capped at 45% of the shorter side so opposite arcs cannot overlap. A
             // 60-high box allows at most 27.
             float maxRadius = 0.45f * Math.Min(rect.Width, rect.Height);
@@ -123,9 +123,9 @@ namespace LORRIRIA.Controls
             // outside the text area in textRectF.
             textRect.Inflate(m_borderWidth, m_borderWidth);
             textRect.Offset(m_borderWidth, m_borderWidth);
-            RectangleF textRectF = new RectangleF(rect.X + leftRadius, (float)rect.Y, textSize.Width,
+            RectangleF textRectF = new RectangleF(rect.X + leftRadius, rect.Y, textSize.Width,
                 textSize.Height);
-            textRectF.Offset((float)m_borderWidth, (float)m_borderWidth);
+            textRectF.Offset(m_borderWidth, m_borderWidth);
 
             GraphicsPath path = new GraphicsPath();
             GraphicsPath shadowPath = new GraphicsPath();
