@@ -658,7 +658,7 @@ namespace LORRIRIA.Controls
             {
                 // A click writes the property at once; no focus change is needed, unlike the text
                 // editors.
-                SetValue((object)(m_checkBox.Checked));
+                SetValue(m_checkBox.Checked);
             }
 
             // METHODS
@@ -685,7 +685,7 @@ namespace LORRIRIA.Controls
 
             public override void UpdateProperty()
             {
-                SetValue((object)(m_checkBox.Checked));
+                SetValue(m_checkBox.Checked);
                 UpdateControl();
             }
         }
