@@ -81,11 +81,11 @@ namespace FirmwareUpdate
                 throw new Exception("Record cannot be appended.");
             }
             this.ClearRecordStrings();
-            int num = this.m_infoDataLength;
+            int dataIndex = this.m_infoDataLength;
             for (int i = 0; i < record.m_infoDataLength; i++)
             {
-                this.m_data[num] = record.m_data[i];
-                num++;
+                this.m_data[dataIndex] = record.m_data[i];
+                dataIndex++;
             }
             this.m_infoDataLength = (byte) (this.m_infoDataLength + record.m_infoDataLength);
             this.UpdateRecord();
@@ -115,20 +115,20 @@ namespace FirmwareUpdate
             {
                 length -= 2;
             }
-            int num3 = length / 2;
-            ushort num4 = 0;
-            int num5 = 0;
+            int byteCount = length / 2;
+            ushort sum = 0;
+            int count = 0;
             int index = startIndex;
-            while (num5 < num3)
+            while (count < byteCount)
             {
-                byte num7 = (byte) this.ParseUInt(record, index, 2);
-                num4 = (ushort) ((num4 + num7) & 0xff);
-                num5++;
+                byte value = (byte) this.ParseUInt(record, index, 2);
+                sum = (ushort) ((sum + value) & 0xff);
+                count++;
                 index += 2;
             }
-            num4 = (ushort) (num4 ^ 0xff);
-            num4 = (ushort) ((num4 + 1) & 0xff);
-            return (byte) num4;
+            sum = (ushort) (sum ^ 0xff);
+            sum = (ushort) ((sum + 1) & 0xff);
+            return (byte) sum;
         }
 
         private void ClearRecordStrings()
@@ -198,7 +198,7 @@ namespace FirmwareUpdate
         /// </summary>
         private void Load(StreamReader sr)
         {
-            ushort num = 0;
+            ushort checksum = 0;
             this.ClearRecordStrings();
             string str = sr.ReadLine();
             // ReadLine returns null at end of stream, and that null is dereferenced here before
@@ -224,16 +224,16 @@ namespace FirmwareUpdate
                 }
                 this.m_loadOffset = (ushort) this.ParseUInt(str, 3, 4);
                 this.m_recordType = (RecordType) ((byte) this.ParseUInt(str, 7, 2));
-                int num2 = 0;
+                int dataIndex = 0;
                 int index = 9;
-                while (num2 < this.m_infoDataLength)
+                while (dataIndex < this.m_infoDataLength)
                 {
-                    this.m_data[num2] = (byte) this.ParseUInt(str, index, 2);
+                    this.m_data[dataIndex] = (byte) this.ParseUInt(str, index, 2);
                     index += 2;
-                    num2++;
+                    dataIndex++;
                 }
                 this.m_checksum = (byte) this.ParseUInt(str, 9 + (this.m_infoDataLength * 2), 2);
-                num = this.CalculateCheckSum(str, true);
+                checksum = this.CalculateCheckSum(str, true);
             }
             catch (Exception exception)
             {
@@ -241,7 +241,7 @@ namespace FirmwareUpdate
             }
             // The checksum is computed over the text as read, so it is compared with the stored
             // checksum only after parsing succeeds.
-            if (num != this.m_checksum)
+            if (checksum != this.m_checksum)
             {
                 throw new IntelHexRecordChecksumException();
             }
@@ -277,11 +277,11 @@ namespace FirmwareUpdate
                 record.m_data[index] = this.m_data[index];
                 index++;
             }
-            int num2 = recordLength;
-            while (num2 < this.m_infoDataLength)
+            int dataIndex = recordLength;
+            while (dataIndex < this.m_infoDataLength)
             {
-                this.m_data[num2 - recordLength] = this.m_data[num2];
-                num2++;
+                this.m_data[dataIndex - recordLength] = this.m_data[dataIndex];
+                dataIndex++;
             }
             this.m_infoDataLength = (byte) (this.m_infoDataLength - recordLength);
             this.m_loadOffset = (ushort) (this.m_loadOffset + recordLength);
