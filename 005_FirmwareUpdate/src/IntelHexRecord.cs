@@ -150,7 +150,6 @@ namespace FirmwareUpdate
             {
                 throw new ArgumentNullException();
             }
-            byte num = 0xff;
             if (this.m_recordType != 0)
             {
                 return false;
@@ -159,11 +158,11 @@ namespace FirmwareUpdate
             {
                 return false;
             }
-            if (this.m_infoDataLength >= num)
+            if (this.m_infoDataLength >= MAX_RECLEN)
             {
                 return false;
             }
-            if ((this.m_infoDataLength + record.m_infoDataLength) > num)
+            if ((this.m_infoDataLength + record.m_infoDataLength) > MAX_RECLEN)
             {
                 return false;
             }
