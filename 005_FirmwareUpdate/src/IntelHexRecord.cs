@@ -205,33 +205,33 @@ namespace FirmwareUpdate
             this.m_fileSize = str.Length + 2;
             try
             {
-                if (str.Length < 11)
+                if (str.Length < MIN_LINELENGTH)
                 {
                     throw new FirmwareFileFormatException();
                 }
                 this.m_recordMark = str[0];
-                if (this.m_recordMark != ':')
+                if (this.m_recordMark != RECORD_MARK)
                 {
                     throw new FirmwareFileFormatException();
                 }
-                this.m_infoDataLength = (byte) this.ParseUInt(str, 1, 2);
+                this.m_infoDataLength = (byte) this.ParseUInt(str, INDEX_RECLEN, 2);
                 // The line must be long enough to hold the declared data bytes. Eleven characters
                 // are the mark, the header and the checksum.
-                if ((this.m_infoDataLength + 11) > str.Length)
+                if ((this.m_infoDataLength + MIN_LINELENGTH) > str.Length)
                 {
                     throw new FirmwareFileFormatException();
                 }
-                this.m_loadOffset = (ushort) this.ParseUInt(str, 3, 4);
-                this.m_recordType = (RecordType) ((byte) this.ParseUInt(str, 7, 2));
+                this.m_loadOffset = (ushort) this.ParseUInt(str, INDEX_LOADOFFSET, 4);
+                this.m_recordType = (RecordType) ((byte) this.ParseUInt(str, INDEX_RECTYPE, 2));
                 int dataIndex = 0;
-                int index = 9;
+                int index = INDEX_INFODATA;
                 while (dataIndex < this.m_infoDataLength)
                 {
                     this.m_data[dataIndex] = (byte) this.ParseUInt(str, index, 2);
                     index += 2;
                     dataIndex++;
                 }
-                this.m_checksum = (byte) this.ParseUInt(str, 9 + (this.m_infoDataLength * 2), 2);
+                this.m_checksum = (byte) this.ParseUInt(str, INDEX_INFODATA + (this.m_infoDataLength * 2), 2);
                 checksum = this.CalculateCheckSum(str, true);
             }
             catch (Exception exception)
@@ -323,7 +323,7 @@ namespace FirmwareUpdate
             builder.Append(this.ByteToHex(this.m_checksum));
             this.m_checksumString = builder.ToString();
             builder.Length = 0;
-            builder.Append(':');
+            builder.Append(RECORD_MARK);
             builder.Append(this.m_headerString);
             builder.Append(this.m_infoDataString);
             builder.Append(this.m_checksumString);
@@ -370,7 +370,7 @@ namespace FirmwareUpdate
         {
             get
             {
-                return ':';
+                return RECORD_MARK;
             }
         }
 
