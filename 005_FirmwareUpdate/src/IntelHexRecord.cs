@@ -63,7 +63,7 @@ namespace FirmwareUpdate
             this.Load(file);
             // m_fileSize counts the line plus two characters for the line ending, so Position
             // assumes CR LF endings.
-            file.IncrementPosition((long) this.m_fileSize);
+            file.IncrementPosition(this.m_fileSize);
         }
 
         /// <summary>
@@ -350,7 +350,7 @@ namespace FirmwareUpdate
         {
             get
             {
-                return (long) this.m_fileSize;
+                return this.m_fileSize;
             }
         }
 
@@ -362,7 +362,7 @@ namespace FirmwareUpdate
         {
             get
             {
-                return (long) this.RecordString.Length;
+                return this.RecordString.Length;
             }
         }
 
