@@ -484,9 +484,9 @@ namespace FirmwareUpdate
                     {
                         throw new FirmwareFileException(string.Format("Not a valid {0} record.", IntelHexRecord.RecordType.ExtendedLinearAddress));
                     }
-                    byte[] m_data = this.m_record.m_data;
-                    ushort num = m_data[0];
-                    return (ushort) ((num << 8) + m_data[1]);
+                    byte[] data = this.m_record.m_data;
+                    ushort num = data[0];
+                    return (ushort) ((num << 8) + data[1]);
                 }
             }
         }
