@@ -485,8 +485,7 @@ namespace FirmwareUpdate
                         throw new FirmwareFileException(string.Format("Not a valid {0} record.", IntelHexRecord.RecordType.ExtendedLinearAddress));
                     }
                     byte[] data = this.m_record.m_data;
-                    ushort num = data[0];
-                    return (ushort) ((num << 8) + data[1]);
+                    return (ushort) ((data[0] << 8) + data[1]);
                 }
             }
         }
