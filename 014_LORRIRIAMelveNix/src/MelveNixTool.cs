@@ -79,16 +79,16 @@ namespace LORRIRIA.MelveNix
         /// </summary>
         public static MelveNixProductID GetProductID(string productID)
         {
-            MelveNixProductID hnpid =
+            MelveNixProductID id =
                 (MelveNixProductID)EnumTool.Parse(typeof(MelveNixProductID), productID, MelveNixProductID.Invalid);
-            if (hnpid == MelveNixProductID.Invalid)
+            if (id == MelveNixProductID.Invalid)
             {
                 MelveNixProductInfoAttribute attr;
                 bool found = false;
                 foreach (object o in Enum.GetValues(typeof(MelveNixProductID)))
                 {
-                    hnpid = (MelveNixProductID)o;
-                    attr = GetProductInfo(hnpid);
+                    id = (MelveNixProductID)o;
+                    attr = GetProductInfo(id);
                     if (attr != null && string.Compare(productID, attr.ProductID, true) == 0)
                     {
                         found = true;
@@ -97,12 +97,12 @@ namespace LORRIRIA.MelveNix
                 }
                 if (!found)
                 {
-                    // The loop leaves hnpid holding the last enum value tried, so it has to be
+                    // The loop leaves id holding the last enum value tried, so it has to be
                     // reset here.
-                    hnpid = MelveNixProductID.Invalid;
+                    id = MelveNixProductID.Invalid;
                 }
             }
-            return hnpid;
+            return id;
         }
     }
 }
