@@ -545,8 +545,8 @@ namespace LORRIRIA.MelveNix {
         private void PopulateAvailableDataPoints() {
             m_treeView.Nodes.Clear();
             m_listBox.Items.Clear();
-            for (int isind = 0; isind < m_datapoints.Count; isind++) {
-                AddDataPointToTreeView(m_datapoints[isind]);
+            for (int i = 0; i < m_datapoints.Count; i++) {
+                AddDataPointToTreeView(m_datapoints[i]);
             }
             // Sorted once after all nodes exist, so groups and leaves end up in sorter order.
             m_treeView.Sort();
