@@ -823,13 +823,13 @@ namespace LORRIRIA.MelveNix.X1.Packets
           // The log stores a two-digit year, so it is placed in the current century: read in 2024
           // with a stored year of 7, this gives 2000 + 7 = 2007. Records from the previous century
           // come out 100 years too late.
-          int centry = DateTime.Now.Year / 100 * 100;
+          int century = DateTime.Now.Year / 100 * 100;
           DateTime timestamp;
           try
           {
             // The stored month is zero-based, so 0 maps to January; the other fields are used as
             // they are.
-            timestamp = new DateTime(centry + m_year, m_month + 1, m_day, m_hour, m_minute, m_second);
+            timestamp = new DateTime(century + m_year, m_month + 1, m_day, m_hour, m_minute, m_second);
           }
           catch (Exception)
           {
