@@ -86,9 +86,9 @@ namespace LORRIRIA.MelveNix.Packets
             {
                 SetSlaveAddress(address);
                 // 101
-                SetFunctionCode(0x65);
+                SetFunctionCode((byte)MelveNixFunctionCode.ReadData);
                 // select query option
-                AppendData(0x01);
+                AppendData((byte)ReadDataSubFunctionCode.Ping);
                 // query all
                 AppendData(0xff, (byte)(REQUEST_DATALENGTH - 1));
                 AppendCRC();
@@ -99,9 +99,9 @@ namespace LORRIRIA.MelveNix.Packets
             {
                 SetSlaveAddress(address);
                 // 101
-                SetFunctionCode(0x65);
+                SetFunctionCode((byte)MelveNixFunctionCode.ReadData);
                 // select query option
-                AppendData(0x01);
+                AppendData((byte)ReadDataSubFunctionCode.Ping);
                 // Packs the flags least significant bit first. Address 0 is bit 0 of the first
                 // mask byte, and address 9 is bit 1 of the second.
                 byte b = 0;
