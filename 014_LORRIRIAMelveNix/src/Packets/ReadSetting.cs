@@ -34,8 +34,8 @@ namespace LORRIRIA.MelveNix.Packets
             {
                 m_setting = setting;
                 SetSlaveAddress(slave);
-                SetFunctionCode(0x65);
-                AppendData(0x04);
+                SetFunctionCode((byte)MelveNixFunctionCode.ReadData);
+                AppendData((byte)ReadDataSubFunctionCode.Setting);
                 AppendData(setting);
                 AppendCRC();
             }
