@@ -31,9 +31,9 @@ namespace LORRIRIA.MelveNix.Packets
             {
                 SetSlaveAddress(address);
                 // 101
-                SetFunctionCode(0x65);
+                SetFunctionCode((byte)MelveNixFunctionCode.ReadData);
                 // select query option
-                AppendData(0x02);
+                AppendData((byte)ReadDataSubFunctionCode.MelveNixID);
                 AppendCRC();
             }
 
