@@ -25,8 +25,8 @@ namespace LORRIRIA.MelveNix.Packets
             {
                 m_setting = setting;
                 SetSlaveAddress(slave);
-                SetFunctionCode(0x66);
-                AppendData(0x01);
+                SetFunctionCode((byte)MelveNixFunctionCode.WriteData);
+                AppendData((byte)WriteDataSubFunctionCode.Setting);
                 AppendData(setting);
 
                 
