@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using LORRIRIA;
+using LORRIRIA.MelveNix.Packets;
 using LORRIRIA.Modbus;
 using LORRIRIA.Modbus.Packets;
 
@@ -900,8 +901,8 @@ namespace LORRIRIA.MelveNix.X1.Packets
       {
         this.SetSlaveAddress(slave);
         // Function 0x65 with sub-function 3 selects the log read in both request forms.
-        this.SetFunctionCode(0x65);
-        this.AppendData(0x03);
+        this.SetFunctionCode((byte)MelveNixFunctionCode.ReadData);
+        this.AppendData((byte)ReadDataSubFunctionCode.Log);
         this.AppendData(COMMAND_READFIRST);
         this.AppendData(0x00);
         this.AppendData(0x00);
@@ -916,8 +917,8 @@ namespace LORRIRIA.MelveNix.X1.Packets
         : base((ushort)REQUEST_PACKETLENGTH)
       {
         this.SetSlaveAddress(slave);
-        this.SetFunctionCode(0x65);
-        this.AppendData(0x03);
+        this.SetFunctionCode((byte)MelveNixFunctionCode.ReadData);
+        this.AppendData((byte)ReadDataSubFunctionCode.Log);
         this.AppendData(COMMAND_READNEXT);
         // The six state bytes from the previous response are sent back as they came, so the device
         // continues from where that reply left off; this overload only works after a successful
