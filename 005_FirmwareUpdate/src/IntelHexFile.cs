@@ -151,7 +151,7 @@ namespace FirmwareUpdate
         {
             get
             {
-                return string.Format(".{0}", "hex");
+                return string.Format(".{0}", FILE_EXTENSION);
             }
         }
 
@@ -159,7 +159,7 @@ namespace FirmwareUpdate
         {
             get
             {
-                return "hex";
+                return FILE_EXTENSION;
             }
         }
 
@@ -167,7 +167,7 @@ namespace FirmwareUpdate
         {
             get
             {
-                return string.Format("{0}s (*.{1})|*.{1}", "Intel Hex File", "hex");
+                return string.Format("{0}s (*.{1})|*.{1}", FILE_TITLE, FILE_EXTENSION);
             }
         }
 
@@ -175,7 +175,7 @@ namespace FirmwareUpdate
         {
             get
             {
-                return "Intel Hex File";
+                return FILE_TITLE;
             }
         }
 
