@@ -75,8 +75,7 @@ namespace FirmwareUpdate
             {
                 return null;
             }
-            FirmwareFileRecord record = this.ReadNextRecord();
-            return record;
+            return this.ReadNextRecord();
         }
 
         protected abstract FirmwareFileRecord ReadNextRecord();
