@@ -431,18 +431,18 @@ namespace MelveNixControlPro
 			// check limits on address
 			if (m_addressCheckBox.Checked)
 			{
-				if (address > 247)
+				if (address > ModbusTool.MODBUSADDRESS_MAX)
 				{
 					// A value of 248 comes from typing or from the up arrow. Typed input is
 					// clamped to 247, while the arrow wraps round to 1.
-					address = (m_userTypingAddress) ? (byte)247 : (byte)1;	// wrap if up arrow, else topclamp
+					address = (m_userTypingAddress) ? ModbusTool.MODBUSADDRESS_MAX : ModbusTool.MODBUSADDRESS_MIN;	// wrap if up arrow, else topclamp
 				}
 
-				if (address < 1)
+				if (address < ModbusTool.MODBUSADDRESS_MIN)
 				{
 					// A value of 0 while addressing is on is clamped to 1 when typed, and wraps to
 					// 247 when it comes from the down arrow.
-					address = (m_userTypingAddress) ? (byte)1 : (byte)247;	// wrap if down arrow, else bottomclamp
+					address = (m_userTypingAddress) ? ModbusTool.MODBUSADDRESS_MIN : ModbusTool.MODBUSADDRESS_MAX;	// wrap if down arrow, else bottomclamp
 				}
 			}
 			else  // address not enabled
