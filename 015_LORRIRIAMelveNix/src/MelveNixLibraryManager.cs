@@ -57,8 +57,7 @@ namespace LORRIRIA.MelveNix
             if (false == m_libraries.ContainsKey (productFamily)) LoadLibrary (productFamily);
             if (false == m_libraries.ContainsKey (productFamily)) return null;
             IMelveNixLibrary deviceLibrary = m_libraries[productFamily];
-            IMelveNixDeviceExplorer deviceExplorer = deviceLibrary.CreateDeviceExplorer (productID, firmwareVersion);
-            return deviceExplorer;
+            return deviceLibrary.CreateDeviceExplorer (productID, firmwareVersion);
         }
 
         public IMelveNixForm CreateMasterForm (MelveNixProductID productID, string firmwareVersion)
@@ -67,8 +66,7 @@ namespace LORRIRIA.MelveNix
             if (false == m_libraries.ContainsKey(productFamily)) LoadLibrary(productFamily);
             if (false == m_libraries.ContainsKey(productFamily)) return null;
             IMelveNixLibrary deviceLibrary = m_libraries[productFamily];
-            IMelveNixForm form = deviceLibrary.CreateMasterForm (productID, firmwareVersion);
-            return form;
+            return deviceLibrary.CreateMasterForm (productID, firmwareVersion);
         }
 
         public IMelveNixForm CreateMemberForm (byte member, MelveNixProductID productID, string firmwareVersion)
@@ -77,8 +75,7 @@ namespace LORRIRIA.MelveNix
             if (false == m_libraries.ContainsKey(productFamily)) LoadLibrary(productFamily);
             if (false == m_libraries.ContainsKey(productFamily)) return null;
             IMelveNixLibrary deviceLibrary = m_libraries[productFamily];
-            IMelveNixForm form = deviceLibrary.CreateMemberForm (member, productID, firmwareVersion);
-            return form;
+            return deviceLibrary.CreateMemberForm (member, productID, firmwareVersion);
         }
 
         public bool LoadLibrary(MelveNixProductFamily family)
