@@ -265,7 +265,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     /// </summary>
     private string GetSetBitsCSV(Bits bits, byte start, byte length)
     {
-      StringBuilder sb = new StringBuilder(THREAD_SLEEP);
+      StringBuilder sb = new StringBuilder(100);
       bool first = true;
       for (int i = 1, j = start; i <= length; ++i, ++j)
         if (bits[(byte)j] == true)
@@ -751,7 +751,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
     private void ProcessLogEntry(ReadDataLog.LogEntry entry)
     {
-      StringBuilder sb = new StringBuilder(THREAD_SLEEP);
+      StringBuilder sb = new StringBuilder(100);
       MelveNixFirmwareVersion doubleDigitVer = new MelveNixFirmwareVersion(0x0220);  // 2.20
       string ar = entry.AuxiliaryRelays.Decode();
       string dr = entry.DedicatedRelays.Decode();
