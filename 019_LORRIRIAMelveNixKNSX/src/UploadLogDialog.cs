@@ -842,7 +842,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
 		private void ProcessLogEntry(ReadDataLog.LogEntry entry)
 		{
-			StringBuilder sb = new StringBuilder(THREAD_SLEEP);
+			StringBuilder sb = new StringBuilder(100);
 
 			//
 			// Get Stuff
@@ -956,7 +956,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			//
 			// XML
 			//			
-			StringBuilder xml = new StringBuilder(MIN_ENTRY_REQUEST_INTERVAL);
+			StringBuilder xml = new StringBuilder(1000);
 			entry.WriteXml(xml);
 			m_writer.Fields[Fields.XML].Value = xml.ToString();
 
