@@ -166,7 +166,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             set
             {
                 if (value < 0) value = 0;
-                else if (value > DEFAULT_MAXIMUM) value = 100;
+                else if (value > 100) value = 100;
                 m_textTop = value;
                 UpdateTextBoxLocation();
             }
@@ -276,7 +276,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             circularScale1.FillColor = System.Drawing.Color.Transparent;
             circularScale1.LabelStyle.AllowUpsideDown = true;
             circularScale1.LabelStyle.DistanceFromScale = 5F;
-            circularScale1.LabelStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", DEFAULT_TEXTWIDTH);
+            circularScale1.LabelStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 30F);
             circularScale1.LabelStyle.Placement = Dundas.Gauges.WinControl.Placement.Cross;
             circularScale1.MajorTickMark.Length = 20F;
             circularScale1.MajorTickMark.Placement = Dundas.Gauges.WinControl.Placement.Cross;
@@ -285,7 +285,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             circularScale1.MinorTickMark.Placement = Dundas.Gauges.WinControl.Placement.Cross;
             circularScale1.MinorTickMark.Width = 1F;
             circularScale1.Name = "Scale";
-            circularScale1.Radius = DEFAULT_TEXTWIDTH;
+            circularScale1.Radius = 30F;
             circularScale1.StartAngle = 60F;
             circularScale1.SweepAngle = 240F;
             circularScale1.Width = 12F;
@@ -392,7 +392,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
         {
             // TextTop is on a 0..100 scale. A height of 150 with TextTop 80 gives Top 120, and
             // width 150 with TextWidth 30 gives Left 60.
-            m_textBox.Top = (int)Math.Floor(this.Height * (m_textTop / DEFAULT_MAXIMUM));
+            m_textBox.Top = (int)Math.Floor(this.Height * (m_textTop / 100.0));
             float w = m_textWidth;
             m_textBox.Width = (int)w;
             m_textBox.Left = (int)Math.Round((this.Width - w) / 2);
