@@ -301,7 +301,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
         #endregion
 
         public MasterForm(MelveNixLibrary library, MelveNixProductID productID, string firmwareVersion)
-            : base (library, (int)Boilers.Master, productID, firmwareVersion)
+            : base (library, Boilers.Master, productID, firmwareVersion)
         {
             InitializeComponent();
             m_lastUpdateTime = DateTime.MinValue;
