@@ -16,7 +16,7 @@ namespace LORRIRIA.MelveNix.KNSX
         /// Construct a MasterForm object.
         /// </summary>
         public MasterForm(MelveNixLibrary library, MelveNixProductID productID, string firmwareVersion)
-            : base(library, (int)Boilers.Master, productID, firmwareVersion)
+            : base(library, Boilers.Master, productID, firmwareVersion)
         {
             InitializeComponent();
 
