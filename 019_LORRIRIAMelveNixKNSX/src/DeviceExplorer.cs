@@ -451,8 +451,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
                         // The log upload always asks for the master's product and version,
                         // whichever boiler is selected.
-                        int productIndex  = dialog.AddDataPoint(MelveNixDataPointInfoList.BoilerNProductID((byte)Boilers.Master));
-                        int versionIndex = dialog.AddDataPoint(MelveNixDataPointInfoList.BoilerNFirmwareVersion((byte)Boilers.Master));
+                        int productIndex  = dialog.AddDataPoint(MelveNixDataPointInfoList.BoilerNProductID(Boilers.Master));
+                        int versionIndex = dialog.AddDataPoint(MelveNixDataPointInfoList.BoilerNFirmwareVersion(Boilers.Master));
 
                         MelveNixProductID productID = (MelveNixProductID)0;
                         // Unlike OpenBoilerForm, the version starts from this explorer's own
