@@ -33,7 +33,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 					throw new System.ArgumentNullException( "buttons" );
 				}
 				// The 0–15 range matches the 16 buttons CreateButtons makes.
-				if( boiler < 0 || boiler > 15 )
+				if( boiler < 0 || boiler > Boilers.Max )
 				{
 					throw new System.ArgumentOutOfRangeException( "boiler" );
 				}
@@ -324,7 +324,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
 		private void CreateButtons()
 		{
-			for( byte boiler = 0; boiler <= 15; boiler++ )
+			for( byte boiler = 0; boiler <= Boilers.Max; boiler++ )
 			{
 				m_buttons.Add( boiler, new BoilerButton( this, boiler ) );
 			}
@@ -369,7 +369,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
 			// Each button's icon is computed once from all five values, not after each assignment.
 			BeginUpdate();
-			for( byte boiler = 0; boiler <= 15; boiler++ )
+			for( byte boiler = 0; boiler <= Boilers.Max; boiler++ )
 			{
 				boilerStatus1.Value =  channel[ MelveNixDataPointInfoList.BoilerNStatus1( boiler ) ].AsUInt16;
 				boilerStatus2.Value = channel[ MelveNixDataPointInfoList.BoilerNStatus2( boiler ) ].AsUInt16;
