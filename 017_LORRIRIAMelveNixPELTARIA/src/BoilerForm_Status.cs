@@ -607,7 +607,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 				// The master skips the range check. Member boilers must fall between MinMember and
 				// 15, or nothing is updated.
 				if((boiler<Boilers.MinMember)
-					||(boiler>15))
+					||(boiler>Boilers.MaxMember))
 					return;
 			}
 
