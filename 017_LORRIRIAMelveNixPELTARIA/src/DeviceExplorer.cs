@@ -395,7 +395,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     {
       // One hidden menu entry is created per member address up to 15. UpdateMenus shows an entry
       // once its boiler is detected.
-      for (byte boiler = Boilers.MinMember;boiler <= 15;boiler++)
+      for (byte boiler = Boilers.MinMember;boiler <= Boilers.MaxMember;boiler++)
       {
       ToolStripMenuItem   item  = new ToolStripMenuItem();
       
@@ -419,7 +419,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     
       // Explorer items cover addresses 0 to 15, matching m_boilerInfo and the update loops. Every
       // lookup by boiler in those lists relies on this range.
-      for (byte boiler = 0;boiler <= 15;boiler++)
+      for (byte boiler = 0;boiler <= Boilers.Max;boiler++)
       {
       DeviceExplorerItem  item    = new DeviceExplorerItem(boiler);
 
@@ -445,7 +445,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
           
           // Starts boiler 15 as the last gutter line. UpdateExplorerItems later moves the Last
           // style to whichever member is last visible.
-          if (boiler == 15)
+          if (boiler == Boilers.Max)
           {
             item.GutterLineStyle            = DeviceExplorerItem.LineStyle.Last;
           }
@@ -491,7 +491,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     
     private void  InitializeBoilerInfo()
     {
-      for(byte boiler = 0;boiler <= 15;boiler++)
+      for(byte boiler = 0;boiler <= Boilers.Max;boiler++)
       {
         m_boilerInfo.Add(boiler,new BoilerInfo(boiler));
       }
@@ -559,7 +559,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     
     private void  UpdateDisplay()
     {
-      for (byte boiler = 0;boiler <= 15;boiler++)
+      for (byte boiler = 0;boiler <= Boilers.Max;boiler++)
       {
         UpdateBoilerInfo(boiler);
         UpdateMenus(boiler);
@@ -642,7 +642,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
     int                 visibleItemCount      = 0;
     DeviceExplorerItem  lastExplorerItem      = null;
     
-      for (byte boiler = 0;boiler <= 15;boiler++)
+      for (byte boiler = 0;boiler <= Boilers.Max;boiler++)
       {
       bool                isMaster      = Boilers.IsMaster(boiler);
       bool                isMember      = Boilers.IsMember(boiler);
