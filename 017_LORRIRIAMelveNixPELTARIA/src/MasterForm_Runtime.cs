@@ -318,7 +318,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
             // Scans boiler indices 0 through 15 on every call, so the list ends up holding 16
             // entries once the first pass has run.
-            for (byte i = 0; i <= 15; i++)
+            for (byte i = 0; i <= Boilers.Max; i++)
             {
                 ModbusDataPoint status1Point = channel[MelveNixDataPointInfoList.BoilerNStatus1(i)];
                 ModbusDataPoint status2Point = channel[MelveNixDataPointInfoList.BoilerNStatus2(i)];
@@ -429,7 +429,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
             double hoursPercent;
             double cyclesPercent;
 
-            for (byte i = 0; i <= 15; i++)
+            for (byte i = 0; i <= Boilers.Max; i++)
             {
                 if (m_runtimes.ContainsKey(i))
                 {
