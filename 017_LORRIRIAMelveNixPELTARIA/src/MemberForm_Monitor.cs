@@ -149,7 +149,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       m_boilerButtons.BeginUpdate();
       // Covers all 16 button slots (0..15), whether or not a boiler is detected there, so stale
       // states from an earlier channel are overwritten.
-      for (byte i = 0; i <= 15; i++)
+      for (byte i = 0; i <= Boilers.Max; i++)
       {
         // The loop reuses the member's bit objects, so every member-specific read above must
         // happen before this point; after the loop they hold boiler 15's words.
