@@ -18,7 +18,7 @@ namespace LORRIRIA.MelveNix.KNSX
             // Only the master and member addresses from Boilers.MinMember up to 15 are read. For
             // any other address, or when no data channel is set, the LEDs keep their previous
             // state.
-            if (dataChannel != null && (boiler == Boilers.Master || (boiler >= Boilers.MinMember && boiler <= 15)))
+            if (dataChannel != null && (boiler == Boilers.Master || (boiler >= Boilers.MinMember && boiler <= Boilers.MaxMember)))
             {
                 LORRIRIA.Bits statusBits = new LORRIRIA.Bits(0);
 
