@@ -567,7 +567,7 @@ namespace LORRIRIA.MelveNix.KNSX
         {
             // Creates one hidden submenu item per member address, from MinMember to 15. The byte
             // is stored in Tag so the click handler can read the address back.
-            for (byte boiler = Boilers.MinMember; boiler <= 15; boiler++)
+            for (byte boiler = Boilers.MinMember; boiler <= Boilers.MaxMember; boiler++)
             {
                 ToolStripMenuItem item = new ToolStripMenuItem();
 
@@ -589,7 +589,7 @@ namespace LORRIRIA.MelveNix.KNSX
             // Creates all 16 rows up front. Docking at Top and then calling BringToFront makes
             // each new row sit below the previous one, so the rows appear in address order with
             // the loading label at the top.
-            for (byte boiler = 0; boiler <= 15; boiler++)
+            for (byte boiler = 0; boiler <= Boilers.Max; boiler++)
             {
                 DeviceExplorerItem item = new DeviceExplorerItem(boiler);
 
@@ -617,7 +617,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
                     // Address 15 starts as the end of the tree line. UpdateExplorerItems later
                     // marks the last visible member as Last as well.
-                    if (boiler == 15) item.GutterLineStyle = DeviceExplorerItem.LineStyle.Last;
+                    if (boiler == Boilers.Max) item.GutterLineStyle = DeviceExplorerItem.LineStyle.Last;
                 }
 
                 item.Visible = false;
@@ -843,7 +843,7 @@ namespace LORRIRIA.MelveNix.KNSX
             int count = 0;
             DeviceExplorerItem lastItem = null;
 
-            for (byte boiler = 0; boiler <= 15; boiler++)
+            for (byte boiler = 0; boiler <= Boilers.Max; boiler++)
             {
                 bool isMaster = Boilers.IsMaster(boiler);
                 bool isMember = Boilers.IsMember(boiler);
