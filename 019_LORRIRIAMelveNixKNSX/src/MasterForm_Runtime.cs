@@ -428,7 +428,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
 			// The order matters: members are only labelled once the master slot has been read
 			// earlier in this pass, so boilers before Boilers.Master keep Role.Boiler.
-			for (byte boiler = 0; boiler <= 15; ++boiler)
+			for (byte boiler = 0; boiler <= Boilers.Max; ++boiler)
 			{
 				ModbusDataPoint point_status1 = channel[MelveNixDataPointInfoList.BoilerNStatus1(boiler)];
 				ModbusDataPoint point_status2 = channel[MelveNixDataPointInfoList.BoilerNStatus2(boiler)];
@@ -525,7 +525,7 @@ namespace LORRIRIA.MelveNix.KNSX
 			double totalruntime = m_runtimes.TotalRuntime;
 			double totalcycles = m_runtimes.TotalCycles;
 
-			for (byte boiler = 0; boiler <= 15; ++boiler)
+			for (byte boiler = 0; boiler <= Boilers.Max; ++boiler)
 			{
 				if (!m_runtimes.ContainsKey(boiler))
 					continue;
