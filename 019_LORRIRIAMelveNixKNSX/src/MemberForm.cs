@@ -46,7 +46,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
 			// Member IDs run from the lowest boiler member up to 15; the check follows base
 			// construction and InitializeComponent, so they already ran when it throws.
-			if (memberID < Boilers.MinMember || memberID > 15)
+			if (memberID < Boilers.MinMember || memberID > Boilers.MaxMember)
 			{
 				throw new ArgumentOutOfRangeException("MemberID");
 			}
