@@ -164,7 +164,7 @@ namespace LORRIRIA.MelveNix.KNSX
             // Walks all sixteen boiler slots, 0 to 15, regardless of which member is shown. The
             // status1 and status2 objects are reused here, so they no longer hold the member's
             // bits after this point.
-            for (Byte bn = 0; bn <= 15; ++bn)
+            for (Byte bn = 0; bn <= Boilers.Max; ++bn)
             {
                 status1.Value = dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(bn)].AsUInt32;
                 status2.Value = dataChannel[MelveNixDataPointInfoList.BoilerNStatus2(bn)].AsUInt32;
