@@ -507,8 +507,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
     ModbusDataPoint   status1Point  = dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(boiler)];
     ModbusDataPoint   status2Point  = dataChannel[MelveNixDataPointInfoList.BoilerNStatus2(boiler)];
     
-    Bits              status1Bits   = new Bits((ulong)status1Point.AsUInt16);
-    Bits              status2Bits   = new Bits((ulong)status2Point.AsUInt16);
+    Bits              status1Bits   = new Bits(status1Point.AsUInt16);
+    Bits              status2Bits   = new Bits(status2Point.AsUInt16);
     
     BoilerInfo        info          = m_boilerInfo[boiler];
     bool              oldDetected   = info.Detected;
