@@ -676,8 +676,8 @@ namespace LORRIRIA.MelveNix.KNSX
             LORRIRIA.Modbus.ModbusDataPoint point1 = dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(boiler)];
             LORRIRIA.Modbus.ModbusDataPoint point2 = dataChannel[MelveNixDataPointInfoList.BoilerNStatus2(boiler)];
 
-            Bits bits1 = new Bits((ulong)point1.AsUInt16);
-            Bits bits2 = new Bits((ulong)point2.AsUInt16);
+            Bits bits1 = new Bits(point1.AsUInt16);
+            Bits bits2 = new Bits(point2.AsUInt16);
 
             BoilerInfo info = m_boilerInfo[boiler];
 
