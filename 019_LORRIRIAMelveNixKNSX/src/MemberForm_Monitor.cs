@@ -113,10 +113,10 @@ namespace LORRIRIA.MelveNix.KNSX
             if (member == m_lastMember && dataChannel.LastModified <= m_lastUpdateTime) return;
             m_lastMember = member;
             m_lastUpdateTime = DateTime.Now;
-            Bits mstatus1 = new Bits((UInt64)dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(Boilers.Master)].AsUInt16);
-            Bits status1 = new Bits((UInt64)dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(member)].AsUInt16);
-            Bits status2 = new Bits((UInt64)dataChannel[MelveNixDataPointInfoList.BoilerNStatus2(member)].AsUInt16);
-            Bits status3 = new Bits((UInt64)dataChannel[MelveNixDataPointInfoList.BoilerNStatus3(member)].AsUInt16);
+            Bits mstatus1 = new Bits(dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(Boilers.Master)].AsUInt16);
+            Bits status1 = new Bits(dataChannel[MelveNixDataPointInfoList.BoilerNStatus1(member)].AsUInt16);
+            Bits status2 = new Bits(dataChannel[MelveNixDataPointInfoList.BoilerNStatus2(member)].AsUInt16);
+            Bits status3 = new Bits(dataChannel[MelveNixDataPointInfoList.BoilerNStatus3(member)].AsUInt16);
 
             bool localOverride = status2[BoilerStatus2Bit.LocalOverride];
             double modulation = dataChannel["Modulation"].AsDouble;
