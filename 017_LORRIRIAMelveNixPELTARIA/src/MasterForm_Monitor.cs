@@ -45,8 +45,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
       // The scale always spans -50 to 300 F whatever the display units, so switching units changes
       // only the numbers, not the range shown.
-      double tempMin = UnitsTool.Convert(-50.0, Units.DegreesFahrenheit, m_tempUnits);
-      double tempMax = UnitsTool.Convert(300.0, Units.DegreesFahrenheit, m_tempUnits);
+      double tempMin = UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+      double tempMax = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
       // Rounding outward to a multiple of 10 keeps both ends of the scale at or beyond the
       // converted limits.
       tempMin = RoundDownToInterval(tempMin, 10.0);
