@@ -323,8 +323,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			{
 				// Update min and max temperatures...
 				//
-				double convertedMin = UnitsTool.Convert(-50.0, Units.DegreesFahrenheit, m_tempUnits);
-				double convertedMax = UnitsTool.Convert(300.0, Units.DegreesFahrenheit, m_tempUnits);
+				double convertedMin = UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+				double convertedMax = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
 
 				convertedMin = MathTool.RoundDownToInterval(convertedMin, Constants.TemperatureInterval);
 				convertedMax = MathTool.RoundUpToInterval(convertedMax, Constants.TemperatureInterval);
