@@ -88,8 +88,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
             
             // The thermometer scale spans -50 °F to 300 °F in any unit. For Celsius that is about
             // -45.6 to 148.9, which becomes -50 to 150 after rounding outward to tens.
-            double minTemp = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
-            double maxTemp = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
+            double minTemp = UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+            double maxTemp = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
             
             minTemp = MathTool.RoundDownToInterval(minTemp, 10);
             maxTemp = MathTool.RoundUpToInterval(maxTemp, 10);
