@@ -53,8 +53,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
         m_tempUnits = unitsList[UnitsCategory.Temperature];
       }
 
-      double minTemp = UnitsTool.Convert(-50.0, Units.DegreesFahrenheit, m_tempUnits);
-      double maxTemp = UnitsTool.Convert(300.0, Units.DegreesFahrenheit, m_tempUnits);
+      double minTemp = UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+      double maxTemp = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
       minTemp = MathTool.RoundDownToInterval(minTemp, 10.0);
       maxTemp = MathTool.RoundUpToInterval(maxTemp, 10.0);
       minTemp = Math.Round(minTemp, 0);
