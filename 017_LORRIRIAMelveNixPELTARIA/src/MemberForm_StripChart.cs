@@ -293,8 +293,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
             if (forceUpdate || (prevTempUnits != m_tempUnits))
             {
                 // update the min and max temperatures to the new units
-                Double min_temp = UnitsTool.Convert(-50, Constants.DesignTemperature, m_tempUnits);
-                Double max_temp = UnitsTool.Convert(300, Constants.DesignTemperature, m_tempUnits);
+                Double min_temp = UnitsTool.Convert(Limits.Display.MinSensorTempF, Constants.DesignTemperature, m_tempUnits);
+                Double max_temp = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Constants.DesignTemperature, m_tempUnits);
 
                 // round to nearest intervals
                 min_temp = MathTool.RoundDownToInterval(min_temp, Constants.TemperatureInterval);
