@@ -46,8 +46,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
             // The gauge span is -50 to 300 °F, shown in the chosen units and widened outward to
             // multiples of 10. For Celsius, -45.6 becomes -50 and 148.9 becomes 150.
-            double dmin_t = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
-            double dmax_t = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
+            double dmin_t = UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+            double dmax_t = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
 
             dmin_t = MathTool.RoundDownToInterval(dmin_t, 10);
             dmax_t = MathTool.RoundUpToInterval(dmax_t, 10);
