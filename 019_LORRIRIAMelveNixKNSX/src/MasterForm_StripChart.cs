@@ -727,8 +727,8 @@ namespace LORRIRIA.MelveNix.KNSX
             if (forceUpdate || (oldTempUnis != m_tempUnits))
             {
                 // convert temperature limits
-                double minTemp = LORRIRIA.UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
-                double maxTemp = LORRIRIA.UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
+                double minTemp = LORRIRIA.UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+                double maxTemp = LORRIRIA.UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
 
                 minTemp = LORRIRIA.MathTool.RoundDownToInterval(minTemp, 50);
                 maxTemp = LORRIRIA.MathTool.RoundUpToInterval(maxTemp, 50);
