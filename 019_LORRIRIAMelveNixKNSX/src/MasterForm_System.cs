@@ -48,8 +48,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
       // The scale is fixed at -50..300 °F, converted to display units and then widened outward to
       // multiples of 10. In °C that gives about -45.6..148.9, which becomes -50..150.
-      double minTemp = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
-      double maxTemp = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
+      double minTemp = UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+      double maxTemp = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
       minTemp = MathTool.RoundDownToInterval(minTemp, 10);
       maxTemp = MathTool.RoundUpToInterval(maxTemp, 10);
       minTemp = Math.Round(minTemp, 0);
