@@ -39,8 +39,8 @@ namespace LORRIRIA.MelveNix.KNSX
 
             // The -50 to 300 °F range is converted to display units and widened outward to a
             // multiple of ten; in Celsius that is about -45.6 to 148.9, giving -50 to 150.
-            double rmin = LORRIRIA.UnitsTool.Convert(-50.0, Units.DegreesFahrenheit, m_tempUnits);
-            double rmax = LORRIRIA.UnitsTool.Convert(300.0, Units.DegreesFahrenheit, m_tempUnits);
+            double rmin = LORRIRIA.UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+            double rmax = LORRIRIA.UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
             rmin = MathTool.RoundDownToInterval(rmin, 10);
             rmax = MathTool.RoundUpToInterval(rmax, 10);
             rmin = Math.Round(rmin);
