@@ -290,8 +290,8 @@ namespace LORRIRIA.MelveNix.KNSX
                 // The range is reset to a span of -50 to 300 °F expressed in the new units and
                 // widened outward to multiples of 50. Example: in °C the span is about -45.6 to
                 // 148.9, which becomes -50 to 150.
-                double minTemp = UnitsTool.Convert(-50, Units.DegreesFahrenheit, m_tempUnits);
-                double maxTemp = UnitsTool.Convert(300, Units.DegreesFahrenheit, m_tempUnits);
+                double minTemp = UnitsTool.Convert(Limits.Display.MinSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
+                double maxTemp = UnitsTool.Convert(Limits.Display.MaxSensorTempF, Units.DegreesFahrenheit, m_tempUnits);
                 
                 minTemp = MathTool.RoundDownToInterval(minTemp, 50);
                 maxTemp = MathTool.RoundUpToInterval(maxTemp, 50);
