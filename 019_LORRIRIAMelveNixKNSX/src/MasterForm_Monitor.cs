@@ -29,8 +29,7 @@ namespace LORRIRIA.MelveNix.KNSX
 
         private double GetDisplayTemp(ModbusDataPoint pt)
         {
-            double t = UnitsTool.Convert(pt.AsDouble, pt.Units, m_tempUnits);
-            return t;
+            return UnitsTool.Convert(pt.AsDouble, pt.Units, m_tempUnits);
         }
         private void InitializeDisplayUnits()
         {
