@@ -27,7 +27,7 @@ namespace LORRIRIA.Modbus
         {
             // The range matches PLCADDRESS_MINREGISTER..PLCADDRESS_MAXREGISTER. Without this
             // check, a large offset would wrap the ushort sum or spill into another block.
-            if (!InRange(0, 0x270e, register))
+            if (!InRange(PLCADDRESS_MINREGISTER, PLCADDRESS_MAXREGISTER, register))
             {
                 throw new ModbusException(ModbusError.AddressOutOfRange);
             }
@@ -63,19 +63,19 @@ namespace LORRIRIA.Modbus
             switch (GetPlcRegisterType(plcAddress))
             {
                 case ModbusRegisterType.Coil:
-                    num2 = 1;
+                    num2 = PLCADDRESS_COILS;
                     break;
 
                 case ModbusRegisterType.DiscreteInput:
-                    num2 = 0x2711;
+                    num2 = PLCADDRESS_DISCRETEINPUTS;
                     break;
 
                 case ModbusRegisterType.HoldingRegister:
-                    num2 = 0x9c41;
+                    num2 = PLCADDRESS_HOLDINGREGISTERS;
                     break;
 
                 case ModbusRegisterType.InputRegister:
-                    num2 = 0x7531;
+                    num2 = PLCADDRESS_INPUTREGISTERS;
                     break;
 
                 default:
@@ -90,16 +90,16 @@ namespace LORRIRIA.Modbus
             switch (type)
             {
                 case ModbusRegisterType.Coil:
-                    return GetPlcAddress(1, register);
+                    return GetPlcAddress(PLCADDRESS_COILS, register);
 
                 case ModbusRegisterType.DiscreteInput:
-                    return GetPlcAddress(0x2711, register);
+                    return GetPlcAddress(PLCADDRESS_DISCRETEINPUTS, register);
 
                 case ModbusRegisterType.HoldingRegister:
-                    return GetPlcAddress(0x9c41, register);
+                    return GetPlcAddress(PLCADDRESS_HOLDINGREGISTERS, register);
 
                 case ModbusRegisterType.InputRegister:
-                    return GetPlcAddress(0x7531, register);
+                    return GetPlcAddress(PLCADDRESS_INPUTREGISTERS, register);
             }
             throw new ModbusException(ModbusError.InvalidRegisterType);
         }
@@ -114,7 +114,7 @@ namespace LORRIRIA.Modbus
         /// </summary>
         public static bool IsValidModbusAddress(ushort address)
         {
-            return InRange(1, 0xf7, address);
+            return InRange(MODBUSADDRESS_MIN, MODBUSADDRESS_MAX, address);
         }
 
         public static bool IsValidPlcAddress(ushort address)
@@ -131,16 +131,16 @@ namespace LORRIRIA.Modbus
             switch (type)
             {
                 case ModbusRegisterType.Coil:
-                    return InRange(1, 0x270f, address);
+                    return InRange(PLCADDRESS_COILS, 0x270f, address);
 
                 case ModbusRegisterType.DiscreteInput:
-                    return InRange(0x2711, 0x4e1f, address);
+                    return InRange(PLCADDRESS_DISCRETEINPUTS, 0x4e1f, address);
 
                 case ModbusRegisterType.HoldingRegister:
-                    return InRange(0x9c41, 0xc34f, address);
+                    return InRange(PLCADDRESS_HOLDINGREGISTERS, 0xc34f, address);
 
                 case ModbusRegisterType.InputRegister:
-                    return InRange(0x7531, 0x9c3f, address);
+                    return InRange(PLCADDRESS_INPUTREGISTERS, 0x9c3f, address);
             }
             throw new ModbusException(ModbusError.InvalidRegisterType);
         }
@@ -238,8 +238,8 @@ namespace LORRIRIA.Modbus
         /// </summary>
         public static byte MakeValidModbusAddress(byte address)
         {
-            address = Math.Max(address, (byte) 1);
-            return Math.Min(address, (byte) 0xf7);
+            address = Math.Max(address, MODBUSADDRESS_MIN);
+            return Math.Min(address, MODBUSADDRESS_MAX);
         }
     }
 }
