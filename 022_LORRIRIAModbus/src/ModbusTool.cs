@@ -59,30 +59,30 @@ namespace LORRIRIA.Modbus
         /// </summary>
         public static ushort PlcToRegisterAddress(ushort plcAddress)
         {
-            ushort num2;
+            ushort baseAddress;
             switch (GetPlcRegisterType(plcAddress))
             {
                 case ModbusRegisterType.Coil:
-                    num2 = PLCADDRESS_COILS;
+                    baseAddress = PLCADDRESS_COILS;
                     break;
 
                 case ModbusRegisterType.DiscreteInput:
-                    num2 = PLCADDRESS_DISCRETEINPUTS;
+                    baseAddress = PLCADDRESS_DISCRETEINPUTS;
                     break;
 
                 case ModbusRegisterType.HoldingRegister:
-                    num2 = PLCADDRESS_HOLDINGREGISTERS;
+                    baseAddress = PLCADDRESS_HOLDINGREGISTERS;
                     break;
 
                 case ModbusRegisterType.InputRegister:
-                    num2 = PLCADDRESS_INPUTREGISTERS;
+                    baseAddress = PLCADDRESS_INPUTREGISTERS;
                     break;
 
                 default:
                     throw new ModbusException(ModbusError.InvalidRegisterType);
             }
             // The switch has already checked the range, so this subtraction cannot underflow.
-            return (ushort) (plcAddress - num2);
+            return (ushort) (plcAddress - baseAddress);
         }
 
         public static ushort RegisterToPlcAddress(ModbusRegisterType type, ushort register)
@@ -176,24 +176,24 @@ namespace LORRIRIA.Modbus
         /// </summary>
         public static ushort CRC16(byte[] buffer, int length)
         {
-            ushort num = 0xffff;
+            ushort crc = 0xffff;
             for (int i = 0; i < length; i++)
             {
-                ushort num3 = buffer[i];
-                ushort num4 = (ushort) (num ^ num3);
+                ushort data = buffer[i];
+                ushort value = (ushort) (crc ^ data);
                 for (int j = 0; j <= 7; j++)
                 {
-                    ushort num5 = (ushort) (num4 & 1);
-                    num4 = (ushort) (num4 >> 1);
-                    if (num5 == 1)
+                    ushort lowBit = (ushort) (value & 1);
+                    value = (ushort) (value >> 1);
+                    if (lowBit == 1)
                     {
                         // XOR with the polynomial only when the bit shifted out was 1.
-                        num4 = (ushort) (num4 ^ 0xa001);
+                        value = (ushort) (value ^ 0xa001);
                     }
                 }
-                num = num4;
+                crc = value;
             }
-            return num;
+            return crc;
         }
 
         /// <summary>
