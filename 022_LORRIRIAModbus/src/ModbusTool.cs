@@ -179,8 +179,7 @@ namespace LORRIRIA.Modbus
             ushort crc = 0xffff;
             for (int i = 0; i < length; i++)
             {
-                ushort data = buffer[i];
-                ushort value = (ushort) (crc ^ data);
+                ushort value = (ushort) (crc ^ buffer[i]);
                 for (int j = 0; j <= 7; j++)
                 {
                     ushort lowBit = (ushort) (value & 1);
