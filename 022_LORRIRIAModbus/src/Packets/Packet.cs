@@ -131,7 +131,7 @@ namespace LORRIRIA.Modbus.Packets
 		{
 			// The cursor starts past the header; the slave address and function code are written
 			// by index, not appended.
-			m_packetIndex = 2;
+			m_packetIndex = INDEX_FUNCTIONDATA;
 			m_readOnly = false;
 		}
 
