@@ -210,7 +210,7 @@ namespace LORRIRIA.Modbus.Packets
 				if (Error != ModbusError.RequestException) return 0;
 				if (PacketData.Length < 1) return 0;
 				// For an exception reply, byte 2 holds the exception code.
-				return PacketData[2];
+				return PacketData[INDEX_FUNCTIONDATA];
 			}
 		}
 
