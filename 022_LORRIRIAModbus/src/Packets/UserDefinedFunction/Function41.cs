@@ -11,7 +11,7 @@ namespace LORRIRIA.Modbus.Packets.UserDefinedFunction
         private UInt16 m_nResponseDataLength = 0;
 
         public Request(byte slave, byte function, UInt16 responseDataLength) :
-            base(256)
+            base(MAX_PACKETLENGTH)
         {
             m_nResponseDataLength = responseDataLength;
             SetSlaveAddress(slave);
@@ -64,7 +64,7 @@ namespace LORRIRIA.Modbus.Packets.UserDefinedFunction
         /// <summary>
         /// The base buffer is always 256 bytes, and only m_nDataLength bytes are read into it.
         /// </summary>
-        protected internal Response(UInt16 datalength) : base(256)
+        protected internal Response(UInt16 datalength) : base(MAX_PACKETLENGTH)
         {
             m_nDataLength = datalength;
         }
