@@ -23,7 +23,7 @@ namespace LORRIRIA.Modbus.Packets.ReadDeviceID {
       get { return MIN_RESPONSE_PACKETLENGTH; } // empty response
     }
     public override ushort MaxResponseLength {
-      get { return 256; } // response could be as large as 256 bytes
+      get { return MAX_PACKETLENGTH; } // response could be as large as 256 bytes
     }
   }
 }// LORRIRIA.Modbus.Packets.ReadDeviceID
