@@ -65,8 +65,7 @@ namespace LORRIRIA.Modbus.Packets.ReadDeviceID {
                 }
                 String s = Encoding.ASCII.GetString(this.PacketData, r, l);
                 // Trailing NUL padding is removed; characters inside the string are kept.
-                String s2 = s.TrimEnd(new char[] { (char)0 });
-                m_strings.Add(s2);
+                m_strings.Add(s.TrimEnd(new char[] { (char)0 }));
               }
             }
           }
