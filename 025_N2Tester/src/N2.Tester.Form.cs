@@ -232,7 +232,7 @@ namespace N2.Tester
 
 #endregion
 
-#region IN2MessageHandler Members
+#region IN2ResponseHandler Members
 
         /// <summary>
         /// Replies are routed by request type. requestData is the object passed to Send: a
