@@ -1342,7 +1342,7 @@ namespace N2.Tester
 
 #endregion
 
-#region MyTester Overrides
+#region TesterControl Overrides
 
         /// <summary>
         /// Settings are reapplied whenever the host changes them.
