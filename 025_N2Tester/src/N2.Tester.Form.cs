@@ -250,7 +250,7 @@ namespace N2.Tester
                     // identified. Any other code leaves Identified false, so UpdateDevice sends
                     // another identify on the next tick. The device is found by the request's
                     // address, not by requestData.
-                    if (((IdentifyResponse)responseMessage).DeviceCode == 16)
+                    if (((IdentifyResponse)responseMessage).DeviceCode == IdentifyResponse.VendorDeviceCode)
                     {
                         DeviceInfo deviceInfo;
                         if (m_deviceInfoList.TryGetDeviceInfo(requestMessage.Address, out deviceInfo))
