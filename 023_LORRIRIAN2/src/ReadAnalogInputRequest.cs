@@ -80,7 +80,7 @@ namespace LORRIRIA.N2
 			if (!Enum.IsDefined(typeof(AnalogInputAttribute), filterAttribute))
 				return N2Error.InvalidData;
 
-			m_attribute = (AnalogInputAttribute)(byte)filterAttribute;
+			m_attribute = (AnalogInputAttribute)filterAttribute;
 
 			return ReadRequestChecksum(reader);
 		}
