@@ -104,7 +104,7 @@ namespace LORRIRIA.N2
             if (!Enum.IsDefined(typeof(BinaryInputAttribute), attribute))
                 return N2Error.InvalidData;
 
-            m_attribute = (BinaryInputAttribute)(byte)attribute;
+            m_attribute = (BinaryInputAttribute)attribute;
 
             // Read and validate the checksum
 
