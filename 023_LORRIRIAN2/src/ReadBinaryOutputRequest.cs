@@ -126,7 +126,7 @@ namespace LORRIRIA.N2
                 return N2Error.InvalidData;
             }
                 
-            m_attribute = (BinaryOutputAttribute)(byte)attribute;
+            m_attribute = (BinaryOutputAttribute)attribute;
                 
             return ReadRequestChecksum(reader);
         }
