@@ -170,7 +170,7 @@ namespace LORRIRIA.N2 {
             // The raw byte is checked against the enum before the cast so an unknown attribute
             // gives InvalidData instead of a stray enum value.
             if ( !Enum.IsDefined(typeof(AnalogInputAttribute), attribute) ) return N2Error.InvalidData;
-            m_attribute    = (AnalogInputAttribute)(byte)attribute;
+            m_attribute    = (AnalogInputAttribute)attribute;
             if ( m_attribute == AnalogInputAttribute.Status ) return N2Error.InvalidData;
             if ( m_attribute == AnalogInputAttribute.AnalogValue ) return N2Error.InvalidData;
 
