@@ -211,7 +211,7 @@ namespace LORRIRIA.N2
             if (!Enum.IsDefined(typeof(BinaryInputAttribute), attribute))
                 return N2Error.InvalidData;
 
-            m_attribute = (BinaryInputAttribute)(byte)attribute;
+            m_attribute = (BinaryInputAttribute)attribute;
 
             // These attributes are rejected only after the object number and attribute have been
             // consumed. The data width then comes from the attribute, and the frame length must
