@@ -227,7 +227,7 @@ namespace LORRIRIA.N2
                 return N2Error.InvalidData;
             }
                 
-            m_attribute = (BinaryOutputAttribute)(byte)attribute;
+            m_attribute = (BinaryOutputAttribute)attribute;
             
             // Status is a defined attribute but not writable, so a frame that tries to write it is
             // InvalidData.
