@@ -55,7 +55,7 @@ namespace LORRIRIA.N2
 				return N2Error.InvalidData;
 
 			// Validate the length.
-			if (reader.Length != 12)
+			if (reader.Length != MessageLength)
 				return N2Error.DataField;
 
 			// The address error is reported only after the command and length checks, so a
