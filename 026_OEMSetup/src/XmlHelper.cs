@@ -285,7 +285,7 @@ namespace OEMSetup
                 string value = parent[name].InnerText;
 
                 // Only the first character counts: "abc" gives 'a'. Empty text gives the default.
-                return ((value.Length == 0) ? defaultValue : (char)value[0]);
+                return ((value.Length == 0) ? defaultValue : value[0]);
             }
             catch (Exception)
             {
