@@ -98,8 +98,6 @@ namespace LORRIRIA.MelveNix.KNSX
 
 		#region --- Private Constants ---
 
-		private const int THREAD_SLEEP = 100;
-
 		private const int MIN_ENTRY_REQUEST_INTERVAL = 1000;
 
 		#endregion

@@ -77,7 +77,6 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
     //------------------------------------------------------------------
 
-    private const int THREAD_SLEEP = 100;
     /// <summary>
     /// Minimum gap between follow-up entry requests.
     /// </summary>
