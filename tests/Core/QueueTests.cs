@@ -48,7 +48,7 @@ namespace Tests.Core
 			Assert.InRange(stopped, 100, 2000);
 			Thread.Sleep(50);
 			Assert.Equal(stopped, timer.MilliSeconds);
-			Assert.Equal(stopped / 1000.0, timer.Seconds, 6);
+			Assert.Equal(stopped / 1000.0, timer.Seconds, 1e-9);
 
 			// Reset of a running timer counts again from zero.
 			timer.Start();
