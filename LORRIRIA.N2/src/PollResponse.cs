@@ -261,11 +261,12 @@ namespace LORRIRIA.N2
 		}
 
 		/// <summary>
-		/// Fields are written without a checksum or a cleared checksum, unlike ReadMessage, which
-		/// verifies one.
+		/// As ReadMessage expects: a NoCos frame has no fields and no checksum; the other formats
+		/// end with the checksum of their fields.
 		/// </summary>
 		protected override void WriteMessage(N2FrameWriter writer)
 		{
+			writer.ClearChecksum();
 
 			if (m_format == MessageFormat.AnalogCos || m_format == MessageFormat.BinaryCos)
 			{
@@ -277,6 +278,11 @@ namespace LORRIRIA.N2
 			if (m_format == MessageFormat.AnalogCos)
 			{
 				writer.WriteFloat32(m_value);
+			}
+
+			if (m_format == MessageFormat.AnalogCos || m_format == MessageFormat.BinaryCos)
+			{
+				WriteChecksum(writer);
 			}
 		}
 
