@@ -32,7 +32,6 @@ namespace LORRIRIA.N2
 		public StatusUpdateResponse(byte[] frame)
 			: base(frame)
 		{
-			SetModelNumber(string.Empty);
 		}
 
 		#endregion
@@ -86,8 +85,13 @@ namespace LORRIRIA.N2
 
 		protected override void WriteMessage(N2FrameWriter writer)
 		{
-			// Only the model number is written; days in service and device status are not.
+			writer.ClearChecksum();
+
 			writer.WriteString(m_modelNumber.Substring(0, ModelNumberLength));
+			writer.WriteUInt16(m_daysInService);
+			writer.WriteUInt16(m_deviceStatus);
+
+			WriteChecksum(writer);
 		}
 
 		#region Public Methods
