@@ -47,6 +47,17 @@ namespace Tests.N2
 		}
 
 		[Fact]
+		public void ResponsesWriteTheFramesTheyParse()
+		{
+			StatusUpdateResponse statusUpdate;
+			StatusUpdateResponse.TryParse(Bytes("AMelveNix Boiler 0010000349\r"), out statusUpdate);
+			Assert.Equal("AMelveNix Boiler 0010000349\r", Text(statusUpdate));
+			Assert.Equal("AMelveNix Boiler 0010000349\r", Text(new StatusUpdateResponse(Bytes("AMelveNix Boiler 0010000349\r"))));
+			// '0' 0x30 + '4' 0x34 + '0' 0x30 + '3' 0x33 + '4' 0x34 + '2' 0x32 = 0x12D
+			Assert.Equal("A0403422D\r", Text(new PollResponse(PollResponse.MessageFormat.BinaryCos) { Region = N2Region.BinaryOutput, ObjectNumber = 3, Status = 0x42 }));
+		}
+
+		[Fact]
 		public void InternalIntegerReplyIsStatusAndFourHexDigits()
 		{
 			ReadInternalParameterResponse response;
