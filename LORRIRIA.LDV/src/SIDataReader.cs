@@ -465,8 +465,8 @@ namespace LORRIRIA.LDV
                 }
                 catch (Exception)
                 {
-                    // Ignore it and continue on.
-                    continue;
+                    // Ignore it and continue on; the time out check below still ends a query
+                    // whose passes keep failing.
                 }
 
                 // Sleep a little if necessary.
