@@ -47,8 +47,10 @@ namespace LORRIRIA.LDV
 
         private DateTime GetValue()
         {
-            // DateTime throws if the stored parts are out of range, for example an instance that
-            // was never set, where month and day are 0.
+            // An instance that was never set holds year, month and day 0, which is no date: it
+            // reads as DateTime.MinValue. DateTime throws for other out of range parts.
+            if (m_year == 0 && m_month == 0 && m_day == 0)
+                return DateTime.MinValue;
             return new DateTime(m_year, m_month, m_day, m_hour, m_minute, m_second);
         }
 
