@@ -59,9 +59,9 @@ namespace LORRIRIA.LDV
     {
         #region Protected Members
         /// <summary>
-        /// Byte 0 carries the address mode and transmit timer. Byte 1 carries authenticated,
-        /// reserved and format. Byte 2 carries domain, service and retry count. Byte 3 carries
-        /// acknowledge request and priority.
+        /// Byte 0 carries the transmit timer in bits 0-1 and the address mode in bit 7. Byte 1
+        /// carries authenticated, reserved and format. Byte 2 carries domain, service and retry
+        /// count. Byte 3 carries acknowledge request and priority.
         /// </summary>
         protected const byte INDEX_ADDRMODE = 0;
         protected const byte INDEX_ALT_REP = 0;
@@ -108,7 +108,7 @@ namespace LORRIRIA.LDV
         {
             m_altRep = new ByteField(this, INDEX_ALT_REP);
             m_transmitTimer = new BitField(this, INDEX_TRANSMITTIMER, 0, 2);
-            m_addrMode = new BitField(this, INDEX_ADDRMODE, 0);
+            m_addrMode = new BitField(this, INDEX_ADDRMODE, 7);
             m_authenticated = new BitField(this, INDEX_AUTHENTICATED, 7);
             m_byte1Rsvd = new BitField(this, INDEX_BYTE1RSVD, 6);
             // These format bits must match the mask the send factory uses.
