@@ -250,16 +250,17 @@ namespace LORRIRIA.Modbus
 			Transact(request, response);
 			return response;
 		}
-		public void WriteSingleCoil(ushort address, ushort coilvalue)
+		public Packets.WriteSingleCoil.Response WriteSingleCoil(ushort address, ushort coilvalue)
 		{
-			WriteSingleCoil(m_settings.Address, address, coilvalue);
+			return WriteSingleCoil(m_settings.Address, address, coilvalue);
 		}
-		public void WriteSingleCoil(byte slave, ushort address, ushort coilvalue)
+		public Packets.WriteSingleCoil.Response WriteSingleCoil(byte slave, ushort address, ushort coilvalue)
 		{
 			Packets.WriteSingleCoil.Request request		= new Packets.WriteSingleCoil.Request(slave, address, coilvalue);
 			Packets.WriteSingleCoil.Response response	= (Packets.WriteSingleCoil.Response)request.CreateResponsePacket();
 
 			Transact(request, response);
+			return response;
 		}
 		/// <summary>
 		/// Slave address 0 is the broadcast address, so the write goes out without waiting for a
@@ -269,31 +270,33 @@ namespace LORRIRIA.Modbus
 		{
 			WriteSingleCoil((byte)0, address, value);
 		}
-		public void WriteSingleRegister(ushort address, ushort registervalue)
+		public Packets.WriteSingleRegister.Response WriteSingleRegister(ushort address, ushort registervalue)
 		{
-			WriteSingleRegister(m_settings.Address, address, registervalue);
+			return WriteSingleRegister(m_settings.Address, address, registervalue);
 		}
-		public void WriteSingleRegister(byte slave, ushort address, ushort registervalue)
+		public Packets.WriteSingleRegister.Response WriteSingleRegister(byte slave, ushort address, ushort registervalue)
 		{
 			Packets.WriteSingleRegister.Request request		= new Packets.WriteSingleRegister.Request(slave, address, registervalue);
 			Packets.WriteSingleRegister.Response response	= (Packets.WriteSingleRegister.Response)request.CreateResponsePacket();
 
 			Transact(request, response);
+			return response;
 		}
 		public void BroadcastSingleRegister(ushort address, ushort registervalue)
 		{
 			WriteSingleRegister((byte)0, address, registervalue);
 		}
-		public void WriteMultipleRegisters(ushort address, ushort[] values, ushort quantity)
+		public Packets.WriteMultipleRegisters.Response WriteMultipleRegisters(ushort address, ushort[] values, ushort quantity)
 		{
-			WriteMultipleRegisters(m_settings.Address, address, values, quantity);
+			return WriteMultipleRegisters(m_settings.Address, address, values, quantity);
 		}
-		public void WriteMultipleRegisters(byte slave, ushort address, ushort[] values, ushort quantity)
+		public Packets.WriteMultipleRegisters.Response WriteMultipleRegisters(byte slave, ushort address, ushort[] values, ushort quantity)
 		{
 			Packets.WriteMultipleRegisters.Request request		= new Packets.WriteMultipleRegisters.Request(slave, address, values, quantity);
 			Packets.WriteMultipleRegisters.Response response	= (Packets.WriteMultipleRegisters.Response)request.CreateResponsePacket();
 
 			Transact(request, response);
+			return response;
 		}
 		public void BroadcastMultipleRegisters(ushort address, ushort[] values, ushort quantity)
 		{
