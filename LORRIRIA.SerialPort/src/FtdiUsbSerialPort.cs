@@ -725,8 +725,8 @@ namespace LORRIRIA.SerialPort
 
         public override void Close()
         {
-            ClosePort();
             StopRxThread();
+            ClosePort();
         }
 
         public override byte ReadByte()
