@@ -104,8 +104,9 @@ namespace LORRIRIA.SerialPort
 				{
 					case IO.Handshake.None: return LORRIRIA.SerialPort.Handshake.None;
 					case IO.Handshake.XOnXOff: return LORRIRIA.SerialPort.Handshake.XOnXOff;
-					// Hardware handshakes are not represented here, so reading the value resets
-					// the port to no handshake.
+					case IO.Handshake.RequestToSend: return LORRIRIA.SerialPort.Handshake.RTS;
+					// RTS combined with XON/XOFF is not represented here, so reading the value
+					// resets the port to no handshake.
 					default:
 						m_port.Handshake = IO.Handshake.None;
 						return LORRIRIA.SerialPort.Handshake.None;
@@ -179,6 +180,7 @@ namespace LORRIRIA.SerialPort
 				{
 					case LORRIRIA.SerialPort.Handshake.None: m_port.Handshake = IO.Handshake.None; break;
 					case LORRIRIA.SerialPort.Handshake.XOnXOff: m_port.Handshake = IO.Handshake.XOnXOff; break;
+					case LORRIRIA.SerialPort.Handshake.RTS: m_port.Handshake = IO.Handshake.RequestToSend; break;
 					default:
 						throw new ArgumentOutOfRangeException();
 				}
