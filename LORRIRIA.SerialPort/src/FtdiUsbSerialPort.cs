@@ -105,9 +105,12 @@ namespace LORRIRIA.SerialPort
 
                     case FTD2XX_NET.FTDI.FT_FLOW_CONTROL.FT_FLOW_XON_XOFF:
                         return Handshake.XOnXOff;
+
+                    case FTD2XX_NET.FTDI.FT_FLOW_CONTROL.FT_FLOW_RTS_CTS:
+                        return Handshake.RTS;
                 }
-                // Any flow-control value other than none or XON/XOFF is reset to none. Only these
-                // two modes are offered.
+                // Any other flow-control value is reset to none. Only these three modes are
+                // offered.
                 m_flowControl = FTDI.FT_FLOW_CONTROL.FT_FLOW_NONE;
                 return Handshake.None;
             }
@@ -252,6 +255,10 @@ namespace LORRIRIA.SerialPort
 
                     case Handshake.XOnXOff:
                         m_flowControl = FTDI.FT_FLOW_CONTROL.FT_FLOW_XON_XOFF;
+                        break;
+
+                    case Handshake.RTS:
+                        m_flowControl = FTDI.FT_FLOW_CONTROL.FT_FLOW_RTS_CTS;
                         break;
 
                     default:
