@@ -59,6 +59,19 @@ namespace Tests.Core
 		}
 
 		[Fact]
+		public void HandshakeRtsIsSetAndReadBack()
+		{
+			using (MSSerialPort port = new MSSerialPort())
+			using (FtdiUsbSerialPort ftdi = new FtdiUsbSerialPort())
+			{
+				port.Handshake = Handshake.RTS;
+				Assert.Equal(Handshake.RTS, port.Handshake);
+				ftdi.Handshake = Handshake.RTS;
+				Assert.Equal(Handshake.RTS, ftdi.Handshake);
+			}
+		}
+
+		[Fact]
 		public void PortNameNumberParsesComAndDeviceNames()
 		{
 			string name; ushort number;
