@@ -191,6 +191,7 @@ namespace CommTest {
         /// </summary>
         class ProgramSettingsStore {
             string m_filepath;
+            bool m_unreadable;
             Dictionary<string, string> m_settings = new Dictionary<string, string>(10);
 
             /// <summary>
@@ -212,7 +213,7 @@ namespace CommTest {
             public void Load() {
                 if(File.Exists(m_filepath)) {
                     // Settings are cleared before parsing. An unreadable file leaves them empty,
-                    // and the next Save overwrites that file.
+                    // and Save then leaves that file as it is.
                     m_settings.Clear();
 
                     StreamReader sr = new StreamReader(m_filepath);
@@ -223,13 +224,14 @@ namespace CommTest {
                     try {
                         SettingsSerializer ss = s.Deserialize(reader) as SettingsSerializer;
                         if(ss != null) m_settings = ss.Dictionary;
-                    } catch { }
+                    } catch { m_unreadable = true; }
 
                     reader.Close();
                     sr.Close();
                 } 
             }
             public void Save() {
+                if(m_unreadable) return;
                 // false overwrites the whole file rather than appending to it.
                 StreamWriter sw = new StreamWriter(m_filepath, false);
                 XmlTextWriter writer = new XmlTextWriter(sw);
