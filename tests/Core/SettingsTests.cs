@@ -62,5 +62,25 @@ namespace Tests.Core
 			Assert.Null(root2["PortName"]);
 			Assert.Throws<FormatException>(() => serial["Port.Name"]);
 		}
+
+		[Fact]
+		public void CommTestDamagedFileIsKeptOnSave()
+		{
+			// The runner has no entry assembly, so the store's company and product names are those of CommTest.
+			string name = typeof(CommTest.ProgramSettings).Assembly.GetName().Name;
+			string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), name, name, name + " Program Settings.xml");
+			string kept = File.Exists(path) ? File.ReadAllText(path) : null;
+			string damaged = "<?xml version=\"1.0\"?><programSettings><settings xmlns=\"http://www.vendor.example/melvenix\"><setting><name>PortName</name>";
+			try
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
+				File.WriteAllText(path, damaged);
+				CommTest.ProgramSettings settings = new CommTest.ProgramSettings();
+				settings["PortName"] = "COM2";
+				settings.Save();
+				Assert.Equal(damaged, File.ReadAllText(path));
+			}
+			finally { if (kept != null) File.WriteAllText(path, kept); else File.Delete(path); }
+		}
 	}
 }
