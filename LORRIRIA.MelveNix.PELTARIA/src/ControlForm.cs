@@ -83,13 +83,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 			{
 				get { return m_registers[index]; }
 				
-				set
-				{
-					// Assignments are dropped while a write is pending. A poll response that
-					// arrives meanwhile therefore cannot overwrite the values queued for sending.
-					if (m_writing == false)
-						m_registers[index] = value;
-				}
+				set { m_registers[index] = value; }
 			}
 			
 			public ushort Address
@@ -281,6 +275,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 		private ClockGroupList m_clockGroupList;
 
 		private bool m_clockModified;
+		private bool m_setpointsLoaded;
 		private object m_lock = new object();
 
 		#region Constructors
@@ -449,6 +444,8 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
 			ReadRegisters();
 
+			UpdateSetpoints();
+
 			UpdateClock();
 		}
 
@@ -501,9 +498,12 @@ namespace LORRIRIA.MelveNix.PELTARIA
 						// updates cannot interleave with a write being queued.
 						lock (m_lock)
 						{
+							// A poll response that arrives while a write is pending cannot
+							// overwrite the values queued for sending.
 							ushort[] values = frame.Values;
-							for (int i = 0; i < m_setpointRegs.Count; ++i)
-								m_setpointRegs[i] = values[i];
+							if (m_setpointRegs.Writing == false)
+								for (int i = 0; i < m_setpointRegs.Count; ++i)
+									m_setpointRegs[i] = values[i];
 
 							m_setpointRegs.LastReadTime = DateTime.Now;
 
@@ -666,7 +666,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
 						break;
 
 					case RequestType.WriteSetpoints:
-						// Clearing Writing lets the register setter accept values again. Resetting
+						// Clearing Writing lets poll responses fill the block again. Resetting
 						// LastWriteTime stops it from holding back later reads.
 						m_setpointRegs.Writing = false;
 						m_setpointRegs.LastWriteTime = InvalidTime;
@@ -686,6 +686,10 @@ namespace LORRIRIA.MelveNix.PELTARIA
 
 		private void UpdateSetpoints()
 		{
+			// The controls are loaded from the device once; after that they are what is written,
+			// and polls no longer move them.
+			if (m_setpointsLoaded)
+				return;
 			if (m_setpointRegs.LastReadTime == InvalidTime)
 				return;
 			if (m_setpointRegs.LastReadTime < m_setpointRegs.LastWriteTime)
@@ -694,12 +698,27 @@ namespace LORRIRIA.MelveNix.PELTARIA
 				return;
 
 			m_heatOnCheckBox.Checked = m_setpointRegs[0] != 0;
+			m_heatOffCheckBox.Checked = m_setpointRegs[0] == 0;
+			UpdateOnOffCheckBoxes(m_heatOnCheckBox, m_heatOffCheckBox);
 			m_heatSetpointTempKnob.Value = m_setpointRegs[2];
+
+			m_resetOnCheckBox.Checked = m_setpointRegs[3] != 0;
+			m_resetOffCheckBox.Checked = m_setpointRegs[3] == 0;
+			UpdateOnOffCheckBoxes(m_resetOnCheckBox, m_resetOffCheckBox);
+			m_oarSetpointTempKnob.Value = m_setpointRegs[4];
+			// The curve is loaded high air first, so no clamp moves a value the device holds.
+			m_oarWaterAtHighAirTempKnob.Value = m_setpointRegs[5];
+			m_oarHighAirTempKnob.Value = m_setpointRegs[6];
+			m_oarWaterAtLowAirTempKnob.Value = m_setpointRegs[7];
+			m_oarLowAirTempKnob.Value = (short)m_setpointRegs[8];
+
+			m_setpointsLoaded = true;
 		}
 
 		private void WriteSetpoints()
 		{
-			if (this.DataChannel == null)
+			// Loading the controls raises their ValueChanged; nothing is sent until all are loaded.
+			if (this.DataChannel == null || m_setpointsLoaded == false)
 				return;
 
 			// Every change sends all nine setpoint registers in one request, whichever control
