@@ -232,7 +232,10 @@ namespace Tests.Products
 			return channel.Port.ReadHoldingRegisters(channel.ModbusAddress, 0, 9).Values;
 		}
 
-		/// <summary>PELTARIA's control form writes nothing to the device until the user changes one of its controls.</summary>
+		/// <summary>
+		/// PELTARIA's control form shows the device's setpoints and writes nothing to the device until the user changes
+		/// one of its controls; then the rest stay as the device has them, and a knob the curve's rule moves is sent too.
+		/// </summary>
 		[Fact]
 		public void PeltariaControlFormWritesOnlyWhenAControlChanges()
 		{
@@ -241,13 +244,20 @@ namespace Tests.Products
 				host.Menu("Control");
 				Form form = Mdi(host, "ControlForm");
 				Control knob = Host.Get<Control>(form, "m_heatSetpointTempKnob");
+				var value = knob.GetType().GetProperty("Value");
 				MelveNixDataChannel channel = ((IMelveNixForm)form).GetDataChannel();
 				// The knobs take input once the form has read the setpoints; the device keeps its own (setpoint 180).
 				Assert.True(Host.WaitFor(() => (bool)knob.GetType().GetProperty("InputEnabled").GetValue(knob), 20000));
 				Assert.False(Host.WaitFor(() => Setpoints(channel)[2] != 180, 3000));
+				Assert.Equal(180.0, (double)value.GetValue(knob));
 				Assert.True(Host.WaitFor(() => (uint)Host.Call(channel.Port, "GetOutstandingRequestCount", form) == 0, 10000));
-				knob.GetType().GetProperty("Value").SetValue(knob, 170.0);
+				value.SetValue(knob, 170.0);
 				Assert.True(Host.WaitFor(() => channel["Setpoint"].AsDouble == 170, 20000));
+				Assert.Equal(new ushort[] { 1, 68, 140, 70, 180, 10 }, Setpoints(channel).Skip(3).ToArray());
+
+				// Water 80 at low air pulls water at high air (140) down to 80 while the first write is still pending.
+				value.SetValue(Host.Get<Control>(form, "m_oarWaterAtLowAirTempKnob"), 80.0);
+				Assert.True(Host.WaitFor(() => Setpoints(channel)[5] == 80 && Setpoints(channel)[7] == 80, 20000));
 			}
 		}
 	}
