@@ -114,8 +114,7 @@ namespace LORRIRIA
 		{
 			switch (toUnits)
 			{
-				// Meters is not listed here or in ToBaseUnits, so converting to or from Meters
-				// falls through to the base method and throws.
+				case Units.Meters: return meters;
 				case Units.Millimeters: return meters * 1000.0;
 				case Units.Centimeters: return meters * 100.0;
 				case Units.Kilometers: return meters / 1000.0;
@@ -131,6 +130,7 @@ namespace LORRIRIA
 		{
 			switch (fromUnits)
 			{
+				case Units.Meters: return fromValue;
 				case Units.Millimeters: return fromValue / 1000.0;
 				case Units.Centimeters: return fromValue / 100.0;
 				case Units.Kilometers: return fromValue * 1000.0;
