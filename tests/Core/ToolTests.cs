@@ -55,6 +55,8 @@ namespace Tests.Core
 			Assert.Equal(100.0, UnitsTool.Convert(212.0, Units.DegreesFahrenheit, Units.DegreesCelcious), 9);
 			Assert.Equal(373.15, UnitsTool.Convert(212.0, Units.DegreesFahrenheit, Units.Kelvin), 9);
 			Assert.Equal(12.0, UnitsTool.Convert(1.0, Units.Feet, Units.Inches), 9);
+			Assert.Equal(0.3048, UnitsTool.Convert(1.0, Units.Feet, Units.Meters), 9);
+			Assert.Equal(3.2808398950131235, UnitsTool.Convert(1.0, Units.Meters, Units.Feet), 9);
 			Assert.Equal(5.0, UnitsTool.Convert(5.0, Units.Percent, Units.Percent));
 			Assert.Throws<UnitsException>(() => UnitsTool.Convert(1.0, Units.Feet, Units.Kelvin));
 
