@@ -354,11 +354,12 @@ namespace LORRIRIA.Controls
             // Each page starts drawing at the top margin.
             m_currentY = m_topMargin;
 
+            // The page counter advances on every page, so the layout is measured only on the first.
+            m_pageNumber++;
+
             // Print Header
             if (m_enablePaging == true)
             {
-                // The page counter only advances here, that is only when paging is enabled.
-                m_pageNumber++;
                 string PageNumbering = "Page " + m_pageNumber.ToString();
                 StringFormat PageNumberingFormat = new StringFormat();
                 PageNumberingFormat.Trimming = StringTrimming.Word;
