@@ -53,11 +53,19 @@ namespace Tests.Controls
 			PrintDocument document = new PrintDocument { PrintController = new PreviewPrintController() };
 			DataGridViewPrinter printer = new DataGridViewPrinter(grid, document, false, true, "Title", new Font("Tahoma", 12, FontStyle.Bold), Color.Black, true);
 			int pages = 0;
-			document.PrintPage += (s, e) => { pages++; e.HasMorePages = printer.PrintPage(e.Graphics); };
+			document.PrintPage += (s, e) => { pages++; e.HasMorePages = printer.PrintPage(e.Graphics) && pages < 10; };
 			using (Ui.Show(grid))
+			{
 				document.Print();
-			// One band for the wide first column, one for the second.
-			Assert.Equal(2, pages);
+				// One band for the wide first column, one for the second.
+				Assert.Equal(2, pages);
+
+				// Without page numbers the job still moves on to the second band and ends.
+				printer = new DataGridViewPrinter(grid, document, false, true, "Title", new Font("Tahoma", 12, FontStyle.Bold), Color.Black, false);
+				pages = 0;
+				document.Print();
+				Assert.Equal(2, pages);
+			}
 		}
 	}
 }
