@@ -416,10 +416,8 @@ namespace LORRIRIA.MelveNix.KNSX.Settings
 
             public short WaterSetpoint
             {
-                // Min and max are both 40, so this property always reads and writes 40, whatever
-                // is stored.
-                get { return GetInt16(Address.WaterSetpoint, 40, 40); }
-                set { SetInt16(Address.WaterSetpoint, value, 40, 40); }
+                get { return GetInt16(Address.WaterSetpoint, 40, 200); }
+                set { SetInt16(Address.WaterSetpoint, value, 40, 200); }
             }
 
             /// <summary>
