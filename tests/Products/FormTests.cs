@@ -175,6 +175,10 @@ namespace Tests.Products
 				// The stand-in's member 2 supplies 171.00 °F and returns 151.00 °F.
 				Assert.True(Host.WaitFor(() => Shows(Host.Get<Control>(monitor, "m_supplyTempIndicator"), 171)
 					&& Shows(Host.Get<Control>(monitor, "m_returnTempIndicator"), 151), 20000));
+				// The system modulation, 45.50 %, is shown as a percentage.
+				Control modulation = Host.Get<Control>(monitor, "m_modulationIndicator");
+				Assert.Equal(45.5, (double)modulation.GetType().GetProperty("Value").GetValue(modulation), 2);
+				Assert.Equal("Modulation (%) ¹", Host.Get<Label>(modulation, "m_titleLabel").Text);
 			}
 		}
 
