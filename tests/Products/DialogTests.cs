@@ -49,6 +49,7 @@ namespace Tests.Products
 			{
 				bool asked = false, uploaded = false, valid = false;
 				ushort read = 0;
+				decimal setpoint = 0;
 				using (Host.OnShown<GetPasswordDialog>(dlg => { asked = true; Host.Get<Button>(dlg, "m_cancelButton").PerformClick(); }))
 				{
 					Host.OnShown("SettingsDialog", dlg =>
@@ -56,12 +57,19 @@ namespace Tests.Products
 						uploaded = Host.WaitFor(() => Host.Get<bool>(dlg, "m_uploaded"), 30000);
 						read = Host.Get<ushort>(dlg, "m_uploadAddress");
 						valid = Host.Get<bool>(dlg, "m_passwordValid");
+						// The user's water setpoint goes into the settings and reads back as set.
+						NumericUpDown box = (NumericUpDown)dlg.Controls.Find("m_setpointNumericUpDown", true)[0];
+						box.Value = 150;
+						box.DataBindings["Value"].WriteValue();
+						box.DataBindings["Value"].ReadValue();
+						setpoint = box.Value;
 						dlg.Close();
 					});
 					host.Menu("Settings");
 				}
 				Assert.True(uploaded);
 				Assert.Equal(512, read);
+				Assert.Equal(150, setpoint);
 				Assert.True(valid);
 				Assert.False(asked);
 			}
