@@ -338,7 +338,7 @@ namespace LORRIRIA.MelveNix.PELTARIA
       this.m_modulationIndicator.TabIndex = 80;
       this.m_modulationIndicator.Title = "Modulation";
       this.m_modulationIndicator.TitleSuffix = " ¹";
-      this.m_modulationIndicator.Units = LORRIRIA.Units.DegreesFahrenheit;
+      this.m_modulationIndicator.Units = LORRIRIA.Units.Percent;
       // 
       // m_setpointIndicator
       // 
