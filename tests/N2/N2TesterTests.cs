@@ -124,9 +124,10 @@ namespace Tests.N2
 		string Read(string point)
 		{
 			DataGridViewRow row = Select(point);
-			row.Cells[5].Value = null;
+			row.Cells[5].Value = row.Cells[6].Value = null;
 			Get<ToolStripMenuItem>("m_gridReadMenuItem").PerformClick();
-			Until(() => row.Cells[5].Value != null);
+			// The port's thread writes the value and then the status cell.
+			Until(() => row.Cells[5].Value != null && row.Cells[6].Value != null);
 			return Convert.ToString(row.Cells[5].Value) + " " + row.Cells[6].Value;
 		}
 
